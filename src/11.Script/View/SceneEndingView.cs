@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UniRx;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SceneEndingView : PopupFadeBaseView
+{
+  public Sprite[] endingSprites;
+  [SerializeField]
+  private int _nowPage;
+  [SerializeField]
+  private int _edType;
+  [SerializeField]
+  private GameObject _contents;
+  [SerializeField]
+  private GameObject _frame;
+  [SerializeField]
+  private Animator _textAnim;
+  private List<ExcelGameData.EndingText> _edList = new List<ExcelGameData.EndingText>();
+  [SerializeField]
+  private string _spriteStr = "none";
+  [SerializeField]
+  private string _bgmStr = "none";
+  [SerializeField]
+  private string _seStr = "none";
+  [SerializeField]
+  private string _optionStr = "none";
+  protected override void Awake()
+  {
+    base.Awake();
+  }
+  protected override void Start()
+  {
+    base.Start();
+    SingletonMonoBehaviour<AudioManager>.Instance.FadeOutBGM(1f);
+    this.InitDisp();
+  }
+  private void DispBlackLayer()
+  {
+    this._animScript.Play("AnimItemSearchPopupStart", 0, 0.0f);
+  }
+  private ExcelGameData.EndingText SearchEndingData()
+  {
+    foreach (ExcelGameData.EndingText endingText in this._edList)
+    {
+      if (endingText.page == this._nowPage)
+        return endingText;
+    }
+    return (ExcelGameData.EndingText) null;
+  }
+  private void JudgeEndingType()
+  {
+    int totalScore = 0;
+    Dictionary<int, ClassChoiceMsg> choiceMsgList = PlayerDataController.GetInstance().GetChoiceMsgList();
+    foreach (KeyValuePair<int, ClassChoiceMsg> keyValuePair in choiceMsgList)
+    {
+      totalScore += keyValuePair.Value.firstScore;
+      totalScore += keyValuePair.Value.secondScore;
+    }
+    Debug.Log((object) ("total score:" + totalScore));
+    if (70 <= totalScore)
+    {
+      if (PlayerDataController.GetInstance().CheckHasFile(22))
+        this._edType = 1;
+      else
+        this._edType = 2;
+    }
+    else if (50 < totalScore)
+      this._edType = 2;
+    else
+      this._edType = 3;
+  }
+  private void DispContents()
+  {
+    this._frame.GetComponent<Button>().interactable = false;
+    if ((UnityEngine.Object) null != (UnityEngine.Object) this._contents)
+      UnityEngine.Object.Destroy((UnityEngine.Object) this._contents);
+    ExcelGameData.EndingText _edData = this.SearchEndingData();
+    if (_edData == null)
+    {
+      this.ClickCloseButton();
+    }
+    else
+    {
+      if (!this._bgmStr.Equals(_edData.bgm) && !_edData.bgm.Equals("none"))
+      {
+        SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM(_edData.bgm, 1f);
+        this._bgmStr = _edData.bgm;
+      }
+      if (!this._seStr.Equals(_edData.se) && !_edData.se.Equals("none"))
+      {
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(_edData.se, 0.0f);
+        this._seStr = _edData.se;
+      }
+      if (!this._spriteStr.Equals(_edData.bgImage))
+      {
+        this.endingSprites = Resources.LoadAll<Sprite>("Atlas/" + _edData.atlasName);
+        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.endingSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals(_edData.bgImage)));
+        this._spriteStr = _edData.bgImage;
+        this.DispBlackLayer();
+      }
+      foreach (Transform transform in this._frame.transform)
+      {
+        if (transform.gameObject.name.Contains("EndingImage_"))
+        {
+          UnityEngine.Object.Destroy((UnityEngine.Object) transform.gameObject);
+          break;
+        }
+      }
+      if (!_edData.prefabName.Equals("none"))
+      {
+        GameObject gameObject = this._mmc.GetPopupFactory().CreateSceneEndingImage(_edData.prefabName);
+        gameObject.transform.SetParent(this._frame.transform, false);
+        gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+        this._optionStr = _edData.prefabName;
+      }
+      if (!_edData.contents.Equals("none"))
+      {
+        this._contents = this._mmc.GetPopupFactory().CreateTextEnding();
+        this._contents.transform.SetParent(this._frame.transform, false);
+        this._contents.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+        this._contents.GetComponent<TextRealPartView>().InitDisp(_edData.contents);
+        this._textAnim = this._contents.GetComponent<Animator>();
+      }
+      else
+      {
+        this._contents = this._mmc.GetPopupFactory().CreateTextEnding();
+        this._contents.transform.SetParent(this._frame.transform, false);
+        this._contents.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+        this._contents.GetComponent<TextRealPartView>().InitDisp(_edData.contents);
+        this._contents.GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.0f);
+        this._contents.transform.FindChild("Text").gameObject.SetActive(false);
+        this._textAnim = this._contents.GetComponent<Animator>();
+        this.DispBlackLayer();
+      }
+      UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(2500.0)).Subscribe<Vector3>((Action<Vector3>) (_ => this._frame.GetComponent<Button>().interactable = true));
+    }
+  }
+
+  public void InitDisp()
+  {
+    this._nowPage = 1;
+    this.JudgeEndingType();
+    this._analytics.LogEvent(new EventHitBuilder().SetEventCategory("EVENT").SetEventAction("CLEAR").SetEventLabel("CLEAR_GAME_ED_" + this._edType.ToString()).SetEventValue(1L));
+    PlayerDataController.GetInstance().sceneSt = 3;
+    this._edList = ExcelDataController.GetInstance().GetEndingListByType(this._edType);
+    this.DispContents();
+  }
+  public void ClickText()
+  {
+    if (this._textAnim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.AnimRealPartDispTextStart"))
+    {
+      Debug.Log((object) "Finish ok");
+      ++this._nowPage;
+      SingletonMonoBehaviour<AudioManager>.Instance.StopSE();
+      this.DispContents();
+    }
+    else
+      Debug.Log((object) "Finish ng");
+  }
+  public override void FinishedClosePopupAnimation()
+  {
+    base.FinishedClosePopupAnimation();
+    this._mmc.CreateSceneEndingResult(this._edType);
+    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+  }
+  public void FinishedDispTextAnimation()
+  {
+  }
+  public void FinishAnimCallBack(GameObject obj)
+  {
+    if (obj.name.Equals("EndingImage_2"))
+    {
+      SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_29", 0.0f);
+      MobileController.GetInstance().StartVibration();
+      this.ClickCloseButton();
+    }
+    else if (obj.name.Equals("EndingImage_3"))
+    {
+      SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_14", 0.0f);
+      MobileController.GetInstance().StartVibration();
+      this.ClickCloseButton();
+    }
+    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(500.0)).Subscribe<Vector3>((Action<Vector3>) (_p => this.DelayLast(obj)));
+  }
+  public void DelayLast(GameObject obj)
+  {
+    SingletonMonoBehaviour<AudioManager>.Instance.StopSE();
+    obj.transform.FindChild("BlackImage").gameObject.SetActive(true);
+  }
+  public override void ClickCloseButton()
+  {
+    if ((UnityEngine.Object) null != (UnityEngine.Object) this._contents)
+      this._contents.SetActive(false);
+    this._frame.GetComponent<Button>().interactable = false;
+    this._animScript.speed = 0.1f;
+    this._animScript.SetBool("isClosed", true);
+    Debug.Log((object) "is closed anim");
+  }
+}

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using UniRx;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SceneEndingResultView : PopupFadeBaseView
+{
+  public Sprite[] resultSprites;
+  [SerializeField]
+  private int _edType;
+  [SerializeField]
+  private GameObject _hintContents;
+  [SerializeField]
+  private GameObject _frame;
+  [SerializeField]
+  private GameObject _titleText;
+  [SerializeField]
+  private GameObject _percentText;
+  [SerializeField]
+  private GameObject _backBtn;
+  [SerializeField]
+  private GameObject _twitter;
+  [SerializeField]
+  private int _score;
+  protected override void Awake()
+  {
+    base.Awake();
+  }
+  protected override void Start()
+  {
+    base.Start();
+  }
+  private void DispBlackLayer()
+  {
+    this._animScript.Play("AnimItemSearchPopupStart", 0, 0.0f);
+  }
+  private void DispEndingTitle()
+  {
+    List<string> list = new List<string>();
+    list.Add("穏やかな日々");
+    list.Add("呪いの連鎖");
+    list.Add("目覚めぬ悪夢");
+    List<string> strList = list;
+    this._titleText.GetComponent<Text>().text = "ED." + this._edType.ToString() + " " + strList[this._edType - 1] + "    (" + this._edType.ToString() + "/3)";
+  }
+  private void DispBackGround()
+  {
+    switch (this._edType)
+    {
+      case 1:
+        this.resultSprites = Resources.LoadAll<Sprite>("Atlas/EndingAtlas");
+        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("ending_03")));
+        break;
+      case 2:
+        this.resultSprites = Resources.LoadAll<Sprite>("Atlas/RealPartAtlas_1");
+        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("present_day_bed")));
+        break;
+      case 3:
+        this.resultSprites = Resources.LoadAll<Sprite>("Atlas/EndingAtlas");
+        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("ending_04")));
+        break;
+    }
+    AchieveManageController.GetInstance().SubmitAchievement(this._edType);
+  }
+  private void DispResultPercent()
+  {
+    this._score = 50;
+    switch (this._edType)
+    {
+      case 1:
+        this._score = 70;
+        break;
+      case 2:
+        this._score = 60;
+        break;
+      case 3:
+        this._score = 55;
+        break;
+    }
+    using (List<int>.Enumerator enumerator = PlayerDataController.GetInstance().GetResultReachDataList().GetEnumerator())
+    {
+      while (enumerator.MoveNext())
+      {
+        ExcelGameData.ResultList resultDataByResultId = ExcelDataController.GetInstance().GetResultDataByResultId(enumerator.Current);
+        this._score += resultDataByResultId.percent;
+      }
+    }
+    this._percentText.GetComponent<Text>().text = this._score.ToString() + "%";
+    if (this._score == 100)
+      AchieveManageController.GetInstance().SubmitAchievement(15);
+    SnsManageController.GetInstance().dispResult = this._score;
+  }
+  private void DispWayOfComplete()
+  {
+    if (PlayerDataController.GetInstance().GetResultReachDataList().Count == 17)
+    {
+      if (this._score == 100)
+      {
+        this._hintContents.GetComponent<Text>().text = "完全攻略\nおめでとう！";
+      }
+      else
+      {
+        this._hintContents.GetComponent<Text>().text = "まだ真相に辿りついていない…。\n呪いは続くようだ。";
+      }
+    }
+    else
+    {
+      List<int> list = new List<int>();
+      for (int index = 1; index <= 17; ++index)
+      {
+        if (!PlayerDataController.GetInstance().GetResultReachData(index))
+          list.Add(index);
+      }
+      int resultId = list[UnityEngine.Random.Range(0, list.Count)];
+      Debug.Log((object) ("targetId:" + resultId));
+      ExcelGameData.ResultList resultDataByResultId = ExcelDataController.GetInstance().GetResultDataByResultId(resultId);
+      if (resultDataByResultId == null)
+        return;
+      this._hintContents.GetComponent<Text>().text = resultDataByResultId.description;
+    }
+  }
+  private void EnableButton()
+  {
+    this._backBtn.GetComponent<Button>().enabled = true;
+    this._twitter.GetComponent<Button>().enabled = true;
+  }
+  public void InitDisp(int eType)
+  {
+    this._edType = eType;
+    PlayerDataController.GetInstance().sceneSt = 3;
+    this.DispEndingTitle();
+    this.DispBackGround();
+    this.DispResultPercent();
+    this.DispWayOfComplete();
+    this._animScript.speed = 0.1f;
+    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(2500.0)).Subscribe<Vector3>((Action<Vector3>) (_ => this.EnableButton()));
+    PlayerDataController.GetInstance().InitPlayerData();
+    SaveLoadController.GetInstance().RemoveAutoData();
+  }
+  public void ClickText()
+  {
+  }
+  public override void FinishedClosePopupAnimation()
+  {
+    base.FinishedClosePopupAnimation();
+    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+  }
+  public void FinishAnimCallBack(GameObject obj)
+  {
+  }
+  public void ClickBackTitle()
+  {
+    this._mmc.umView.ClickBackTitle(this.gameObject);
+  }
+  public void ClickTwitter()
+  {
+    this._analytics.LogEvent(new EventHitBuilder().SetEventCategory("SNS").SetEventAction("Share").SetEventLabel("Twitter-Ed").SetEventValue(1L));
+    SnsManageController.GetInstance().ShareTwitter(SnsManageController.ShareType.TYPE_CLEAR);
+  }
+  public override void ClickCloseButton()
+  {
+    this._animScript.speed = 0.1f;
+    this._animScript.SetBool("isClosed", true);
+    Debug.Log((object) "is closed anim");
+  }
+}

@@ -1,0 +1,118 @@
+using UnityEngine;
+
+public class Event2View : BaseEventView 
+{
+	Animator	_anim;
+
+	[SerializeField] GameObject _kuma;
+
+	
+
+	protected override void Start () 
+	{
+		base.Start();
+		_eveId = 2;
+
+		_eveList = ExcelDataController.GetInstance().GetEventListByEventId( _eveId, CheckEventType() );
+		StartEvent();
+	}
+
+
+	protected override void Update() 
+	{
+		base.Update();
+	}
+
+
+
+
+	int CheckEventType()
+	{
+		int eventType = 0;
+
+		if( !PlayerDataController.GetInstance().CheckHasItem( 4 ) )
+		{
+			eventType = 1;
+		}
+		else
+		{
+			eventType = 2;
+		}
+		return eventType;
+	}
+	public override void InitDisp()
+	{
+		base.InitDisp();
+	}
+
+
+	public void StartEvent()
+	{
+		if( _eveList.Count == _nowOrder - 1 )
+		{
+			DestroyThisScript();
+			return;
+		}
+
+		ExcelGameData.EventList eveData = _eveList[_nowOrder-1];
+		Debug.Log("eveData action:" + eveData.action);
+
+		// 効果音とバイブレーション
+		PlaySoundAndVib( eveData );
+
+
+		// 2D画面へ遷移するイベント
+		if( eveData.action.Equals( "go_to_2d" ) )
+		{
+			// ---------ここからエクセル記述------
+
+			int sceneId = 1;
+
+			Debug.Log("sceneId :" +sceneId );
+
+			ExcelGameData.Scene2d scene2dInfo = ExcelDataController.GetInstance().GetScene2dInfo( sceneId, PlayerDataController.GetInstance().daysData );
+			if( scene2dInfo == null )
+			{
+				return;
+			}
+			GameObject scene2dObj =  _mmc.GetScene2dFactory().CreateScene2d( scene2dInfo.prefabName, PlayerDataController.GetInstance().daysData );
+			scene2dObj.transform.SetParent( _mmc.canvasScene2d.transform, false );
+			scene2dObj.transform.localPosition = new Vector3( 0f,0f,0f );
+			scene2dObj.GetComponent<Scene2DModeView>().InitDisp( scene2dInfo.sceneId );
+
+			// ---------ここまでエクセル記述------
+		}
+		else if( eveData.action.Equals( "text" ) )
+		{
+			_mmc.umView.DispMsgDialog( eveData.msg, "3D" );
+			DestroyThisScript();
+		}
+
+
+		if( _nowOrder == _eveList.Count )
+		{
+			DestroyThisScript();
+		}
+	}
+
+
+	public void NextEvent()
+	{
+		_nowOrder++;
+		Debug.Log("Next Event :" + _nowOrder );
+		StartEvent();
+	}
+
+
+	public void DestroyThisScript()
+	{
+		Debug.Log("destroy this event script");
+		// スクリプトを消す
+		Destroy( this.gameObject.GetComponent( System.Type.GetType( "Event" + _eveId.ToString () + "View" ) ) );
+
+		_umView.dispFinishMethod = null;
+		_umView.DestroyBlockLayer();
+	}
+
+
+}
