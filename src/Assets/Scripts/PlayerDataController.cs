@@ -99,7 +99,8 @@ public class PlayerDataController : MonoBehaviour
 			{0,true},
 			{1,true},
 			{2,true},
-			{3,true}
+			{3,true},
+			{4,false}
 		};
 		_tutorialData = new List<int> ();
 		_unlockHintList = new List<int> ();
@@ -600,7 +601,7 @@ public class PlayerDataController : MonoBehaviour
 		}else if( type == 2 ){
 			_payMag += cnt;
 			if( ( _freeMag + _payMag ) > 999 ){
-				_freeMag -= cnt;
+				_payMag -= cnt;
 			}
 		}
 	}

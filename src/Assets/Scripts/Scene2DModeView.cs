@@ -4,6 +4,7 @@ using UnityEngine.Advertisements;
 
 //全2D用のView
 public class Scene2DModeView : PopupFadeBaseView {
+	protected const string EXT_2D = "2D";
 	public GameObject backGround2D;
 
 	[SerializeField]

@@ -10,6 +10,7 @@ using ExcelGameData;
 /// </summary>
 public class EventManageController : MonoBehaviour
 {
+    public enum EventKbn { enter_main_room = 0 }
     /// <summary>
     /// main manage controller 
     /// </summary>
