@@ -11,6 +11,7 @@ using UnityEngine.UI;
 
 public static class HostPlayer {
 	public static void Start() {
+		System.Reflection.Assembly.Load("Game");
 		if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") == null)
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", GameServer.Start());
 		SceneManager.LoadScene("Main");

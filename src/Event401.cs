@@ -92,9 +92,9 @@ public class Event401View : BaseEventView
 
 		else if( eveData.action.Equals( "3d" ) )
 		{
-			if( null != transform.FindChild( "File_16" ) )
+			if( null != transform.FindChild( "file_16" ) )
 			{
-				this._knife = transform.FindChild( "File_16" ).gameObject;
+				this._knife = transform.FindChild( "file_16" ).gameObject;
 			}
 					
 			_anim = this.gameObject.GetComponent<Animator>();

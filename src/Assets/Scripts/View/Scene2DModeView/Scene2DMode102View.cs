@@ -81,7 +81,7 @@ public class Scene2DMode102View : Scene2DModeView {
 
 	public override void ClickCloseButton()
 	{
-		SoundEffectsHelper.Instance.ClickButton();
+		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("common_27", 0);
         Destroy(gameObject);
     }
     
