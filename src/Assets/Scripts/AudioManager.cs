@@ -104,10 +104,9 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 		}
 	}
 
-	// BGMフェードアウト
+	// BGMフェードアウト（切り替え待ちのBGMがあればフェード後に再生）
 	public void FadeOutBGM( float fadeSpeedRate = BGM_FADE_SPEED_RATE )
 	{
-		_nextBgmName = "";
 		StartFadeOut( fadeSpeedRate );
 	}
 

@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The start as a player runs it: the host's typed lines on the scene Main.
+[Collection("Engine")]
+public class StartTests
+{
+	const string Title = "CanvasMainPopup/SceneTitle/Contents/Frame/";
+
+	public StartTests()
+	{
+		Debug.Exceptions.Clear();
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
+		EngineLoop.Reset();
+	}
+
+	internal static void Play(params string[] lines)
+	{
+		foreach (string line in lines) HostPlayer.Command(line);
+	}
+
+	// the app is started (again): the scene Main, then the caution screen and the title
+	internal static void Launch()
+	{
+		EngineLoop.Reset();
+		HostPlayer.Start();
+		Assert.NotNull(GameObject.Find("CanvasMainPopup/SceneCaution"));
+		Play("wait 4");
+		Assert.Null(GameObject.Find("CanvasMainPopup/SceneCaution"));
+	}
+
+	static bool Offered(string button)
+	{
+		return GameObject.Find(Title + button).GetComponent<Button>().interactable;
+	}
+
+	// new game, its confirm, the real-world pages (and Skip), the day-1 title pages
+	internal static void NewGame()
+	{
+		Play("tap " + Title + "NewGame", "wait 1", "tap CanvasMainPopup/PopupConfirmNewGame/Frame/Yes", "wait 3");
+		Assert.Contains("マネキン", GameObject.Find("CanvasMainPopup/SceneRealPart/Frame/TextRealPart/Text").GetComponent<Text>().text);
+		Play("tap CanvasMainPopup/SceneRealPart/Frame", "wait 2", "tap CanvasMainPopup/SceneRealPart/SkipButton", "wait 5");
+		Assert.Equal("day_1", GameObject.Find("CanvasMainPopup/SceneDaysBegin/Frame/Days").GetComponent<Image>().sprite.name);
+		Play("tap CanvasMainPopup/SceneDaysBegin/Frame", "wait 4", "tap CanvasMainPopup/SceneDaysBegin/Frame", "wait 3", "tap CanvasMainPopup/SceneDaysBegin/Frame", "wait 3");
+		Assert.Null(GameObject.Find("CanvasMainPopup/SceneDaysBegin"));
+		Assert.NotNull(GameObject.Find("Room2D/tutorial_entrance"));
+	}
+
+	const string Tutorial = "CanvasMainPopup/PopupTutorialMoveAndCamera/";
+
+	// the controls tutorial of the tutorial room, page by page; page 7 is the phone in the room
+	internal static void TutorialRoom()
+	{
+		Play("tap " + Tutorial + "Page1/Next", "wait 1", "tap " + Tutorial + "Page2/Next", "wait 1", "tap " + Tutorial + "Page3/Next", "wait 1",
+			"tap " + Tutorial + "Page4/CtlGroup/Choice1", "wait 1", "tap " + Tutorial + "Page4/Commit", "wait 2",
+			"tap " + Tutorial + "Page5/Next", "wait 1", "tap " + Tutorial + "Page6/Next", "wait 1",
+			"tap Room2D/tutorial_entrance/black_tel", "wait 1", "tap " + Tutorial + "Page8/Next", "wait 1");
+	}
+
+	static void AssertInTheHouse()
+	{
+		Assert.Null(GameObject.Find("Room2D/tutorial_entrance"));
+		Assert.Null(GameObject.Find("CanvasMainPopup/PopupTutorialMoveAndCamera"));
+		Assert.Equal(1f, GameObject.Find("CanvasUI/Power").GetComponent<Slider>().value);
+		Assert.Equal("0", GameObject.Find("CanvasUI/MenuMagatama/MagCount").GetComponent<Text>().text);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void FreshStartShowsTheTitleWithoutContinue()
+	{
+		Launch();
+		Assert.NotNull(GameObject.Find(Title + "NewGame"));
+		Assert.False(Offered("Continue"));
+	}
+
+	[Fact]
+	public void NewGameLeadsIntoDayOneAndContinueBringsItBack()
+	{
+		Launch();
+		NewGame();
+		TutorialRoom();
+		AssertInTheHouse();
+		PlayerDataController pdc = PlayerDataController.GetInstance();
+		Assert.Equal(1, pdc.daysData);
+		Assert.Equal(Define.PROGRESS_FIRST_BEGIN_END, pdc.storyProgress);
+		Assert.True(pdc.GetTutorialData(Define.TYPE_TUTORIAL_CTL));
+
+		Launch();
+		Assert.True(Offered("Continue"));
+		Play("tap " + Title + "Continue", "wait 3");
+		Assert.Null(GameObject.Find("CanvasMainPopup/SceneTitle"));
+		Assert.Equal(1, PlayerDataController.GetInstance().daysData);
+		Assert.Equal(2, PlayerDataController.GetInstance().sceneSt);
+		AssertInTheHouse();
+	}
+
+	[Fact]
+	public void TutorialRoomCanBeSkippedAfterAConfirm()
+	{
+		Launch();
+		NewGame();
+		Play("tap " + Tutorial + "Page1/Next", "wait 1", "tap " + Tutorial + "SkipButton", "wait 1",
+			"tap CanvasMainPopup/PopupConfirmSkipTutorial/Frame/No", "wait 1");
+		Assert.NotNull(GameObject.Find(Tutorial + "Page2"));
+		Play("tap " + Tutorial + "SkipButton", "wait 1", "tap CanvasMainPopup/PopupConfirmSkipTutorial/Frame/Yes", "wait 2");
+		AssertInTheHouse();
+	}
+}
