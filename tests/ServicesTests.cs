@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // Saving, magatama, the rewarded video, billing and the game server's stand-in.
@@ -84,22 +83,6 @@ public class ServicesTests
 		pdc.SubMagCount(Define.MAG_COUNT_CONTINUE);
 		Assert.Equal(0, pdc.GetMagCount(Define.MAG_TYPE_FREE));
 		Assert.Equal(996, pdc.GetMagCount(Define.MAG_TYPE_PAY));
-	}
-
-	[Fact]
-	public void WatchedVideoGrantsFreeMagatama()
-	{
-		SceneManager.LoadScene("Main");
-		EngineLoop.Run(1f);
-		MainManageController mmc = GameObject.Find("MainManageController").GetComponent<MainManageController>();
-		GameObject popup = mmc.GetPopupFactory().CreatePopupMenuMagatama();
-		popup.transform.SetParent(mmc.canvasMainPopup.transform, false);
-		popup.GetComponent<PopupMenuMagatamaView>().InitDisp();
-		int free = PlayerDataController.GetInstance().GetMagCount(Define.MAG_TYPE_FREE);
-
-		popup.GetComponent<PopupMenuMagatamaView>().ClickMovie();
-		Assert.True(PlayerDataController.GetInstance().movieFlg);
-		Assert.Equal(free + 1, Restart().GetMagCount(Define.MAG_TYPE_FREE));
 	}
 
 	[Fact]

@@ -60,6 +60,14 @@ public class StartTests
 			"tap Room2D/tutorial_entrance/black_tel", "wait 1", "tap " + Tutorial + "Page8/Next", "wait 1");
 	}
 
+	// a new game, the tutorial room skipped: the player stands in the house on day 1
+	internal static void IntoTheHouse()
+	{
+		Launch();
+		NewGame();
+		Play("tap " + Tutorial + "Page1/Next", "wait 1", "tap " + Tutorial + "SkipButton", "wait 1", "tap CanvasMainPopup/PopupConfirmSkipTutorial/Frame/Yes", "wait 2");
+	}
+
 	static void AssertInTheHouse()
 	{
 		Assert.Null(GameObject.Find("Room2D/tutorial_entrance"));
