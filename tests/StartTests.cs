@@ -107,6 +107,44 @@ public class StartTests
 	}
 
 	[Fact]
+	public void SettingsTurnMusicAndSoundOffAndBrowseTheTutorials()
+	{
+		Launch();
+		Play("tap " + Title + "Config", "wait 1", "tap CanvasMainPopup/PopupMenuConfig/Frame/Bgm", "tap CanvasMainPopup/PopupMenuConfig/Frame/Se", "wait 1");
+		Assert.False(PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_BGM));
+		Assert.False(PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_SE));
+		Assert.False(GameObject.Find("CanvasMainPopup/PopupMenuConfig/Frame/Tutorial").GetComponent<Button>().interactable);
+		Play("tap CanvasMainPopup/PopupMenuConfig/Frame/CloseButton", "wait 1");
+
+		IntoTheHouse();
+		Play("tap CanvasUI/MenuConfig", "wait 1", "tap CanvasMainPopup/PopupMenuConfig/Frame/Tutorial", "wait 1", "tap CanvasMainPopup/PopupTutorialAll/Frame/Right", "wait 1");
+		Assert.Equal("(２/ ９)", GameObject.Find("CanvasMainPopup/PopupTutorialAll/Frame/Pager").GetComponent<Text>().text);
+		Play("tap CanvasMainPopup/PopupTutorialAll/Frame/CloseButton", "wait 1", "tap CanvasMainPopup/PopupMenuConfig/Frame/BackTitle", "wait 1",
+			"tap CanvasMainPopup/PopupConfirmBackTitle/Frame/Yes", "wait 3");
+		Assert.True(Offered("Continue"));
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void TitleLinksOpenTheirPagesAndShares()
+	{
+		Launch();
+		System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+		Action<string> output = Debug.Output;
+		Debug.Output = lines.Add;
+		try {
+			foreach (string b in new[] { "Link", "Review", "Support", "Achievement", "Twitter", "Line" })
+				Play("tap CanvasMainPopup/SceneTitle/Contents/" + b, "wait 1");
+		} finally {
+			Debug.Output = output;
+		}
+		Assert.Equal(3, lines.FindAll(l => l.StartsWith("[open url]")).Count);
+		Assert.Contains(lines, l => l.StartsWith("[social] show achievements"));
+		Assert.Contains(lines, l => l.StartsWith("[share] Twitter"));
+		Assert.Contains(lines, l => l.StartsWith("[share] LINE"));
+	}
+
+	[Fact]
 	public void TutorialRoomCanBeSkippedAfterAConfirm()
 	{
 		Launch();

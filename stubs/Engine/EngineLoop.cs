@@ -98,6 +98,8 @@ namespace UnityEngine {
 		public static void Reset() {
 			foreach (GameObject g in roots.ToArray()) Mark(g);
 			roots.Clear(); invokes.Clear(); coroutines.Clear(); destroyQueue.Clear(); touching.Clear();
+			Input.touchTarget = null;
+			Random.Reseed();
 			ResetHook?.Invoke();
 		}
 		public static event Action ResetHook;

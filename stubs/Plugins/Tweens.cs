@@ -9,7 +9,7 @@ using UnityEngine;
 public partial class iTween : MonoBehaviour {
 	class Move { public GameObject target; public Vector3 from, to; public float time, elapsed; public bool local; }
 	static readonly List<Move> moves = new List<Move>();
-	static iTween() { EngineLoop.OnFrame += Tick; }
+	static iTween() { EngineLoop.OnFrame += Tick; EngineLoop.ResetHook += moves.Clear; }
 
 	public static Hashtable Hash(params object[] args) {
 		Hashtable h = new Hashtable();

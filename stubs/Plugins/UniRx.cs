@@ -7,9 +7,10 @@ using UnityEngine;
 namespace UniRx {
 	public static partial class Observable {
 		// virtual time advanced by one frame's time on each frame
-		internal static readonly HistoricalScheduler FrameScheduler = new HistoricalScheduler();
+		internal static HistoricalScheduler FrameScheduler = new HistoricalScheduler();
 		static Observable() {
 			EngineLoop.OnFrame += () => FrameScheduler.AdvanceBy(TimeSpan.FromSeconds(EngineLoop.FrameTime));
+			EngineLoop.ResetHook += () => FrameScheduler = new HistoricalScheduler();
 		}
 		public static IObservable<T> Return<T>(T value) { return System.Reactive.Linq.Observable.Return(value); }
 		public static IObservable<T> Delay<T>(this IObservable<T> source, TimeSpan dueTime) {
