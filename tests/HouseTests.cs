@@ -92,4 +92,75 @@ public class HouseTests
 		Assert.True(GameObject.Find("CanvasMainPopup/PopupHintConfirm/Frame/NoticeTxt").activeSelf);
 		Assert.Empty(Debug.Exceptions);
 	}
+
+	// the cursed doll hides by itself and comes back elsewhere; a tap stops it for good
+	[Fact]
+	public void DollComesBackUntilTapped()
+	{
+		GameObject doll = GameObject.Find("JapanDoll");
+		Play("wait 5");
+		Assert.True(doll == null);
+		Assert.NotNull(GameObject.Find("JapanDoll"));
+
+		Play("goto JapanDoll", "tap JapanDoll", "wait 5");
+		Assert.Null(GameObject.Find("JapanDoll"));
+		Assert.Contains(17, Pdc.GetResultReachDataList());
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	const string Shop = "CanvasMainPopup/PopupPurchase/Frame/";
+
+	// the first buy makes the account on the server; the store answers unpaid; a paid answer (the test's own) credits
+	[Fact]
+	public void ShopCreatesTheAccountAndTheStoreAnswersUnpaid()
+	{
+		Play("tap CanvasUI/MenuMagatama", "wait 1", "tap CanvasMainPopup/PopupMenuMagatama/Frame/PurchaseBtn", "wait 1");
+		Assert.Equal("¥600", TextOf(Shop + "ScrollView/Contents/PurchaseMagatama_55/Price"));
+		Play("tap " + Shop + "ScrollView/Contents/PurchaseMagatama_55", "wait 1");
+		Assert.True(Pdc.userId > 0);
+		Play("tap " + Shop + "ScrollView/Contents/PurchaseMagatama_55", "wait 1");
+		Assert.Equal(0, Pdc.GetMagCount());
+		Assert.Null(GameObject.Find("CanvasMainPopup/PopupIAPSuccess"));
+
+		AndroidInAppPurchaseManager.PayForNextPurchase();
+		Play("tap " + Shop + "ScrollView/Contents/PurchaseMagatama_55", "wait 1");
+		Assert.Equal(55, Pdc.GetMagCount(Define.MAG_TYPE_PAY));
+		Assert.Equal("５５", TextOf("CanvasMainPopup/PopupIAPSuccess/Frame/Count"));
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void MapShowsThePlayerAndTheDaysMarks()
+	{
+		Play("tap CanvasUI/MenuMap", "wait 1");
+		Assert.NotNull(GameObject.Find("CanvasMainPopup/PopupMenuMap/Frame/MapPlayerSymbol"));
+		Assert.NotNull(GameObject.Find("CanvasMainPopup/PopupMenuMap/Frame/ActiveBatsu/Day1"));
+		Assert.Null(GameObject.Find("CanvasMainPopup/PopupMenuMap/Frame/ActiveBatsu/Day2"));
+		Play("tap CanvasMainPopup/PopupMenuMap/Frame/CloseButton", "wait 1");
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void ArchiveListsOwnedFilesAndReadsThem()
+	{
+		GameObject.Find("MainManageController").GetComponent<MainManageController>().GetFile(7);
+		Play("tap CanvasUI/MenuArchive", "wait 1");
+		Assert.False(GameObject.Find("CanvasMainPopup/PopupMenuArchive/Frame/ScrollView/Contents/ArchiveBtn_10").GetComponent<Button>().interactable);
+		Play("tap CanvasMainPopup/PopupMenuArchive/Frame/ScrollView/Contents/ArchiveBtn_7", "wait 1");
+		Assert.Equal("家族写真", TextOf("CanvasMainPopup/PopupDetailArchive/Frame/Title"));
+		Play("tap CanvasMainPopup/PopupDetailArchive/Frame/CloseButton", "wait 1");
+		Assert.True(Pdc.GetHasFile(7).opened);
+		Assert.Empty(Debug.Exceptions);
+	}
+
+	[Fact]
+	public void HistoryShowsThePastDaysAnswers()
+	{
+		Pdc.SetChoiceData(1, new ClassChoiceMsg { firstChoice = 2, firstScore = 10, secondChoice = 2, secondScore = 10 });
+		Pdc.daysData = 2;
+		Play("tap CanvasUI/MenuHistory", "wait 1");
+		Assert.Equal("延長コード", TextOf("CanvasMainPopup/PopupMenuHistory/Frame/Detail/ScrollView/Contents/RecordDaysContents_1/A1"));
+		Assert.Equal("４人", TextOf("CanvasMainPopup/PopupMenuHistory/Frame/Detail/ScrollView/Contents/RecordDaysContents_1/A2"));
+		Assert.Empty(Debug.Exceptions);
+	}
 }

@@ -84,36 +84,4 @@ public class ServicesTests
 		Assert.Equal(0, pdc.GetMagCount(Define.MAG_TYPE_FREE));
 		Assert.Equal(996, pdc.GetMagCount(Define.MAG_TYPE_PAY));
 	}
-
-	[Fact]
-	public void AccountIsCreatedOnTheServerAndKept()
-	{
-		PlayerDataController pdc = Make<PlayerDataController>();
-		WebManageController web = Make<WebManageController>();
-		web.CreateAccount(web.CreateAccountSuccess);
-		EngineLoop.Run(0.2f);
-		Assert.True(pdc.userId > 0);
-		Assert.Equal(10, web.productDic["magatama_10"]);
-
-		int userId = pdc.userId;
-		Assert.Equal(userId, Restart().userId);
-	}
-
-	[Fact]
-	public void PurchaseIsAnsweredUnpaid()
-	{
-		new GameObject("CanvasMainPopup");
-		new GameObject("PopupPurchase").transform.SetParent(GameObject.Find("CanvasMainPopup").transform, false);
-		new GameObject("CanvasUI");
-		PlayerDataController pdc = Make<PlayerDataController>();
-		WebManageController web = Make<WebManageController>();
-		InAppPurchaseController iap = Make<InAppPurchaseController>();
-		web.CreateAccount(web.CreateAccountSuccess);
-		EngineLoop.Run(0.2f);
-		Assert.Equal("¥120", iap.GetPurData("magatama_10").localPrice);
-
-		iap.PurchaseItem("magatama_10");
-		EngineLoop.Run(0.2f);
-		Assert.Equal(0, pdc.GetMagCount(Define.MAG_TYPE_PAY));
-	}
 }

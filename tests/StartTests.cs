@@ -106,6 +106,30 @@ public class StartTests
 		AssertInTheHouse();
 	}
 
+	// a day left midway is started again from its beginning: the day's real part, full power
+	[Fact]
+	public void DayIsRestartedFromTheTitle()
+	{
+		IntoTheHouse();
+		PlayerDataController pdc = PlayerDataController.GetInstance();
+		pdc.daysData = 2;
+		pdc.storyProgress = 13;
+		pdc.power = 40f;
+		SaveLoadController.GetInstance().SaveAll();
+
+		Launch();
+		Assert.True(Offered("DaysStart"));
+		Play("tap " + Title + "DaysStart", "wait 1");
+		Assert.Contains("２日目", GameObject.Find("CanvasMainPopup/PopupConfirmDaysStart/Frame/Description").GetComponent<Text>().text);
+		Play("tap CanvasMainPopup/PopupConfirmDaysStart/Frame/Yes", "wait 3");
+		pdc = PlayerDataController.GetInstance();
+		Assert.Equal(2, pdc.daysData);
+		Assert.Equal(11, pdc.storyProgress);
+		Assert.Equal(Define.MAX_POWER, pdc.power);
+		Assert.NotNull(GameObject.Find("CanvasMainPopup/SceneRealPart"));
+		Assert.Empty(Debug.Exceptions);
+	}
+
 	[Fact]
 	public void SettingsTurnMusicAndSoundOffAndBrowseTheTutorials()
 	{
