@@ -14,12 +14,14 @@ namespace UnityEngine.Events {
 		public Object target;
 		public string method;
 		public string arg;
+		// an object argument ("arg": "@path" in the prefab file), inside the same prefab
+		public Object argObject;
 
 		internal void Invoke(object dynamicArg) {
 			if (target == null) return;
 			GameObject go = target as GameObject;
 			IEnumerable<Component> cs = go != null ? go.components.ToArray() : new[] { (Component)target };
-			object a = arg ?? dynamicArg;
+			object a = (object)argObject ?? arg ?? dynamicArg;
 			foreach (Component c in cs) {
 				MethodInfo m = Messages.Find(c.GetType(), method, a == null ? 0 : 1);
 				if (m == null) continue;
@@ -31,7 +33,6 @@ namespace UnityEngine.Events {
 		}
 		static object Parse(object a, Type t) {
 			if (!(a is string s) || t == typeof(string)) return a;
-			if (t == typeof(GameObject) && s.StartsWith("@")) return GameObject.Find(s.Substring(1));
 			if (t == typeof(bool)) return bool.Parse(s);
 			if (t.IsEnum) return Enum.Parse(t, s);
 			return System.Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);
