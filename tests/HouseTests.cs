@@ -163,4 +163,21 @@ public class HouseTests
 		Assert.Equal("４人", TextOf("CanvasMainPopup/PopupMenuHistory/Frame/Detail/ScrollView/Contents/RecordDaysContents_1/A2"));
 		Assert.Empty(Debug.Exceptions);
 	}
+
+	// the debug panel slides in, moves the player and shows the scares, which go by themselves
+	[Fact]
+	public void DebugPanelMovesThePlayerAndShowsScares()
+	{
+		Play("tap CanvasUI/Debug/Panel/Arrow", "wait 1.5");
+		Assert.Equal(0f, GameObject.Find("CanvasUI/Debug/Panel").transform.localPosition.y);
+		Play("tap CanvasUI/Debug/Panel/Frame/MoveKidsRoom");
+		Assert.True(Vector3.Distance(GameObject.FindWithTag("Player").transform.position, GameObject.Find("kids_room_door_1").transform.position) < 5f);
+		foreach (string scare in new[] { "Shadow", "BlinkLight", "Blood" }) {
+			Play("tap CanvasUI/Debug/Panel/Frame/Terror" + scare, "wait 1");
+			Assert.NotNull(GameObject.Find("CanvasMainPopup/SceneTerror" + scare));
+			Play("wait 1.5");
+			Assert.Null(GameObject.Find("CanvasMainPopup/SceneTerror" + scare));
+		}
+		Assert.Empty(Debug.Exceptions);
+	}
 }
