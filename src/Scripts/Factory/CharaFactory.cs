@@ -8,11 +8,7 @@ public class CharaFactory : MonoBehaviour {
      * JapanDoll
      */
     public GameObject CreateJapanDollObj() {
-        string prefabName = "JapanDoll";
-        GameObject obj = (GameObject)Instantiate(Resources.Load(prePath + prefabName),
-                                                 new Vector3(1, 1, 1), Quaternion.identity);
-        obj.name = prefabName;
-        return obj;
+        return CreateGhostObj("JapanDoll");
     }
 
     /*

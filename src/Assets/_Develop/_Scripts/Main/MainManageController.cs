@@ -144,11 +144,12 @@ public class MainManageController : MonoBehaviour
 	/// <summary>
 	/// 2D部屋（"bath_room"など）を作る
 	/// </summary>
-	public void CreateRoom2d(string rName)
+	public GameObject CreateRoom2d(string rName)
 	{
 		GameObject roomObj = GetRoomsFactory().CreateRoomObject(rName);
 		roomObj.transform.SetParent(room2d.transform, false);
 		roomObj.transform.localPosition = Vector3.zero;
+		return roomObj;
 	}
 
 	/// <summary>
@@ -203,9 +204,7 @@ public class MainManageController : MonoBehaviour
 	/// </summary>
 	public void StartTutorialRoom()
 	{
-		GameObject room = GetRoomsFactory().CreateRoomObject("tutorial_entrance");
-		room.transform.SetParent(room2d.transform, false);
-		room.transform.localPosition = Vector3.zero;
+		GameObject room = CreateRoom2d("tutorial_entrance");
 		player.transform.position = room.transform.position;
 		player.transform.rotation = Quaternion.identity;
 		umView.DispTutorialPopup(2);
