@@ -1,24 +1,15 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 // Day 1's jobs as a player types them: the locked door, the 2D close-ups and the cabinet puzzle,
 // the scare it starts, the desk lamp's event, the alarm clock and the end of the day, game over.
-[Collection("Engine")]
-public class DayOneTests
+public class DayOneTests : GameTest
 {
 	public DayOneTests()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
-		Debug.Exceptions.Clear();
 		StartTests.IntoTheHouse();
 	}
-
-	static void Play(params string[] lines) { StartTests.Play(lines); }
-	static string TextOf(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
-	static PlayerDataController Pdc { get { return PlayerDataController.GetInstance(); } }
 
 	// the player holds an item, equipped, as the item menu leaves it
 	static void Equip(int itemId)

@@ -1,23 +1,14 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 // Day 1 in the house, typed as a player types it: pickups, the item menu, the magatama menu, hints.
-[Collection("Engine")]
-public class HouseTests
+public class HouseTests : GameTest
 {
 	public HouseTests()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
-		Debug.Exceptions.Clear();
 		StartTests.IntoTheHouse();
 	}
-
-	static void Play(params string[] lines) { StartTests.Play(lines); }
-	static string TextOf(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
-	static PlayerDataController Pdc { get { return PlayerDataController.GetInstance(); } }
 
 	[Fact]
 	public void ItemIsPickedUpAndEquippedFromTheItemMenu()

@@ -1,18 +1,9 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 // The master-data lookups, on the real sheets (Resources/ExcelData).
-[Collection("Engine")]
-public class MasterDataTests
+public class MasterDataTests : GameTest
 {
-	public MasterDataTests()
-	{
-		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
-		EngineLoop.Reset();
-	}
-
 	// the terror sequencer stops on the null past the last order; event lists are never null
 	[Fact]
 	public void TerrorEventEndsPastItsLastOrder()

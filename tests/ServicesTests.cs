@@ -1,18 +1,13 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Saving, magatama, the rewarded video, billing and the game server's stand-in.
-// Singletons and PlayerPrefs are shared: these tests run one at a time in the "Engine" collection.
-[Collection("Engine")]
-public class ServicesTests
+// Saving and loading, and the magatama counts.
+public class ServicesTests : GameTest
 {
 	public ServicesTests()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", GameServer.Start());
-		EngineLoop.Reset();
 	}
 
 	static T Make<T>() where T : Component

@@ -1,26 +1,12 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 // The start as a player runs it: the host's typed lines on the scene Main.
-[Collection("Engine")]
-public class StartTests
+public class StartTests : GameTest
 {
 	const string Title = "CanvasMainPopup/SceneTitle/Contents/Frame/";
-
-	public StartTests()
-	{
-		Debug.Exceptions.Clear();
-		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
-		EngineLoop.Reset();
-	}
-
-	internal static void Play(params string[] lines)
-	{
-		foreach (string line in lines) HostPlayer.Command(line);
-	}
 
 	// the app is started (again): the scene Main, then the caution screen and the title
 	internal static void Launch()
