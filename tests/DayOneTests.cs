@@ -32,7 +32,8 @@ public class DayOneTests : GameTest
 		Assert.Empty(Debug.Exceptions);
 	}
 
-	// the cabinet's toggles set to 1-3-2-1 open it; the scare that follows costs 10 power
+	// the cabinet's toggles set to 1-3-2-1 open it; the scare that follows costs 10 power and leaves a ghost at the
+	// kids room's door, ajar: met, its face attacks (result 1, achievement 4)
 	[Fact]
 	public void CabinetPuzzleOpensAndStartsTheScare()
 	{
@@ -45,7 +46,14 @@ public class DayOneTests : GameTest
 		Play("tap CanvasMainPopup/MessageDialog", "wait 5");
 		Assert.Equal(90f, Pdc.power);
 		Assert.NotNull(GameObject.Find("CanvasMainPopup/PopupTutorialDamage"));
-		Play("tap CanvasMainPopup/PopupTutorialDamage/Frame/CloseButton", "wait 1", "tap chest_drawer", "wait 2", "goto item_2", "tap item_2", "wait 2");
+		Animator door = GameObject.Find("House/KidsRoom/kids_room_door_1").GetComponent<Animator>();
+		Assert.Equal(1, door.GetInteger("littleOpenSts"));
+		Play("tap CanvasMainPopup/PopupTutorialDamage/Frame/CloseButton", "wait 1", "goto ghost_1", "wait 1");
+		Walkthrough.TapAway();
+		Assert.True(Pdc.GetResultReachData(1));
+		Assert.True(Achieved(4));
+		Assert.Equal(3, door.GetInteger("littleOpenSts"));
+		Play("goto chest_drawer", "tap chest_drawer", "wait 2", "goto item_2", "tap item_2", "wait 2");
 		Assert.Contains("クマのぬいぐるみ", TextOf("CanvasMainPopup/PopupGetItem/Frame/ItemDescription"));
 		Assert.Empty(Debug.Exceptions);
 	}

@@ -1,11 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// What every test starts from: a save file of its own, an empty world, no exception seen yet;
-// and the host's typed lines to play with.
+// What every test starts from: a save file of its own, an empty world, no exception seen yet, the
+// lines the game prints kept; and the host's typed lines to play with.
 [Collection("Engine")]
 public abstract class GameTest
 {
@@ -13,8 +14,12 @@ public abstract class GameTest
 	{
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
 		Debug.Exceptions.Clear();
+		Said.Clear();
+		Debug.Output = Said.Add;
 		EngineLoop.Reset();
 	}
+
+	protected static readonly List<string> Said = new List<string>();
 
 	internal static void Play(params string[] lines)
 	{
@@ -23,4 +28,6 @@ public abstract class GameTest
 
 	protected static string TextOf(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 	protected static PlayerDataController Pdc { get { return PlayerDataController.GetInstance(); } }
+	protected static bool Achieved(int id) { return Said.Contains("[social] achievement achievement_" + id + " 100%"); }
+	protected static MainManageController Mmc { get { return GameObject.Find("MainManageController").GetComponent<MainManageController>(); } }
 }

@@ -10,7 +10,7 @@ public class MasterDataTests : GameTest
 	{
 		ExcelDataController edc = ExcelDataController.GetInstance();
 		int count = edc.GetTerrorEventCount(101);
-		Assert.Equal("tutorial", edc.GetTerrorEventByEventId(101, count).action);
+		Assert.Equal("ghost", edc.GetTerrorEventByEventId(101, count).action);
 		Assert.Null(edc.GetTerrorEventByEventId(101, count + 1));
 		Assert.Empty(edc.GetEventListByEventId(101, 9));
 	}

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The days as a new player plays them, typed line by line. Each day is played once per run: the save
+// that the game writes at its end is kept, and the next day's tests start from a copy of it.
+static class Walkthrough
+{
+	const string Menu = "CanvasMainPopup/PopupMenuItem/Frame/";
+	static readonly Dictionary<int, string> saves = new Dictionary<int, string>();
+	static readonly Action[] days = { null, DayOne, DayTwo };
+
+	static void Play(params string[] lines) { GameTest.Play(lines); }
+
+	// the item menu: the item, its detail, equip
+	internal static void Equip(int itemId)
+	{
+		Play("tap CanvasUI/MenuItem", "wait 1", "tap " + Menu + "ScrollView/Contents/ItemEquipBtn_" + itemId, "wait 0.5",
+			"tap " + Menu + "Detail/EquipBtn", "wait 0.5", "tap " + Menu + "CloseButton", "wait 1");
+	}
+
+	// the ghost's face, tapped until it goes
+	internal static void TapAway()
+	{
+		for (int i = 0; i < 15; i++) Play("tap CanvasMainPopup/SceneTerrorFace/TerrorFace");
+		Play("wait 3");
+	}
+
+	// the alarm clock, the bed, the end of the day's pages and its two questions
+	internal static void GoToBed(int answer1, int answer2)
+	{
+		Play("goto RoomObject_101", "tap RoomObject_101", "wait 1", "tap CanvasMainPopup/PopupConfirmWakeUp/Frame/Yes", "wait 2",
+			"tap CanvasMainPopup/SceneEndOfDay/Frame", "wait 2", "tap CanvasMainPopup/SceneEndOfDay/Frame", "wait 2",
+			"tap CanvasMainPopup/SceneDaysChoice/AnswerGroup/Answer" + answer1, "wait 0.2", "tap CanvasMainPopup/SceneDaysChoice/CommitButton", "wait 2",
+			"tap CanvasMainPopup/SceneEndOfDay/Frame", "wait 2",
+			"tap CanvasMainPopup/SceneDaysChoice/AnswerGroup/Answer" + answer2, "wait 0.2", "tap CanvasMainPopup/SceneDaysChoice/CommitButton", "wait 4");
+	}
+
+	// a new game to day 2's pages: the key and the door, the cabinet and its scare, the bear, the lamp, the questions
+	static void DayOne()
+	{
+		StartTests.Launch();
+		StartTests.NewGame();
+		Play("tap CanvasMainPopup/PopupTutorialMoveAndCamera/Page1/Next", "wait 1", "tap CanvasMainPopup/PopupTutorialMoveAndCamera/SkipButton", "wait 1",
+			"tap CanvasMainPopup/PopupConfirmSkipTutorial/Frame/Yes", "wait 2",
+			"goto item_1", "tap item_1", "wait 2", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"tap CanvasMainPopup/PopupTutorialItem/Frame/CloseButton", "wait 1", "tap CanvasMainPopup/PopupTutorialItem/Frame/CloseButton", "wait 1");
+		Equip(Define.ITEM_CHILD_KEY);
+		Play("goto kids_room_door_1", "tap kids_room_door_1", "wait 3",
+			"goto chest_drawer", "tap chest_drawer", "wait 1",
+			"tap Scene2D/Scene2DMode102_1/BackGround/Line_1/Toggle1", "tap Scene2D/Scene2DMode102_1/BackGround/Line_2/Toggle3",
+			"tap Scene2D/Scene2DMode102_1/BackGround/Line_3/Toggle2", "tap Scene2D/Scene2DMode102_1/BackGround/Line_4/Toggle1", "wait 1",
+			"tap Scene2D/MessageDialog", "wait 8", "tap CanvasMainPopup/PopupTutorialDamage/Frame/CloseButton", "wait 1", "goto ghost_1", "wait 1");
+		TapAway();
+		Play("goto chest_drawer", "tap chest_drawer", "wait 2", "goto item_2", "tap item_2", "wait 2", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"tap CanvasUI/MenuItem", "wait 1", "tap " + Menu + "ScrollView/Contents/ItemEquipBtn_2", "wait 0.5", "tap " + Menu + "Detail/SearchBtn", "wait 2",
+			"tap CanvasMainPopup/PopupSearchItem/Frame/ItemImage/TouchPoint", "wait 5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"goto file_7", "tap file_7", "wait 2", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"tap CanvasMainPopup/PopupTutorialArchive/Frame/CloseButton", "wait 1");
+		Equip(Define.ITEM_EXTENSION_CODE);
+		Play("goto desk_lamp", "tap desk_lamp", "wait 8", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 3",
+			"tap CanvasMainPopup/MessageDialog", "wait 3", "tap CanvasMainPopup/PopupTutorialWakeUp/Frame/CloseButton", "wait 1");
+		GoToBed(2, 2);
+	}
+
+	// the first ghost, the window's ghost, the toy box (wrong once), the bar's box, the sensors, the recorder,
+	// the drawer that slams, the cassette and the alarm, the questions
+	static void DayTwo()
+	{
+		Play("tap CanvasMainPopup/PopupTutorialSearch/Frame/CloseButton", "wait 1",
+			"goto kids_room_window", "tap kids_room_window", "wait 8", "tap Scene2D/MessageDialog", "wait 1", "tap Scene2D/Scene2DMode1_2/CloseButton", "wait 1",
+			"goto sensor_802", "wait 2", "tap CanvasMainPopup/PopupTutorialGhost/Frame/CloseButton", "wait 0.5");
+		TapAway();
+		Play("goto toy_box", "tap toy_box", "wait 1");
+		foreach (string b in new[] { "1", "2", "3", "4", "wait", "3", "1", "4", "2" })
+			Play(b == "wait" ? "wait 2" : "tap Scene2D/Scene2DMode103_2/BackGround/Buttons/" + b);
+		Play("wait 4.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 2");
+		Equip(Define.ITEM_BAR);
+		Play("goto nailed_box", "tap nailed_box", "wait 4.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"goto sensor_501", "wait 8", "goto sensor_502", "wait 5",
+			"goto recorder_1", "tap recorder_1", "wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"goto writing desk_drawer", "tap writing desk_drawer", "wait 1", "goto file_1", "tap file_1", "wait 1.5",
+			"tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 4");
+		Equip(Define.ITEM_CASSETTE);
+		Play("goto cassette_player", "tap cassette_player", "wait 7.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 2",
+			"tap CanvasMainPopup/MessageDialog", "wait 1");
+		GoToBed(1, 2);
+	}
+
+	// the save file that the game wrote at the end of that day, the days before played once per run
+	internal static string SaveAtEndOf(int day)
+	{
+		if (saves.TryGetValue(day, out string save)) return save;
+		if (day > 1) Enter(day);
+		days[day]();
+		Assert.Equal(day * 10 + 1, PlayerDataController.GetInstance().storyProgress);
+		Assert.Empty(Debug.Exceptions);
+		save = Path.Combine(Path.GetTempPath(), "end-of-day-" + day + "-" + Guid.NewGuid().ToString("N") + ".json");
+		File.Copy(Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS"), save);
+		return saves[day] = save;
+	}
+
+	// the save at the end of the day before, the title's Continue, the day's real-world and title pages: in the house
+	internal static void Enter(int day)
+	{
+		Resume(SaveAtEndOf(day - 1));
+		Play("tap CanvasMainPopup/SceneTitle/Contents/Frame/Continue", "wait 3", "tap CanvasMainPopup/SceneRealPart/Frame", "wait 2",
+			"tap CanvasMainPopup/SceneRealPart/SkipButton", "wait 5", "tap CanvasMainPopup/SceneDaysBegin/Frame", "wait 4",
+			"tap CanvasMainPopup/SceneDaysBegin/Frame", "wait 3", "tap CanvasMainPopup/SceneDaysBegin/Frame", "wait 3");
+		Assert.Equal(day, PlayerDataController.GetInstance().daysData);
+	}
+
+	// the app started again on a copy of that save
+	internal static void Resume(string save)
+	{
+		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+		File.Copy(save, prefs);
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
+		StartTests.Launch();
+	}
+}
