@@ -24,7 +24,7 @@ public static class HostPlayer {
 		string arg = w.Length > 1 ? w[1].Trim() : "";
 		switch (w[0]) {
 		case "": return true;
-		case "quit": return false;
+		case "quit": EngineLoop.Quit(); return false;
 		case "wait":
 			EngineLoop.Run(float.Parse(arg, CultureInfo.InvariantCulture));
 			return true;

@@ -135,6 +135,22 @@ public class StartTests : GameTest
 		Assert.Empty(Debug.Exceptions);
 	}
 
+	// a setting changed at the title or in the house lasts once the app is left; leaving at the title starts no game
+	[Fact]
+	public void SettingsLastWhenTheAppIsLeft()
+	{
+		const string Config = "CanvasMainPopup/PopupMenuConfig/Frame/";
+		Launch();
+		Play("tap " + Title + "Config", "wait 1", "tap " + Config + "Bgm", "tap " + Config + "CloseButton", "wait 1", "quit");
+		Launch();
+		Assert.False(Offered("Continue"));
+		IntoTheHouse();
+		Play("tap CanvasUI/MenuConfig", "wait 1", "tap " + Config + "Se", "tap " + Config + "CloseButton", "wait 1", "quit");
+		Launch();
+		Assert.False(Pdc.GetConfigData(Define.CONFIG_KEY_BGM) || Pdc.GetConfigData(Define.CONFIG_KEY_SE));
+		Assert.All(SingletonMonoBehaviour<AudioManager>.Instance.GetComponents<AudioSource>(), s => Assert.Equal(0f, s.volume));
+	}
+
 	[Fact]
 	public void TitleLinksOpenTheirPagesAndShares()
 	{

@@ -184,6 +184,15 @@ namespace UnityEngine {
 			int n = (int)Math.Round(seconds / FrameTime);
 			for (int i = 0; i < n; i++) Step();
 		}
+		// the app is left (OnApplicationPause(true)), then closed (OnApplicationQuit)
+		public static void Quit() {
+			List<MonoBehaviour> live = new List<MonoBehaviour>();
+			foreach (GameObject g in AllObjects(false))
+				foreach (Component c in g.components)
+					if (c is MonoBehaviour mb && mb.awoken && mb.isActiveAndEnabled) live.Add(mb);
+			foreach (MonoBehaviour mb in live) if (!mb.destroyed) Messages.Call(mb, "OnApplicationPause", true);
+			foreach (MonoBehaviour mb in live) if (!mb.destroyed) Messages.Call(mb, "OnApplicationQuit");
+		}
 
 		// ---- Invoke ----
 		internal static void AddInvoke(MonoBehaviour mb, string m, float t, float repeat) {

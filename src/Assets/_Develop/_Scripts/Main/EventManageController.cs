@@ -65,6 +65,9 @@ public class EventManageController : MonoBehaviour
         if(!pauseStatus){
 
         }
+        else{
+            SaveLoadController.GetInstance().NoDeleteDataSave();
+        }
     }
 
     /// <summary>
