@@ -99,7 +99,7 @@ public class DayTwoTests : GameTest
 	{
 		Equip(Define.ITEM_CASSETTE);
 		Play("goto cassette_player", "tap cassette_player", "wait 7.5");
-		Assert.True(GameObject.Find("House/Living/wall_writing").activeSelf);
+		Assert.True(GameObject.Find("House/Living/figure_shadow").activeSelf);
 		Play("tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 2");
 		Assert.True(Pdc.CheckHasFile(12));
 		Assert.False(Pdc.CheckHasItem(Define.ITEM_CASSETTE));
@@ -154,15 +154,15 @@ public class DayTwoTests : GameTest
 		Assert.Empty(Debug.Exceptions);
 	}
 
-	// the recorder gives file 19 once
+	// the wall's graffiti gives file 19 once
 	[Fact]
-	public void RecorderGivesFileNineteen()
+	public void GraffitiGivesFileNineteen()
 	{
-		Play("goto recorder_1", "tap recorder_1", "wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1");
+		Play("goto wall_graffiti", "tap wall_graffiti", "wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1");
 		Assert.True(Pdc.CheckHasFile(19));
 		Assert.True(Pdc.GetResultReachData(15));
-		Play("tap recorder_1", "wait 1");
-		Assert.Equal("レコーダーの電池は切れている。", TextOf("CanvasMainPopup/MessageDialog/Text"));
+		Play("tap wall_graffiti", "wait 1");
+		Assert.Equal("壁の落書きは、もう読めないほどかすれている。", TextOf("CanvasMainPopup/MessageDialog/Text"));
 		Assert.Empty(Debug.Exceptions);
 	}
 

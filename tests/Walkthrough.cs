@@ -66,7 +66,7 @@ static class Walkthrough
 		GoToBed(2, 2);
 	}
 
-	// the first ghost, the window's ghost, the toy box (wrong once), the bar's box, the sensors, the recorder,
+	// the first ghost, the window's ghost, the toy box (wrong once), the bar's box, the sensors, the graffiti,
 	// the drawer that slams, the cassette and the alarm, the questions
 	static void DayTwo()
 	{
@@ -81,7 +81,7 @@ static class Walkthrough
 		Equip(Define.ITEM_BAR);
 		Play("goto nailed_box", "tap nailed_box", "wait 4.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
 			"goto sensor_501", "wait 8", "goto sensor_502", "wait 5",
-			"goto recorder_1", "tap recorder_1", "wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"goto wall_graffiti", "tap wall_graffiti", "wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
 			"goto writing desk_drawer", "tap writing desk_drawer", "wait 1", "goto file_1", "tap file_1", "wait 1.5",
 			"tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 4");
 		Equip(Define.ITEM_CASSETTE);
