@@ -11,7 +11,7 @@ static class Walkthrough
 {
 	const string Menu = "CanvasMainPopup/PopupMenuItem/Frame/";
 	static readonly Dictionary<int, string> saves = new Dictionary<int, string>();
-	static readonly Action[] days = { null, DayOne, DayTwo };
+	static readonly Action[] days = { null, DayOne, DayTwo, DayThree };
 
 	static void Play(params string[] lines) { GameTest.Play(lines); }
 
@@ -88,6 +88,33 @@ static class Walkthrough
 		Play("goto cassette_player", "tap cassette_player", "wait 7.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 2",
 			"tap CanvasMainPopup/MessageDialog", "wait 1");
 		GoToBed(1, 2);
+	}
+
+	// the safe locked in the dark, the bag and its scares, the taped box (without the cutter first), the newspaper,
+	// the frame that turns, the candle (without the lighter first; closed while lit, then burnt out), the safe
+	// (a wrong number first) and the alarm, the questions
+	static void DayThree()
+	{
+		const string Candle = "Scene2D/Scene2DMode301_3/", Safe = "Scene2D/Scene2DMode302_3/BackGround/Buttons/";
+		Play("goto safe_box", "tap safe_box", "wait 1", "tap Scene2D/MessageDialog", "tap Scene2D/Scene2DMode302_3/CloseButton", "wait 1",
+			"goto item_6", "tap item_6", "wait 1.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 3.5",
+			"tap CanvasUI/MenuItem", "wait 1", "tap " + Menu + "ScrollView/Contents/ItemEquipBtn_6", "wait 0.5", "tap " + Menu + "Detail/SearchBtn", "wait 4",
+			"tap CanvasMainPopup/PopupSearchItem/Frame/ItemImage/TouchPoint", "wait 4", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"goto cardboard_box", "tap cardboard_box", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 1");
+		Equip(Define.ITEM_CUTTER);
+		Play("tap cardboard_box", "wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"goto file_11", "tap file_11", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1", "goto sensor_830", "wait 4",
+			"goto RoomObject_301", "tap RoomObject_301", "wait 1", "tap " + Candle + "BackGround/FireButton", "wait 0.5", "tap Scene2D/MessageDialog",
+			"tap " + Candle + "CloseButton", "wait 1",
+			"goto cupboard_drawer", "tap cupboard_drawer", "wait 1", "goto item_8", "tap item_8", "wait 1.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1");
+		Equip(Define.ITEM_LIGHTER);
+		Play("goto RoomObject_301", "tap RoomObject_301", "wait 1", "tap " + Candle + "BackGround/FireButton", "wait 2", "tap " + Candle + "CloseButton", "wait 5.5",
+			"tap RoomObject_301", "wait 1", "tap " + Candle + "BackGround/FireButton", "wait 14",
+			"goto safe_box", "tap safe_box", "wait 1");
+		foreach (string b in new[] { "2", "3", "4", "wait", "2", "2", "4" })
+			Play(b == "wait" ? "wait 1" : "tap " + Safe + b);
+		Play("wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 4");
+		GoToBed(3, 1);
 	}
 
 	// the save file that the game wrote at the end of that day, the days before played once per run
