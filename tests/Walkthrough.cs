@@ -11,7 +11,7 @@ static class Walkthrough
 {
 	const string Menu = "CanvasMainPopup/PopupMenuItem/Frame/";
 	static readonly Dictionary<int, string> saves = new Dictionary<int, string>();
-	static readonly Action[] days = { null, DayOne, DayTwo, DayThree };
+	static readonly Action[] days = { null, DayOne, DayTwo, DayThree, DayFour };
 
 	static void Play(params string[] lines) { GameTest.Play(lines); }
 
@@ -115,6 +115,43 @@ static class Walkthrough
 			Play(b == "wait" ? "wait 1" : "tap " + Safe + b);
 		Play("wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 4");
 		GoToBed(3, 1);
+	}
+
+	// an item searched in the item menu: what it hides
+	static void Search(int itemId)
+	{
+		Play("tap CanvasUI/MenuItem", "wait 1", "tap " + Menu + "ScrollView/Contents/ItemEquipBtn_" + itemId, "wait 0.5", "tap " + Menu + "Detail/SearchBtn", "wait 2",
+			"tap CanvasMainPopup/PopupSearchItem/Frame/ItemImage/TouchPoint", "wait 5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1");
+	}
+
+	// the sink's close-up, the stove's dials (wrong once), the knife's scare and its ghost, the knife in the drawer, the kitchen's
+	// shadow; the straw doll and its nail; the barn's box (shut once) and the barn's ghost; the bath cabinet's face; the bath door
+	// (locked once); the bath: the tub, the magatama, the wall (bare-handed once) and the diary; the corridor's ghost; the questions
+	static void DayFour()
+	{
+		const string Dial = "tap Scene2D/Scene2DMode401_4/BackGround/Dials/", Bath = "tap Room2D/bath_room/BackGround/4/";
+		Play("goto kitchen_sink", "tap kitchen_sink", "wait 1", "tap Scene2D/Scene2DMode402_4/BackGround/drain", "wait 1", "tap Scene2D/MessageDialog",
+			"tap Scene2D/Scene2DMode402_4/BackGround/cupboard_402", "wait 1.5", "tap Scene2D/Scene2DMode402_4/CloseButton", "wait 1",
+			"goto konro_drawer", "tap konro_drawer", "wait 1", Dial + 1, Dial + 2, Dial + 3, Dial + 4, "wait 1",
+			Dial + 1, "wait 1", Dial + 1, "wait 1", Dial + 3, "wait 10", "goto ghost_1", "wait 1",
+			"goto konro_drawer", "tap konro_drawer", "wait 1", "goto file_16", "tap file_16", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"goto konro_drawer", "tap konro_drawer", "wait 1", "goto sensor_803", "wait 6",
+			"goto kamidana", "tap kamidana", "wait 1", "tap Scene2D/Scene2DMode702_4/BackGround/Doll", "wait 1.5",
+			"tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1", "tap Scene2D/Scene2DMode702_4/CloseButton", "wait 1");
+		Search(Define.ITEM_STRAW_MAN);
+		Play("goto RoomObject_503", "tap RoomObject_503", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 1");
+		Equip(Define.ITEM_IRON_NAIL);
+		Play("tap RoomObject_503", "wait 4.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1", "goto sensor_1", "wait 4", "goto ghost_1", "wait 1");
+		TapAway();
+		Play("goto sensor_805", "wait 4", "goto bath_door", "tap bath_door", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 1");
+		Equip(Define.ITEM_BATH_KEY);
+		Play("tap bath_door", "wait 4", "tap bath_door", "wait 1", Bath + "Bathtub", "wait 1", "tap Scene2D/MessageDialog", Bath + "Drain", "wait 1",
+			Bath + "Break", "wait 1", "tap Scene2D/MessageDialog", "wait 1");
+		Equip(Define.ITEM_BAR);
+		Play(Bath + "Break", "wait 4", Bath + "Break/Diary", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 4",
+			"tap Room2D/bath_room/CloseButton", "wait 1", "goto sensor_808", "wait 2");
+		TapAway();
+		GoToBed(2, 3);
 	}
 
 	// the save file that the game wrote at the end of that day, the days before played once per run
