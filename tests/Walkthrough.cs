@@ -11,7 +11,7 @@ static class Walkthrough
 {
 	const string Menu = "CanvasMainPopup/PopupMenuItem/Frame/";
 	static readonly Dictionary<int, string> saves = new Dictionary<int, string>();
-	static readonly Action[] days = { null, DayOne, DayTwo, DayThree, DayFour };
+	static readonly Action[] days = { null, DayOne, DayTwo, DayThree, DayFour, DayFive };
 
 	static void Play(params string[] lines) { GameTest.Play(lines); }
 
@@ -20,6 +20,13 @@ static class Walkthrough
 	{
 		Play("tap CanvasUI/MenuItem", "wait 1", "tap " + Menu + "ScrollView/Contents/ItemEquipBtn_" + itemId, "wait 0.5",
 			"tap " + Menu + "Detail/EquipBtn", "wait 0.5", "tap " + Menu + "CloseButton", "wait 1");
+	}
+
+	// the item menu: the item, its detail, search, the spot that shows ~1.5 s later; what it hides shows ~4 s after
+	internal static void Search(int itemId)
+	{
+		Play("tap CanvasUI/MenuItem", "wait 1", "tap " + Menu + "ScrollView/Contents/ItemEquipBtn_" + itemId, "wait 0.5",
+			"tap " + Menu + "Detail/SearchBtn", "wait 3.5", "tap CanvasMainPopup/PopupSearchItem/Frame/ItemImage/TouchPoint", "wait 4");
 	}
 
 	// the ghost's face, tapped until it goes
@@ -117,13 +124,6 @@ static class Walkthrough
 		GoToBed(3, 1);
 	}
 
-	// an item searched in the item menu: what it hides
-	static void Search(int itemId)
-	{
-		Play("tap CanvasUI/MenuItem", "wait 1", "tap " + Menu + "ScrollView/Contents/ItemEquipBtn_" + itemId, "wait 0.5", "tap " + Menu + "Detail/SearchBtn", "wait 2",
-			"tap CanvasMainPopup/PopupSearchItem/Frame/ItemImage/TouchPoint", "wait 5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1");
-	}
-
 	// the sink's close-up, the stove's dials (wrong once), the knife's scare and its ghost, the knife in the drawer, the kitchen's
 	// shadow; the straw doll and its nail; the barn's box (shut once) and the barn's ghost; the bath cabinet's face; the bath door
 	// (locked once); the bath: the tub, the magatama, the wall (bare-handed once) and the diary; the corridor's ghost; the questions
@@ -139,7 +139,7 @@ static class Walkthrough
 			"goto kamidana", "tap kamidana", "wait 1", "tap Scene2D/Scene2DMode702_4/BackGround/Doll", "wait 1.5",
 			"tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1", "tap Scene2D/Scene2DMode702_4/CloseButton", "wait 1");
 		Search(Define.ITEM_STRAW_MAN);
-		Play("goto RoomObject_503", "tap RoomObject_503", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 1");
+		Play("tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1", "goto RoomObject_503", "tap RoomObject_503", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 1");
 		Equip(Define.ITEM_IRON_NAIL);
 		Play("tap RoomObject_503", "wait 4.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1", "goto sensor_1", "wait 4", "goto ghost_1", "wait 1");
 		TapAway();
@@ -152,6 +152,42 @@ static class Walkthrough
 			"tap Room2D/bath_room/CloseButton", "wait 1", "goto sensor_808", "wait 2");
 		TapAway();
 		GoToBed(2, 3);
+	}
+
+	// the bookshelf (wrong once, then the bat), the drawing pad, the letter, the mirror and its ghost, the wooden
+	// doll in the living's drawer, the hand light; in the bath the shade (dark once, then lit), the bathtub's lid
+	// and its ghost, the diary and the alarm, the questions
+	static void DayFive()
+	{
+		Play("goto bookshelf", "tap bookshelf", "wait 1", "tap Scene2D/Scene2DMode502_5/BackGround/Book", "wait 0.5",
+			"tap Scene2D/MessageDialog", "tap Scene2D/Scene2DMode502_5/CloseButton", "wait 1",
+			"goto item_15", "tap item_15", "wait 1.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1");
+		Equip(Define.ITEM_BASEBALL_BAT);
+		Play("goto bookshelf", "tap bookshelf", "wait 1", "tap Scene2D/Scene2DMode502_5/BackGround/Book", "wait 4.5",
+			"tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"goto file_13", "tap file_13", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"goto file_15", "tap file_15", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"goto item_18", "tap item_18", "wait 1.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 4");
+		TapAway();
+		Search(Define.ITEM_MIRROR);
+		Play("tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"goto drawer3_1", "tap drawer3_1", "wait 1", "goto item_12", "tap item_12", "wait 1.5",
+			"tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1");
+		Search(Define.ITEM_WOODEN_DOLL);
+		Play("tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"goto item_17", "tap item_17", "wait 1.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1");
+		Play("goto bath_door", "tap bath_door", "wait 1",
+			"tap Room2D/bath_room/BackGround/5/Shade", "wait 1", "tap Scene2D/Scene2DMode603_5/BackGround/Shade", "wait 0.5",
+			"tap Scene2D/MessageDialog", "tap Scene2D/Scene2DMode603_5/CloseButton", "wait 1");
+		Equip(Define.ITEM_HAND_LIGHT);
+		Play("tap Room2D/bath_room/BackGround/5/Shade", "wait 1", "tap Scene2D/Scene2DMode603_5/BackGround/Shade", "wait 0.5",
+			"tap Scene2D/MessageDialog", "tap Scene2D/Scene2DMode603_5/CloseButton", "wait 1",
+			"tap Room2D/bath_room/BackGround/5/Lid2", "wait 1", "tap Scene2D/Scene2DMode602_5/BackGround/CloseLid", "wait 0.5",
+			"tap Scene2D/Scene2DMode602_5/BackGround/OpenLid", "wait 0.5", "tap Scene2D/Scene2DMode602_5/BackGround/CloseLid", "wait 4.5");
+		TapAway();
+		Play("tap Scene2D/Scene2DMode602_5/BackGround/OpenLid/Diary", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 4",
+			"tap Scene2D/Scene2DMode602_5/CloseButton", "wait 1", "tap Room2D/bath_room/CloseButton", "wait 1");
+		GoToBed(1, 2);
 	}
 
 	// the save file that the game wrote at the end of that day, the days before played once per run
