@@ -11,7 +11,7 @@ static class Walkthrough
 {
 	const string Menu = "CanvasMainPopup/PopupMenuItem/Frame/";
 	static readonly Dictionary<int, string> saves = new Dictionary<int, string>();
-	static readonly Action[] days = { null, DayOne, DayTwo, DayThree, DayFour, DayFive };
+	static readonly Action[] days = { null, DayOne, DayTwo, DayThree, DayFour, DayFive, DaySix };
 
 	static void Play(params string[] lines) { GameTest.Play(lines); }
 
@@ -188,6 +188,70 @@ static class Walkthrough
 		Play("tap Scene2D/Scene2DMode602_5/BackGround/OpenLid/Diary", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 4",
 			"tap Scene2D/Scene2DMode602_5/CloseButton", "wait 1", "tap Room2D/bath_room/CloseButton", "wait 1");
 		GoToBed(1, 2);
+	}
+
+	const string Toilet = "Room2D/toilet/BackGround/6/", Puzzle = "Scene2D/Scene2DMode303_6/BackGround/Tiles/";
+
+	// the slide puzzle's tiles a player slides, one after another, to bring each tile home (hole last)
+	internal static int[] SlidePuzzleMoves()
+	{
+		int[] board = new int[16];
+		for (int k = 1; k <= 15; k++) board[GameObject.Find(Puzzle + k).GetComponent<SlidePuzzleBtnView>().posIdx] = k;
+		string goal = "1,2,3,4,5,6,7,8,9,10,11,12,13,14,15,0";
+		Dictionary<string, (string, int)> from = new Dictionary<string, (string, int)> { [string.Join(",", board)] = (null, 0) };
+		Queue<int[]> queue = new Queue<int[]>(new[] { board });
+		for (int[] b = queue.Dequeue(); string.Join(",", b) != goal; b = queue.Dequeue()) {
+			int h = Array.IndexOf(b, 0);
+			foreach (int n in new[] { h - 4, h + 4, h % 4 > 0 ? h - 1 : -1, h % 4 < 3 ? h + 1 : -1 }) {
+				if (n < 0 || n > 15) continue;
+				int[] c = (int[])b.Clone();
+				c[h] = c[n]; c[n] = 0;
+				if (from.TryAdd(string.Join(",", c), (string.Join(",", b), b[n]))) queue.Enqueue(c);
+			}
+		}
+		List<int> moves = new List<int>();
+		for (string k = goal; from[k].Item1 != null; k = from[k].Item1) moves.Insert(0, from[k].Item2);
+		return moves.ToArray();
+	}
+
+	// the slide puzzle (a far tile first) and the remote, the TV, the closet's camera, the toilet's sound, the toilet:
+	// its note, magatama, file, the rope (without, then with the cutter), the living key, the ghost at the door; the
+	// living-room door; the toilet's window flashed with the camera, the photo; the hiragana dials (wrong first);
+	// the barn door, the sensors' ghosts, the questions
+	static void DaySix()
+	{
+		Play("goto RoomObject_303", "tap RoomObject_303", "wait 1", "tap " + Puzzle + "1", "wait 0.5");
+		foreach (int tile in SlidePuzzleMoves()) Play("tap " + Puzzle + tile, "wait 0.5");
+		Play("wait 4", "goto item_16", "tap item_16", "wait 1.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"goto tv", "tap tv", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 0.5");
+		Equip(Define.ITEM_REMOTE_CTL);
+		Play("tap tv", "wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 6",
+			"goto goto_2d_kids_room_oshiire", "tap goto_2d_kids_room_oshiire", "wait 3", "tap Scene2D/Scene2DMode101_6/BackGround/camera", "wait 1.5",
+			"tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1", "tap Scene2D/Scene2DMode101_6/CloseButton", "wait 3",
+			"goto sensor_103", "wait 3", "goto goto_2d_toilet", "tap goto_2d_toilet", "wait 3", "tap CanvasMainPopup/PopupTutorialScroll/Frame/CloseButton", "wait 1",
+			"tap " + Toilet + "Paper", "wait 1", "tap " + Toilet + "magatama_701", "wait 1", "tap " + Toilet + "TouchFile", "wait 1.5",
+			"tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1", "tap " + Toilet + "Door", "wait 1",
+			"tap Scene2D/Scene2DMode704_6/BackGround/Close/Door", "wait 1", "tap Scene2D/Scene2DMode704_6/BackGround/Close/Rope", "wait 1",
+			"tap Scene2D/Scene2DMode704_6/CloseButton", "wait 1");
+		Equip(Define.ITEM_CUTTER);
+		Play("tap " + Toilet + "Door", "wait 1", "tap Scene2D/Scene2DMode704_6/BackGround/Close/Rope", "wait 4",
+			"tap Scene2D/Scene2DMode704_6/BackGround/Close/Door", "wait 1", "tap Scene2D/Scene2DMode704_6/BackGround/Open/LivingKey", "wait 1.5",
+			"tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1", "tap Scene2D/Scene2DMode704_6/CloseButton", "wait 12",
+			"tap Room2D/toilet/CloseButton", "wait 2", "goto ghost_1", "wait 1");
+		TapAway();
+		Play("goto living_room_door_1", "tap living_room_door_1", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 0.5");
+		Equip(Define.ITEM_LIVING_KEY);
+		Play("tap living_room_door_1", "wait 3", "tap living_room_door_1", "wait 1",
+			"goto goto_2d_toilet", "tap goto_2d_toilet", "wait 2", "tap " + Toilet + "Window", "wait 1", "tap Scene2D/Scene2DMode703_6/BackGround/Dark", "wait 1");
+		Equip(Define.ITEM_CAMERA);
+		Play("tap Scene2D/Scene2DMode703_6/BackGround/Dark", "wait 2", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"tap Room2D/toilet/CloseButton", "wait 4", "goto kids_room_hira", "tap kids_room_hira", "wait 1");
+		foreach (int dial in new[] { 1, 0, 1, 1, 2, 3, 3, 3, 3, 4, 4 }) Play(dial == 0 ? "wait 5" : "tap Scene2D/Scene2DMode104_6/BackGround/Dials/" + dial);
+		Play("wait 5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 4", "goto barn_room_door");
+		for (int i = 0; i < 6; i++) Play("tap barn_room_door", "wait 0.5");
+		Play("wait 6", "goto sensor_403", "wait 2", "goto sensor_806", "wait 4", "goto sensor_807", "wait 1");
+		TapAway();
+		GoToBed(2, 3);
 	}
 
 	// the save file that the game wrote at the end of that day, the days before played once per run
