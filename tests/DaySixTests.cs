@@ -65,7 +65,7 @@ public class DaySixTests : GameTest
 	[Fact]
 	public void SlidePuzzleIsClearedForFiveMagatama()
 	{
-		Pdc.PlusMagCount(1, 4);
+		Pdc.SetMagCount(1, 4);
 		Play("goto RoomObject_303", "tap RoomObject_303", "wait 1", "tap " + Puzzle + "ClearButton", "wait 1", "tap " + Confirm + "Yes", "wait 1");
 		Assert.True(GameObject.Find(Confirm + "NoticeTxt").activeSelf);
 		Assert.Equal(4, Pdc.GetMagCount());
@@ -117,12 +117,13 @@ public class DaySixTests : GameTest
 	public void ToiletOpensWithItsTapTargetsAndAFigureAfterThirtySeconds()
 	{
 		Assert.Null(GameObject.Find("House/Toilet/toilet_door_1"));
+		int magatama = Pdc.GetMagCount();
 		EnterToilet();
 		Play("tap " + Toilet + "Paper", "wait 0.5");
 		Assert.Contains("便器の奥", TextOf("Scene2D/MessageDialog/Text"));
 		Play("tap " + Toilet + "magatama_701", "wait 0.5", "tap " + Toilet + "magatama_701", "wait 0.5",
 			"tap " + Toilet + "TouchFile", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1");
-		Assert.Equal(1, Pdc.GetMagCount());
+		Assert.Equal(magatama + 1, Pdc.GetMagCount());
 		Assert.True(Pdc.CheckHasFile(8));
 		Play("wait 24");
 		Assert.Equal("トイレの扉の外に、誰かが立っている…", TextOf("Scene2D/MessageDialog/Text"));
