@@ -14,13 +14,6 @@ public class DayFourTests : GameTest
 		Walkthrough.Enter(4);
 	}
 
-	// the player holds an item, equipped, as the item menu leaves it
-	static void Equip(int itemId)
-	{
-		Mmc.GetItem(itemId);
-		Pdc.SetEquipHasItem(itemId);
-	}
-
 	static void Turn(params int[] dials)
 	{
 		foreach (int d in dials) Play("tap " + Dial + d, "wait 0.6");

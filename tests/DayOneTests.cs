@@ -11,13 +11,6 @@ public class DayOneTests : GameTest
 		StartTests.IntoTheHouse();
 	}
 
-	// the player holds an item, equipped, as the item menu leaves it
-	static void Equip(int itemId)
-	{
-		GameObject.Find("MainManageController").GetComponent<MainManageController>().GetItem(itemId);
-		Pdc.SetEquipHasItem(itemId);
-	}
-
 	[Fact]
 	public void LockedDoorOpensOnlyWithTheKey()
 	{

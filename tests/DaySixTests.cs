@@ -13,13 +13,6 @@ public class DaySixTests : GameTest
 		Walkthrough.Enter(6);
 	}
 
-	// the player holds an item, equipped, as the item menu leaves it
-	static void Equip(int itemId)
-	{
-		Mmc.GetItem(itemId);
-		Pdc.SetEquipHasItem(itemId);
-	}
-
 	static void EnterToilet()
 	{
 		Play("goto goto_2d_toilet", "tap goto_2d_toilet", "wait 3", "tap CanvasMainPopup/PopupTutorialScroll/Frame/CloseButton", "wait 1");

@@ -14,13 +14,6 @@ public class DayThreeTests : GameTest
 		Walkthrough.Enter(3);
 	}
 
-	// the player holds an item, equipped, as the item menu leaves it
-	static void Equip(int itemId)
-	{
-		Mmc.GetItem(itemId);
-		Pdc.SetEquipHasItem(itemId);
-	}
-
 	// the app started again on the save as it is now, and continued
 	static void Continue()
 	{

@@ -13,13 +13,6 @@ public class DayTwoTests : GameTest
 		Play("tap CanvasMainPopup/PopupTutorialSearch/Frame/CloseButton", "wait 1");
 	}
 
-	// the player holds an item, equipped, as the item menu leaves it
-	static void Equip(int itemId)
-	{
-		Mmc.GetItem(itemId);
-		Pdc.SetEquipHasItem(itemId);
-	}
-
 	static void Press(params int[] buttons)
 	{
 		foreach (int b in buttons) Play("tap " + ToyBox + b);

@@ -29,5 +29,12 @@ public abstract class GameTest
 	protected static string TextOf(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 	protected static PlayerDataController Pdc { get { return PlayerDataController.GetInstance(); } }
 	protected static bool Achieved(int id) { return Said.Contains("[social] achievement achievement_" + id + " 100%"); }
+	// the player holds an item, equipped, as the item menu leaves it
+	protected static void Equip(int itemId)
+	{
+		Mmc.GetItem(itemId);
+		Pdc.SetEquipHasItem(itemId);
+	}
+
 	protected static MainManageController Mmc { get { return GameObject.Find("MainManageController").GetComponent<MainManageController>(); } }
 }
