@@ -111,6 +111,7 @@ public class Event203View : BaseEventView
 				{
 					_deskKey.GetComponent<BoxCollider>().enabled = true;
 				}
+				if( null != _diary ) _diary.GetComponent<BoxCollider>().enabled = true;
 			}
 		}
 

@@ -11,7 +11,7 @@ static class Walkthrough
 {
 	const string Menu = "CanvasMainPopup/PopupMenuItem/Frame/";
 	static readonly Dictionary<int, string> saves = new Dictionary<int, string>();
-	static readonly Action[] days = { null, DayOne, DayTwo, DayThree, DayFour, DayFive, DaySix };
+	static readonly Action[] days = { null, DayOne, DayTwo, DayThree, DayFour, DayFive, DaySix, DaySeven };
 
 	static void Play(params string[] lines) { GameTest.Play(lines); }
 
@@ -254,13 +254,62 @@ static class Walkthrough
 		GoToBed(2, 3);
 	}
 
-	// the save file that the game wrote at the end of that day, the days before played once per run
+	// day 7's toilet: its file (21), the bowl's lid tapped until the weapon and its blood show, the tank's lever
+	// (pulled with the lid open once, then flushed three times) and the number under its lid; out again
+	internal static void DaySevenToilet()
+	{
+		const string T = "tap Room2D/toilet/BackGround/7/", Bowl = "tap Scene2D/Scene2DMode707_7/BackGround/", Tank = "tap Scene2D/Scene2DMode709_7/BackGround/";
+		Play("goto goto_2d_toilet", "tap goto_2d_toilet", "wait 2", T + "TouchFile", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			T + "Bowl", "wait 1");
+		for (int i = 1; i <= 7; i++) Play(Bowl + (i % 2 == 1 ? "CloseLid" : "OpenLid"), "wait 0.5");
+		Play("wait 2", Bowl + "OpenLid/Weapon", "wait 0.5", "tap Scene2D/MessageDialog", "tap Scene2D/Scene2DMode707_7/CloseButton", "wait 1",
+			T + "Tank", "wait 1", Tank + "CloseLid", "wait 0.5", Tank + "OpenLid/TapPoint", "wait 0.5", "tap Scene2D/MessageDialog",
+			Tank + "Lever", "wait 0.5", "tap Scene2D/MessageDialog", Tank + "OpenLid", "wait 0.5");
+		for (int i = 0; i < 3; i++) Play(Tank + "Lever", "wait 0.5", "tap Scene2D/MessageDialog");
+		Play(Tank + "CloseLid", "wait 1", "tap Scene2D/Scene2DMode709_7/CloseButton", "wait 1", "tap Room2D/toilet/CloseButton", "wait 1");
+	}
+
+	// the barn's boxes still locked; the living's drawer (a wrong number first) and the desk key; the barn's boxes (a wrong order
+	// first), the doll's note, the wall's writing and the diary in the drawer; the ringing phone; the kitchen's and the barn's
+	// ghosts, the corridor's quake, the hall's ghost; the bath's fading ghost; the console's drawer (locked once) and the couple's
+	// photo, the alarm; the torn family photo; the power back for two magatama; the questions, and the ending begins
+	static void DaySeven()
+	{
+		const string Lock = "tap Scene2D/Scene2DMode203_7/BackGround/Dials/", Boxes = "tap Scene2D/Scene2DMode503_7/BackGround/Boxes/",
+			Commit = "tap Scene2D/Scene2DMode503_7/BackGround/Commit";
+		Play("goto RoomObject_526", "tap RoomObject_526", "wait 1", "tap Scene2D/MessageDialog", "tap Scene2D/Scene2DMode503_7/CloseButton", "wait 1",
+			"goto drawer_1", "tap drawer_1", "wait 1", Lock + "1/Up", Lock + "2/Up", Lock + "3/Up", "wait 1",
+			Lock + "1/Down", Lock + "1/Down", Lock + "1/Down", Lock + "1/Down", Lock + "1/Down", Lock + "2/Up", "wait 4.5",
+			"tap drawer_1", "wait 1", "goto item_20", "tap item_20", "wait 1.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"goto RoomObject_526", "tap RoomObject_526", "wait 1", Boxes + 1, Boxes + 2, Boxes + 3, Boxes + 4, Commit, "wait 1.5",
+			Boxes + 2, Boxes + 4, Boxes + 1, Boxes + 3, Commit, "wait 4.5",
+			"goto file_22", "tap file_22", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 6",
+			"goto file_6", "tap file_6", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
+			"goto sensor_5", "wait 3.5", "goto RoomObject_470", "tap RoomObject_470", "wait 3.5",
+			"goto sensor_404", "wait 3.5", "goto sensor_504", "wait 5", "goto sensor_809", "wait 5", "goto sensor_810", "wait 2");
+		TapAway();
+		Play("goto bath_door", "tap bath_door", "wait 1", "tap Room2D/bath_room/BackGround/4/Bathtub", "wait 5", "tap Room2D/bath_room/CloseButton", "wait 1",
+			"goto console_table1_drawer", "tap console_table1_drawer", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 1");
+		Equip(Define.ITEM_DESK_KEY);
+		Play("tap console_table1_drawer", "wait 1", "tap CanvasMainPopup/MessageDialog", "tap console_table1_drawer", "wait 1",
+			"goto file_23", "tap file_23", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 4");
+		DaySevenToilet();
+		Play("tap CanvasUI/MenuArchive", "wait 1", "tap CanvasMainPopup/PopupMenuArchive/Frame/ScrollView/Contents/ArchiveBtn_7", "wait 1",
+			"tap CanvasMainPopup/PopupDetailArchive/Frame/CloseButton", "wait 1", "tap CanvasMainPopup/PopupMenuArchive/Frame/CloseButton", "wait 1",
+			"tap CanvasUI/MenuMagatama", "wait 1", "tap CanvasMainPopup/PopupMenuMagatama/Frame/RecoveryBtn", "wait 1",
+			"tap CanvasMainPopup/PopupPowerMagatama/Frame/Yes", "wait 1");
+		GoToBed(2, 3);
+	}
+
+	// the save file that the game wrote at the end of that day, the days before played once per run (after day 7 the ending is on
+	// the screen: the game goes on from there)
 	internal static string SaveAtEndOf(int day)
 	{
 		if (saves.TryGetValue(day, out string save)) return save;
 		if (day > 1) Enter(day);
 		days[day]();
-		Assert.Equal(day * 10 + 1, PlayerDataController.GetInstance().storyProgress);
+		if (day < 7) Assert.Equal(day * 10 + 1, PlayerDataController.GetInstance().storyProgress);
+		else Assert.NotNull(GameObject.Find("CanvasMainPopup/SceneEnding"));
 		Assert.Empty(Debug.Exceptions);
 		save = Path.Combine(Path.GetTempPath(), "end-of-day-" + day + "-" + Guid.NewGuid().ToString("N") + ".json");
 		File.Copy(Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS"), save);
