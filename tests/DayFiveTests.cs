@@ -20,8 +20,6 @@ public class DayFiveTests : GameTest
 		Play("goto bath_door", "tap bath_door", "wait 1");
 	}
 
-	static bool Shown(string path) { return GameObject.Find(path) != null; }
-
 	[Fact]
 	public void TheDayIsPlayedFromItsPagesToDaySix()
 	{

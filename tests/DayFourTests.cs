@@ -83,9 +83,8 @@ public class DayFourTests : GameTest
 		Play("goto kamidana", "tap kamidana", "wait 1", "tap Scene2D/Scene2DMode702_4/BackGround/Doll", "wait 1.5",
 			"tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1");
 		Assert.True(Pdc.CheckHasItem(Define.ITEM_STRAW_MAN));
-		Play("tap Scene2D/Scene2DMode702_4/CloseButton", "wait 1", "tap CanvasUI/MenuItem", "wait 1",
-			"tap CanvasMainPopup/PopupMenuItem/Frame/ScrollView/Contents/ItemEquipBtn_9", "wait 0.5", "tap CanvasMainPopup/PopupMenuItem/Frame/Detail/SearchBtn", "wait 2",
-			"tap CanvasMainPopup/PopupSearchItem/Frame/ItemImage/TouchPoint", "wait 5");
+		Play("tap Scene2D/Scene2DMode702_4/CloseButton", "wait 1");
+		Walkthrough.Search(Define.ITEM_STRAW_MAN);
 		Assert.Contains("鉄釘", TextOf("CanvasMainPopup/PopupGetItem/Frame/ItemDescription"));
 		Assert.False(Pdc.CheckHasItem(Define.ITEM_STRAW_MAN));
 		Assert.Equal(Define.PROGRESS_FOURTH_GET_ICON_NAIL, Pdc.storyProgress);

@@ -14,7 +14,6 @@ public class DaySevenTests : GameTest
 		Walkthrough.Enter(7);
 	}
 
-	static bool Shown(string path) { return GameObject.Find(path) != null; }
 	static Animator AnimatorOf(string path) { return GameObject.Find(path).GetComponent<Animator>(); }
 
 	// the drawer's lock set to six, two, one

@@ -26,6 +26,7 @@ public abstract class GameTest
 		foreach (string line in lines) HostPlayer.Command(line);
 	}
 
+	protected static bool Shown(string path) { return GameObject.Find(path) != null; }
 	protected static string TextOf(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 	protected static PlayerDataController Pdc { get { return PlayerDataController.GetInstance(); } }
 	protected static bool Achieved(int id) { return Said.Contains("[social] achievement achievement_" + id + " 100%"); }

@@ -62,9 +62,9 @@ static class Walkthrough
 			"tap Scene2D/Scene2DMode102_1/BackGround/Line_3/Toggle2", "tap Scene2D/Scene2DMode102_1/BackGround/Line_4/Toggle1", "wait 1",
 			"tap Scene2D/MessageDialog", "wait 8", "tap CanvasMainPopup/PopupTutorialDamage/Frame/CloseButton", "wait 1", "goto ghost_1", "wait 1");
 		TapAway();
-		Play("goto chest_drawer", "tap chest_drawer", "wait 2", "goto item_2", "tap item_2", "wait 2", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
-			"tap CanvasUI/MenuItem", "wait 1", "tap " + Menu + "ScrollView/Contents/ItemEquipBtn_2", "wait 0.5", "tap " + Menu + "Detail/SearchBtn", "wait 2",
-			"tap CanvasMainPopup/PopupSearchItem/Frame/ItemImage/TouchPoint", "wait 5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+		Play("goto chest_drawer", "tap chest_drawer", "wait 2", "goto item_2", "tap item_2", "wait 2", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1");
+		Search(Define.ITEM_BEARS_DOLL);
+		Play("tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
 			"goto file_7", "tap file_7", "wait 2", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
 			"tap CanvasMainPopup/PopupTutorialArchive/Frame/CloseButton", "wait 1");
 		Equip(Define.ITEM_EXTENSION_CODE);
@@ -104,10 +104,9 @@ static class Walkthrough
 	{
 		const string Candle = "Scene2D/Scene2DMode301_3/", Safe = "Scene2D/Scene2DMode302_3/BackGround/Buttons/";
 		Play("goto safe_box", "tap safe_box", "wait 1", "tap Scene2D/MessageDialog", "tap Scene2D/Scene2DMode302_3/CloseButton", "wait 1",
-			"goto item_6", "tap item_6", "wait 1.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 3.5",
-			"tap CanvasUI/MenuItem", "wait 1", "tap " + Menu + "ScrollView/Contents/ItemEquipBtn_6", "wait 0.5", "tap " + Menu + "Detail/SearchBtn", "wait 4",
-			"tap CanvasMainPopup/PopupSearchItem/Frame/ItemImage/TouchPoint", "wait 4", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
-			"goto cardboard_box", "tap cardboard_box", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 1");
+			"goto item_6", "tap item_6", "wait 1.5", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 3.5");
+		Search(Define.ITEM_BAG);
+		Play("tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1", "goto cardboard_box", "tap cardboard_box", "wait 1", "tap CanvasMainPopup/MessageDialog", "wait 1");
 		Equip(Define.ITEM_CUTTER);
 		Play("tap cardboard_box", "wait 4.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1",
 			"goto file_11", "tap file_11", "wait 1.5", "tap CanvasMainPopup/PopupGetFile/Frame/CloseButton", "wait 1", "goto sensor_830", "wait 4",
