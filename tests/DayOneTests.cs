@@ -51,6 +51,23 @@ public class DayOneTests : GameTest
 		Assert.Empty(Debug.Exceptions);
 	}
 
+	// on the way to the first item the menu tutorial, in front of the cabinet the hint tutorial: each once, recorded
+	[Fact]
+	public void MenuAndHintTutorialsShowOnceOnTheWay()
+	{
+		Play("goto item_1", "wait 1");
+		Assert.True(Shown("CanvasMainPopup/PopupTutorialMenu"));
+		Assert.True(Pdc.GetTutorialData(10));
+		Play("tap CanvasMainPopup/PopupTutorialMenu/Frame/CloseButton", "wait 1", "goto chest_drawer", "wait 1");
+		Assert.False(Shown("CanvasMainPopup/PopupTutorialMenu"));
+		Assert.True(Shown("CanvasMainPopup/PopupTutorialHint"));
+		Assert.True(Pdc.GetTutorialData(8));
+		Play("tap CanvasMainPopup/PopupTutorialHint/Frame/CloseButton", "wait 1", "goto item_1", "wait 1", "goto chest_drawer", "wait 1");
+		Assert.False(Shown("CanvasMainPopup/PopupTutorialMenu"));
+		Assert.False(Shown("CanvasMainPopup/PopupTutorialHint"));
+		Assert.Empty(Debug.Exceptions);
+	}
+
 	[Fact]
 	public void ClosetTapTargetsShowAMessageAndGiveMagatama()
 	{

@@ -46,18 +46,20 @@ static class Walkthrough
 			"tap CanvasMainPopup/SceneDaysChoice/AnswerGroup/Answer" + answer2, "wait 0.2", "tap CanvasMainPopup/SceneDaysChoice/CommitButton", "wait 4");
 	}
 
-	// a new game to day 2's pages: the key and the door, the cabinet and its scare, the bear, the lamp, the questions
+	// a new game to day 2's pages: the menu tutorial, the key and the door, the hint tutorial, the cabinet and its scare,
+	// the bear, the lamp, the questions
 	static void DayOne()
 	{
 		StartTests.Launch();
 		StartTests.NewGame();
 		Play("tap CanvasMainPopup/PopupTutorialMoveAndCamera/Page1/Next", "wait 1", "tap CanvasMainPopup/PopupTutorialMoveAndCamera/SkipButton", "wait 1",
 			"tap CanvasMainPopup/PopupConfirmSkipTutorial/Frame/Yes", "wait 2",
-			"goto item_1", "tap item_1", "wait 2", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
+			"goto item_1", "wait 1", "tap CanvasMainPopup/PopupTutorialMenu/Frame/CloseButton", "wait 1",
+			"tap item_1", "wait 2", "tap CanvasMainPopup/PopupGetItem/Frame/CloseButton", "wait 1",
 			"tap CanvasMainPopup/PopupTutorialItem/Frame/CloseButton", "wait 1", "tap CanvasMainPopup/PopupTutorialItem/Frame/CloseButton", "wait 1");
 		Equip(Define.ITEM_CHILD_KEY);
 		Play("goto kids_room_door_1", "tap kids_room_door_1", "wait 3",
-			"goto chest_drawer", "tap chest_drawer", "wait 1",
+			"goto chest_drawer", "wait 1", "tap CanvasMainPopup/PopupTutorialHint/Frame/CloseButton", "wait 1", "tap chest_drawer", "wait 1",
 			"tap Scene2D/Scene2DMode102_1/BackGround/Line_1/Toggle1", "tap Scene2D/Scene2DMode102_1/BackGround/Line_2/Toggle3",
 			"tap Scene2D/Scene2DMode102_1/BackGround/Line_3/Toggle2", "tap Scene2D/Scene2DMode102_1/BackGround/Line_4/Toggle1", "wait 1",
 			"tap Scene2D/MessageDialog", "wait 8", "tap CanvasMainPopup/PopupTutorialDamage/Frame/CloseButton", "wait 1", "goto ghost_1", "wait 1");
