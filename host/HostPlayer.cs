@@ -26,7 +26,9 @@ public static class HostPlayer {
 		case "": return true;
 		case "quit": EngineLoop.Quit(); return false;
 		case "wait":
-			EngineLoop.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+			float seconds;
+			if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { Console.WriteLine("usage: wait SECONDS"); return true; }
+			EngineLoop.Run(seconds);
 			return true;
 		case "show":
 			Console.Write(Show());

@@ -86,6 +86,7 @@ public class Event2View : BaseEventView
 		{
 			_mmc.umView.DispMsgDialog( eveData.msg, "3D" );
 			DestroyThisScript();
+			return;
 		}
 
 

@@ -99,6 +99,7 @@ public class Event203View : BaseEventView
 			if( _anim.GetBool( "opened" ) == true )
 			{
 				_anim.SetBool( "opened", false );
+				if( null != _deskKey ) _deskKey.GetComponent<BoxCollider>().enabled = false;
 				if( null != _diary )
 				{
 					_diary.GetComponent<BoxCollider>().enabled = false;

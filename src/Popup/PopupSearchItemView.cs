@@ -17,6 +17,7 @@ public class PopupSearchItemView : PopupFadeBaseView {
 	[SerializeField]
 	private GameObject _itemListObj; // アイテムリスト派生元オブジェクト初期化用
 	private bool _exFlg;
+	private IDisposable _touchDelay;
 
 	protected override void Awake() {
 		base.Awake();
@@ -25,6 +26,10 @@ public class PopupSearchItemView : PopupFadeBaseView {
 	protected override void Start() {
 		base.Start();
 		AdfurikunManageController.GetInstance().ShowAdfurikunBannerAd(0);
+	}
+
+	void OnDestroy() {
+		if (null != _touchDelay) _touchDelay.Dispose();
 	}
 
 	void Update() {
@@ -78,11 +83,11 @@ public class PopupSearchItemView : PopupFadeBaseView {
 		} else {
 			// 初めから判定箇所を表示してしまうと、遊びが無いように感じるので、意図的に1.5秒差をつける
 			_touchPoint.SetActive(false);
-			Observable
+			_touchDelay = Observable
 				.Return(gameObject.transform.position)
 				.Delay(TimeSpan.FromMilliseconds(1500))
 				.Subscribe(p=> {
-					_touchPoint.SetActive(true);
+					_touchPoint.SetActive(!_exFlg);
 				});
 			_touchPoint.transform.localPosition = new Vector3(zIInfo.collider_pos.x, zIInfo.collider_pos.y, 0);
 		}

@@ -12,7 +12,7 @@ namespace UnityEngine.Networking {
 
 	public partial class UnityWebRequestAsyncOperation : YieldInstruction { }
 
-	public partial class UnityWebRequest {
+	public partial class UnityWebRequest : IDisposable {
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly HttpRequestMessage request;
 
@@ -45,8 +45,9 @@ namespace UnityEngine.Networking {
 				isNetworkError = true;
 				error = e.Message;
 			}
-			request.Dispose();
 			return new UnityWebRequestAsyncOperation();
 		}
+
+		public void Dispose() { request.Dispose(); }
 	}
 }

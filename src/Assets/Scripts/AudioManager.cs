@@ -95,8 +95,8 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager>
 			_bgmSource.clip = clip;
 			_bgmSource.volume = _bgmVolume;
 			_bgmSource.Play();
-		}else{
-			// フェードアウト後に再生
+		}else if( _bgmSource.clip != clip || _isFadeOut ){
+			// フェードアウト後に再生（再生中と同じBGMはフェードアウト中のみ）
 			_nextBgmName = bgmName;
 			if( _bgmSource.clip != clip ){
 				StartFadeOut( fadeSpeedRate );

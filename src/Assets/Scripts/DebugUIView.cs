@@ -37,7 +37,7 @@ public class DebugUIView : MonoBehaviour
     {
         if (_isOpen) {
             _isOpen = false;
-            iTween.MoveTo(_rootObj, iTween.Hash("y", -400f, "time", 1f, "isLocal", true));
+            iTween.MoveTo(_rootObj, iTween.Hash("y", -440f, "time", 1f, "isLocal", true));
         } else {
             _isOpen = true;
             iTween.MoveTo(_rootObj, iTween.Hash("y", 0f, "time", 1f, "isLocal", true));

@@ -86,6 +86,7 @@ public class Event201View : BaseEventView {
 			_tvScreen.transform.SetParent(_mmc.roomObjList[eData.roomId].transform);
 			_tvScreen.transform.localPosition = r305Info.pos;
 			NextEvent();
+			return;
 		}else if(eData.action.Equals( "del_object" )){
 			if (null != _tvScreen) {
 				Destroy (_tvScreen);

@@ -39,7 +39,7 @@ public class Ghost1View : BaseGhostView {
 	protected override void OnTriggerEnter(Collider col)
 	{
 		base.OnTriggerEnter(col);
-		if (_pRangeFlg){
+		if (_pRangeFlg && 0f < _aliveTime){
 			if (!moveSts)
 			{
 				Invoke("InvokeMoveFinished", 0.12f);

@@ -79,6 +79,7 @@ public class Scene2DMode709View : Scene2DModeView {
 			_closeLid.SetActive (true);
 			_openLid.SetActive (false);
 			_tapPoint.SetActive (false);
+			_number.SetActive (false);
 			_isOpen = false;
 		} else {
 			_closeLid.SetActive (false);

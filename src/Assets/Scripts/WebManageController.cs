@@ -128,16 +128,17 @@ public class WebManageController : MonoBehaviour
 	// 通信（formがnullならGET）
 	private IEnumerator Send( string api, Dictionary<string,string> form, ResponseCallBack cb )
 	{
-		UnityWebRequest www = ( null == form ) ? UnityWebRequest.Get( _baseUrl + api ) : UnityWebRequest.Post( _baseUrl + api, form );
-		yield return www.SendWebRequest();
+		using( UnityWebRequest www = ( null == form ) ? UnityWebRequest.Get( _baseUrl + api ) : UnityWebRequest.Post( _baseUrl + api, form ) ){
+			yield return www.SendWebRequest();
 
-		if( www.isNetworkError || www.isHttpError ){
-			Debug.Log( "server error " + api + " : " + www.error );
-			yield break;
-		}
-		Debug.Log( "server " + api + " : " + www.downloadHandler.text );
-		if( null != cb ){
-			cb( (IDictionary)ToObject( JsonDocument.Parse( www.downloadHandler.text ).RootElement ) );
+			if( www.isNetworkError || www.isHttpError ){
+				Debug.Log( "server error " + api + " : " + www.error );
+				yield break;
+			}
+			Debug.Log( "server " + api + " : " + www.downloadHandler.text );
+			if( null != cb ){
+				cb( (IDictionary)ToObject( JsonDocument.Parse( www.downloadHandler.text ).RootElement ) );
+			}
 		}
 	}
 

@@ -38,6 +38,7 @@ public class Scene2DMode601View : Scene2DModeView
 
 	[SerializeField]
 	int _lidOpenCnt;
+	IDisposable _lidDelay;
 	public Scene2DMode601View()
 	{
 	}
@@ -82,6 +83,11 @@ public class Scene2DMode601View : Scene2DModeView
 	public void InitDisp(int sceneId){
 	}
 
+	void OnDestroy()
+	{
+		if (null != _lidDelay) _lidDelay.Dispose();
+	}
+
 	public void PressLidBtn(int ty)
 	{
 		//蓋の開閉処理
@@ -114,7 +120,7 @@ public class Scene2DMode601View : Scene2DModeView
 
 			_openLid.GetComponent<UnityEngine.UI.Button>().enabled = false;
 			//1.5秒後に蓋のボタンを復活
-			Observable.Delay(Observable.Return(transform.position), TimeSpan.FromMilliseconds(1500))
+			_lidDelay = Observable.Delay(Observable.Return(transform.position), TimeSpan.FromMilliseconds(1500))
 					.Subscribe(_ => {
 						_openLid.GetComponent<UnityEngine.UI.Button>().enabled = true;
 					});

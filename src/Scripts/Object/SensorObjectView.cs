@@ -79,8 +79,8 @@ public class SensorObjectView : BaseObjectView
 								_mmc.emc.StartTerrorEvent (terrorId, this.gameObject);
 						}
 				}else{
-						int rand=Random.Range(1,100);
-						if(inf.percent>rand){
+						int rand=Random.Range(1,101);
+						if(inf.percent>=rand){
 								_mmc.emc.StartTerrorEvent (terrorId, this.gameObject);
 						}
 				}

@@ -50,7 +50,7 @@ public class StopTelObjectView : BaseObjectView
 								StopCoroutine("CoroutineReducePower");
 								_mmc.CreateSceneGameOver();
 						}
-						if(0f>=_aliveCount){
+						else if(0f>=_aliveCount){
 								DestroyThis();
 						}
 				}

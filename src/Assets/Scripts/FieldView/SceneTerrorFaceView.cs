@@ -189,6 +189,7 @@ public class SceneTerrorFaceView : MonoBehaviour
         _faceAnim.enabled = false;
         _mmc.umView.InitDispPower();
         _mmc.emc.NextTerrorEvent ();
+        StopCoroutine("CoroutineHeartBeat");
         _blackImage.SetActive(true);
         _blackImage.GetComponent<Animator>().SetBool("start",true);
 

@@ -14,6 +14,7 @@ public class Scene2DMode1View : Scene2DModeView {
     int _terrorId;
 
     TerrorEventList _terrorEvent = new TerrorEventList();
+    IDisposable _ghostDelay;
     
     protected override void Awake ()
     {
@@ -25,13 +26,18 @@ public class Scene2DMode1View : Scene2DModeView {
     {
         base.Start();
         _terrorId = 804;
-        var id = Observable.Return (this.transform.position)
+        _ghostDelay = Observable.Return (this.transform.position)
             .Delay (TimeSpan.FromMilliseconds (3000))
             .Subscribe (_ => {
             StartGhost ();
         });
     }
     
+    void OnDestroy ()
+    {
+        if (null != _ghostDelay) _ghostDelay.Dispose();
+    }
+
     /** シーンで使う２Ｄ画像の作成（未使用） **/
     public void InitDisp(int sceneId)
     {

@@ -84,6 +84,7 @@ public class Scene2DMode301View : Scene2DModeView {
             _eList = ExcelDataController.GetInstance().GetEventListByEventId(301, 6);
         }
         
+        _nowOrder = 1;
         StartEvent ();
     }
 
@@ -160,6 +161,7 @@ public class Scene2DMode301View : Scene2DModeView {
         _candleGrp.SetActive (false);
         _stick.SetActive (false);
         _eList = ExcelDataController.GetInstance().GetEventListByEventId(301, 5);
+        _nowOrder = 1;
         StartEvent ();
         backGround2D.GetComponent<Image>().sprite = Array.Find(_thisSceneSprites, (Sprite sprite) =>
             sprite.name.Equals("candle_2"));

@@ -13,8 +13,8 @@ public class Scene2DMode101View : Scene2DModeView {
         int eveId = 109;
 		if (PlayerDataController.GetInstance().daysData == 6 && !PlayerDataController.GetInstance().GetTerrorEffectData(eveId)) {
 			ExcelGameData.TerrorEventList tinfo = ExcelDataController.GetInstance ().GetTerrorEventByEventId (eveId, 1);
-			int rand = UnityEngine.Random.Range (1, 100);
-			if(tinfo.percent > rand){
+			int rand = UnityEngine.Random.Range (1, 101);
+			if(tinfo.percent >= rand){
                 _mmc.emc.StartTerrorEvent(eveId); 
 			}
 		}

@@ -10,6 +10,7 @@ public class SceneTerrorBlinkLightView : MonoBehaviour
 		private MainManageController _mmc;
 		[SerializeField]
 		private UIManageView _umView;
+		private	IDisposable	_destroyDelay;
 
 		void Awake ()
 		{
@@ -20,11 +21,16 @@ public class SceneTerrorBlinkLightView : MonoBehaviour
 				_mmc = GameObject.Find("MainManageController").gameObject.GetComponent<MainManageController>();
 				if	(null!=GameObject.Find("CanvasUI").gameObject.GetComponent<UIManageView>())	_umView = GameObject.Find("CanvasUI").gameObject.GetComponent<UIManageView>();
 
-				Observable.Return(this.transform.position).Delay(TimeSpan.FromMilliseconds(2000)).Subscribe(_ =>
+				_destroyDelay = Observable.Return(this.transform.position).Delay(TimeSpan.FromMilliseconds(2000)).Subscribe(_ =>
 				{
 						DestroyThis();
 				});
         }
+
+		void OnDestroy ()
+		{
+				if	(null!=_destroyDelay)	_destroyDelay.Dispose();
+		}
 
 		public	void	DestroyThis()
 		{

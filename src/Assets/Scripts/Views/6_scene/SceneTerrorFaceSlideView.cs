@@ -160,6 +160,7 @@ public class SceneTerrorFaceSlideView : MonoBehaviour
 				_faceAnim.enabled = false;
 				_mmc.umView.InitDispPower();
 				_mmc.emc.NextTerrorEvent();
+				StopCoroutine("CoroutineHeartBeat");
 				_blackImage.SetActive(true);
 				_blackImage.GetComponent<Animator>().SetBool("start",true);
 				AudioManager.Instance.PlaySE("common_17");

@@ -28,6 +28,7 @@ public class SceneRealPartView : PopupFadeBaseView
 		private	string	_bgmStr = "none";
 		[SerializeField]
 		private	string	_seStr = "none";
+		private	IDisposable	_interactDelay;
 
 		protected override void Awake()
 		{
@@ -143,7 +144,7 @@ public class SceneRealPartView : PopupFadeBaseView
 						}
             
 						//フレームのインタラクト
-						Observable.Return(this.transform.position).Delay(TimeSpan.FromMilliseconds(1500)).Subscribe(_ =>
+						_interactDelay = Observable.Return(this.transform.position).Delay(TimeSpan.FromMilliseconds(1500)).Subscribe(_ =>
 								{
     									_frame.GetComponent<Button>().interactable = true;
 								});
@@ -207,6 +208,7 @@ public class SceneRealPartView : PopupFadeBaseView
 				AudioManager.Instance.PlaySE("common_27");
 				_skipBtn.SetActive(false);
 				if ( null != _contents )        _contents.SetActive (false);
+				if	(null	!=	_interactDelay)	_interactDelay.Dispose();
         		_frame.GetComponent<Button>().interactable = false;
 				_animScript.speed = 0.1f;
 				_animScript.SetBool ("isClosed", true);

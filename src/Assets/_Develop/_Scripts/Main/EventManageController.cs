@@ -204,8 +204,8 @@ public class EventManageController : MonoBehaviour
                 }
             }
             else{
-                int ramdam = UnityEngine.Random.Range(1,100);
-                if(tarTeEvent.percent > ramdam){
+                int ramdam = UnityEngine.Random.Range(1,101);
+                if(tarTeEvent.percent >= ramdam){
                     StartTerrorEvent(e_id,obj);
                 }
             }
