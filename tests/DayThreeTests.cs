@@ -50,7 +50,7 @@ public class DayThreeTests : GameTest
 	}
 
 	// without the lighter the candle has its message; lit, its ghost shows and it burns for ten seconds: progress 23,
-	// the candle gone from the hall. Started again, the candle is burnt out
+	// the candle gone from the hall; tapped as the scene closes, or started again, the candle is burnt out
 	[Fact]
 	public void CandleBurnsOutOnTheLighter()
 	{
@@ -66,8 +66,9 @@ public class DayThreeTests : GameTest
 		Assert.Equal("candle_2", SpriteOf(Candle + "BackGround"));
 		Assert.Null(GameObject.Find(Candle + "BackGround/Ghost"));
 		Assert.Null(GameObject.Find("House/Hall/RoomObject_301"));
-		Play("wait 3.5");
+		Play("wait 3", "tap " + Candle + "BackGround/FireButton", "wait 0.5");
 		Assert.Null(GameObject.Find("Scene2D/Scene2DMode301_3"));
+		Assert.Equal("燃え尽きたロウソクだ。燭台の底に「０３１２」と刻まれている。", TextOf("Scene2D/MessageDialog/Text"));
 		Continue();
 		Play("goto RoomObject_301", "tap RoomObject_301", "wait 1");
 		Assert.Equal("candle_2", SpriteOf(Candle + "BackGround"));

@@ -69,6 +69,11 @@ public class StartTests : GameTest
 		Launch();
 		Assert.NotNull(GameObject.Find(Title + "NewGame"));
 		Assert.False(Offered("Continue"));
+		// the title's music asked for again while it plays, then faded out: it stays silent
+		SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_1");
+		SingletonMonoBehaviour<AudioManager>.Instance.FadeOutBGM();
+		Play("wait 5");
+		Assert.False(SingletonMonoBehaviour<AudioManager>.Instance.GetComponents<AudioSource>()[0].isPlaying);
 	}
 
 	[Fact]
