@@ -141,12 +141,12 @@ public class DebugUIView : MonoBehaviour
         sceneTerrorFace.transform.SetParent(_mmc.canvasMainPopup.transform, false);
         sceneTerrorFace.transform.localPosition = new Vector3(0, 0, 0);
 
-        ExcelGameData.TerrorEventList list2 = new ExcelGameData.TerrorEventList();
-        list2.eventId = 802;
-        list2.damege = 5;
-        list2.parameter = "ghost_1";
-        list2.guard = true;
-        sceneTerrorFace.GetComponent<SceneTerrorFaceView>().InitDisp("ghost_1", list2);
+        ExcelGameData.TerrorEventList tData = new ExcelGameData.TerrorEventList();
+        tData.eventId = 802;
+        tData.damege = 5;
+        tData.parameter = "ghost_1";
+        tData.guard = true;
+        sceneTerrorFace.GetComponent<SceneTerrorFaceView>().InitDisp("ghost_1", tData);
         _isOpen = false;
         iTween.MoveTo(_rootObj, iTween.Hash("y", -440f, "time", 1f, "isLocal", true));
     }
@@ -202,10 +202,10 @@ public class DebugUIView : MonoBehaviour
     // テラー手
     public void ClickTerrorHand()
     {
-        GameObject factory = _mmc.GetPopupFactory().CreateSceneTerror("hand_2d");
-        factory.transform.SetParent(_mmc.canvasMainPopup.transform, false);
-        factory.transform.localPosition = new Vector3(0, 0, 0);
-        Destroy(factory, 2f);
+        GameObject sceneTerror = _mmc.GetPopupFactory().CreateSceneTerror("hand_2d");
+        sceneTerror.transform.SetParent(_mmc.canvasMainPopup.transform, false);
+        sceneTerror.transform.localPosition = new Vector3(0, 0, 0);
+        Destroy(sceneTerror, 2f);
         _isOpen = false;
         iTween.MoveTo(_rootObj, iTween.Hash("y", -440f, "time", 1f, "isLocal", true));
     }
@@ -213,10 +213,10 @@ public class DebugUIView : MonoBehaviour
     // テラー血
     public void ClickTerrorBlood()
     {
-        GameObject factory = _mmc.GetPopupFactory().CreateSceneTerror("blood_2d");
-        factory.transform.SetParent(_mmc.canvasMainPopup.transform, false);
-        factory.transform.localPosition = new Vector3(0, 0, 0);
-        Destroy(factory, 2f);
+        GameObject sceneTerror = _mmc.GetPopupFactory().CreateSceneTerror("blood_2d");
+        sceneTerror.transform.SetParent(_mmc.canvasMainPopup.transform, false);
+        sceneTerror.transform.localPosition = new Vector3(0, 0, 0);
+        Destroy(sceneTerror, 2f);
         _isOpen = false;
         iTween.MoveTo(_rootObj, iTween.Hash("y", -440f, "time", 1f, "isLocal", true));
     }

@@ -67,9 +67,9 @@ public class Event201View : BaseEventView {
 			pop.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 			pop.transform.localPosition = new Vector3 (0f, 0f, 0f);
 			//レコーダー２（インタビュー）のデータを持ってくる
-			ExcelGameData.FileInfo iInfo = ExcelDataController.GetInstance ().GetFileByFileId (20);
+			ExcelGameData.FileInfo fInfo = ExcelDataController.GetInstance ().GetFileByFileId (20);
 			//ポップアップを初期処理
-			pop.GetComponent<PopupGetFileView> ().InitDisp (iInfo, null);
+			pop.GetComponent<PopupGetFileView> ().InitDisp (fInfo, null);
 
 		} else if (eData.action.Equals ("text")) {
 			//メッセージ表示
@@ -82,9 +82,9 @@ public class Event201View : BaseEventView {
 		}else if(eData.action.Equals( "chg_object" )){
 			//テレビ画面を変更する
 			_tvScreen = _mmc.GetRoomObjFactory ().CreateRoomObject (eData.msg);
-			ExcelGameData.RoomObjectInfo r305Info = ExcelDataController.GetInstance().GetRoomObjectById( 215, PlayerDataController.GetInstance().daysData );
+			ExcelGameData.RoomObjectInfo r215Info = ExcelDataController.GetInstance().GetRoomObjectById( 215, PlayerDataController.GetInstance().daysData );
 			_tvScreen.transform.SetParent(_mmc.roomObjList[eData.roomId].transform);
-			_tvScreen.transform.localPosition = r305Info.pos;
+			_tvScreen.transform.localPosition = r215Info.pos;
 			NextEvent();
 			return;
 		}else if(eData.action.Equals( "del_object" )){

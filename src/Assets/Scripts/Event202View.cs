@@ -60,9 +60,9 @@ public class Event202View : BaseEventView {
 			pop.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 			pop.transform.localPosition = new Vector3 (0f, 0f, 0f);
 			//レコーダー１のデータを持ってくる
-			ExcelGameData.FileInfo iInfo = ExcelDataController.GetInstance ().GetFileByFileId (19);
+			ExcelGameData.FileInfo fInfo = ExcelDataController.GetInstance ().GetFileByFileId (19);
 			//ポップアップを初期処理
-			pop.GetComponent<PopupGetFileView> ().InitDisp (iInfo, null);
+			pop.GetComponent<PopupGetFileView> ().InitDisp (fInfo, null);
 
 		} else if (eData.action.Equals ("text")) {
 			//メッセージ表示

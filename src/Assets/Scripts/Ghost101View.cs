@@ -54,8 +54,8 @@ public class Ghost101View : BaseGhostView {
 	{
 		gameObject.transform.FindChild("Sprite").gameObject.SetActive(false);
 		_mmc.emc.StartTerrorEvent(102,null);
-		int sceneType = 2;
-		tEvent = ExcelDataController.GetInstance().GetTerrorEventByEventId(102,sceneType);
+		int order = 2;
+		tEvent = ExcelDataController.GetInstance().GetTerrorEventByEventId(102,order);
 		GameObject popup =  _mmc.GetPopupFactory().CreateSceneTerrorFace();
 		popup.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 		popup.transform.localPosition = new Vector3(0,0,0);

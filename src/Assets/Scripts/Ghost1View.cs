@@ -55,8 +55,8 @@ public class Ghost1View : BaseGhostView {
 		audio.StopSE();
 		gameObject.transform.FindChild("Sprite").gameObject.SetActive(false);
 		_mmc.emc.StartTerrorEvent(2,null);
-		int sceneType = 2;
-		tEvent = ExcelDataController.GetInstance().GetTerrorEventByEventId(2,sceneType);
+		int order = 2;
+		tEvent = ExcelDataController.GetInstance().GetTerrorEventByEventId(2,order);
 		GameObject popup =  _mmc.GetPopupFactory().CreateSceneTerrorFace();
 		popup.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 		popup.transform.localPosition = new Vector3(0,0,0);

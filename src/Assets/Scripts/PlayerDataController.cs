@@ -427,8 +427,8 @@ public class PlayerDataController : MonoBehaviour
 			}
 		}
 		// 削除処理
-		foreach( int tid2 in deleteList ){
-			RemoveTerrorEffectData( tid2 );
+		foreach( int tid in deleteList ){
+			RemoveTerrorEffectData( tid );
 		}
 	}
 	// ' 発生済みリスト全件取得' */

@@ -81,10 +81,10 @@ public class Scene2DModeView : PopupFadeBaseView {
 		Debug.Log ("is closed anim");
 
 		_animScript.SetBool ("isClosed", true);
-		GameObject mama = GameObject.Find("Scene2D").gameObject;
-		if (null != mama.transform.FindChild("MessageDialog")) {
+		GameObject scene2D = GameObject.Find("Scene2D").gameObject;
+		if (null != scene2D.transform.FindChild("MessageDialog")) {
 			_mmc.umView.dispFinishMethod = null;
-			Destroy (mama.transform.FindChild("MessageDialog").gameObject);
+			Destroy (scene2D.transform.FindChild("MessageDialog").gameObject);
 		}
 
 
