@@ -22,8 +22,7 @@ public class Event103View : BaseEventView {
 	/// </summary>
 	/// <returns>The event type.</returns>
 	int CheckEventType(){
-		int res = 1;
-		return res;
+		return 1;
 	}
 
 	// イベントごとに処理数が違うので、下記は非推奨

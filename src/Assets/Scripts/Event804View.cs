@@ -21,11 +21,7 @@ public class Event804View :BaseEventView {
 
 	private int CheckEventType()
 	{
-		int eType = 0;
-
-		eType = 1;
-
-		return eType;
+		return 1;
 	}
 
 

@@ -51,8 +51,7 @@ public class Ghost1View : BaseGhostView {
 
 	public void InvokeMoveFinished()
 	{
-		AudioManager audio = SingletonMonoBehaviour<AudioManager>.Instance;
-		audio.StopSE();
+		SingletonMonoBehaviour<AudioManager>.Instance.StopSE();
 		gameObject.transform.FindChild("Sprite").gameObject.SetActive(false);
 		_mmc.emc.StartTerrorEvent(2,null);
 		int order = 2;
