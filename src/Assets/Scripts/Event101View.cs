@@ -28,7 +28,7 @@ public class Event101View : BaseEventView {
 		int res = 0;
 
 		//進行度による処理
-		if (PlayerDataController.GetInstance ().storyProgress >= 4) {
+		if (PlayerDataController.GetInstance ().storyProgress >= Define.PROGRESS_FIRST_OPENED_DRAWER) {
 			res = 2;
 		} else {
 			res = 1;

@@ -24,7 +24,7 @@ public class Event102View : BaseEventView {
 		int res = 0;
 
 		//進行度による処理
-		if (PlayerDataController.GetInstance ().storyProgress < 13) {
+		if (PlayerDataController.GetInstance ().storyProgress < Define.PROGRESS_SECOND_GET_BAR) {
 			res = 1;
 		} else {
 			res = 2;

@@ -24,7 +24,7 @@ public class Event105View : BaseEventView {
 		int res = 0;
 
 		//進行度による処理
-		if (PlayerDataController.GetInstance ().CheckHasFile (18)) {
+		if (PlayerDataController.GetInstance ().CheckHasFile (Define.FILE_OLD_BOOKS)) {
 			res = 2;
 		} else {
 			res = 1;

@@ -27,10 +27,10 @@ public class Event1View : BaseEventView {
 		int res = 0;
 
 		//進行度による処理
-		if (PlayerDataController.GetInstance ().storyProgress < 14) {
+		if (PlayerDataController.GetInstance ().storyProgress < Define.PROGRESS_SECOND_GET_CASSETTE) {
 			if( null == PlayerDataController.GetInstance().GetEquipHasItem()){
 				res = 1;
-			}else if ( 4 == PlayerDataController.GetInstance().GetEquipHasItem().itemId ) {
+			}else if ( Define.ITEM_BAR == PlayerDataController.GetInstance().GetEquipHasItem().itemId ) {
 				res = 2;
 			} else {
 				res = 1;
@@ -65,12 +65,12 @@ public class Event1View : BaseEventView {
 			pop.transform.SetParent( _mmc.canvasMainPopup.transform, false);
 			pop.transform.localPosition = new Vector3(0f,0f,0f);
 			//ペンのデータを持ってくる
-			ExcelGameData.ItemInfo iInfo = ExcelDataController.GetInstance().GetItemByItemId( 5 );
+			ExcelGameData.ItemInfo iInfo = ExcelDataController.GetInstance().GetItemByItemId( Define.ITEM_CASSETTE );
 			//ポップアップを初期処理
 			pop.GetComponent<PopupGetItemView>().InitDisp(iInfo, null);
 
 			//ペンをゲットしたことでストーリー進行度を進める(カギ事件に進む)
-			_mmc.UpdateStoryProgress(14);
+			_mmc.UpdateStoryProgress(Define.PROGRESS_SECOND_GET_CASSETTE);
 		}else if( eData.action.Equals( "text" ) ){
 			//メッセージ表示
 			_mmc.umView.DispMsgDialog(eData.msg, "3D");

@@ -26,10 +26,10 @@ public class Event201View : BaseEventView {
 	int CheckEventType(){
 		int res = 0;
 		//進行度による処理
-		if (_equipItemId == 16) {
+		if (_equipItemId == Define.ITEM_REMOTE_CTL) {
 			
 			//レコーダー２をゲットしていない場合
-			if(!PlayerDataController.GetInstance().CheckHasFile(20)){
+			if(!PlayerDataController.GetInstance().CheckHasFile(Define.FILE_EVENING_NEWS)){
 				res = 2;
 			}else{
 				res = 1;
@@ -67,7 +67,7 @@ public class Event201View : BaseEventView {
 			pop.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 			pop.transform.localPosition = new Vector3 (0f, 0f, 0f);
 			//レコーダー２（インタビュー）のデータを持ってくる
-			ExcelGameData.FileInfo fInfo = ExcelDataController.GetInstance ().GetFileByFileId (20);
+			ExcelGameData.FileInfo fInfo = ExcelDataController.GetInstance ().GetFileByFileId (Define.FILE_EVENING_NEWS);
 			//ポップアップを初期処理
 			pop.GetComponent<PopupGetFileView> ().InitDisp (fInfo, null);
 

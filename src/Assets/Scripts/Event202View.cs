@@ -25,7 +25,7 @@ public class Event202View : BaseEventView {
 		int res = 0;
 
 		//進行度による処理
-		if (PlayerDataController.GetInstance ().CheckHasFile (19)) { //レコーダー１
+		if (PlayerDataController.GetInstance ().CheckHasFile (Define.FILE_WALL_GRAFITTI)) { //レコーダー１
 			res = 1;
 		} else {
 			res = 2;
@@ -60,7 +60,7 @@ public class Event202View : BaseEventView {
 			pop.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 			pop.transform.localPosition = new Vector3 (0f, 0f, 0f);
 			//レコーダー１のデータを持ってくる
-			ExcelGameData.FileInfo fInfo = ExcelDataController.GetInstance ().GetFileByFileId (19);
+			ExcelGameData.FileInfo fInfo = ExcelDataController.GetInstance ().GetFileByFileId (Define.FILE_WALL_GRAFITTI);
 			//ポップアップを初期処理
 			pop.GetComponent<PopupGetFileView> ().InitDisp (fInfo, null);
 

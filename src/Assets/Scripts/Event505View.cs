@@ -22,7 +22,7 @@ public class Event505View :BaseEventView {
 		int eType = 0;
 
 		if(this.gameObject.name.Equals("RoomObject_526")){
-			if(PlayerDataController.GetInstance().CheckHasFile(22) == true)
+			if(PlayerDataController.GetInstance().CheckHasFile(Define.FILE_DOLLS_NOTE) == true)
 			{
 				eType = 2;
 			}else{

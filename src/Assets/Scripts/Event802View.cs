@@ -20,10 +20,10 @@ public class Event802View :BaseEventView {
 	private int CheckEventType()
 	{
 		int eType = 0;
-		if (PlayerDataController.GetInstance().GetHasFile(2) == null)
+		if (PlayerDataController.GetInstance().GetHasFile(Define.FILE_DIARY_2) == null)
 		{
 		
-			if (PlayerDataController.GetInstance().GetEquipHasItem() != null && PlayerDataController.GetInstance().GetEquipHasItem().itemId == 7)
+			if (PlayerDataController.GetInstance().GetEquipHasItem() != null && PlayerDataController.GetInstance().GetEquipHasItem().itemId == Define.ITEM_CUTTER)
 			{
 				eType = 2;
 			}
@@ -63,7 +63,7 @@ public class Event802View :BaseEventView {
 			GameObject popup =  _mmc.GetPopupFactory().CreatePopupGetFile();
 			popup.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 			popup.transform.localPosition = new Vector3(0,0,0);
-			ExcelGameData.FileInfo fInfo = ExcelDataController.GetInstance().GetFileByFileId(2);
+			ExcelGameData.FileInfo fInfo = ExcelDataController.GetInstance().GetFileByFileId(Define.FILE_DIARY_2);
 			popup.GetComponent<PopupGetFileView>().InitDisp(fInfo, null);
 		}else if (eData.action.Equals("text")){
 			_mmc.umView.DispMsgDialog(eData.msg,"3D");

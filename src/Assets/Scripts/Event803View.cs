@@ -26,7 +26,7 @@ public class Event803View :BaseEventView {
 
 		if(PlayerDataController.GetInstance().GetUnlockDoorData(_doorId) == false)
 		{
-			if (PlayerDataController.GetInstance().GetEquipHasItem() != null && PlayerDataController.GetInstance().GetEquipHasItem().itemId == 11)
+			if (PlayerDataController.GetInstance().GetEquipHasItem() != null && PlayerDataController.GetInstance().GetEquipHasItem().itemId == Define.ITEM_BATH_KEY)
 			{
 				eType = 2;
 			}
@@ -63,7 +63,7 @@ public class Event803View :BaseEventView {
 		
 		if (eData.action.Equals("unlock_door")){
 			PlayerDataController.GetInstance().SetUnlockDoorData(_doorId);
-			_mmc.DeleteItem(11);
+			_mmc.DeleteItem(Define.ITEM_BATH_KEY);
 		}else if (eData.action.Equals("create_room")){
 			GameObject roomObj =  _mmc.GetRoomsFactory().CreateRoomObject(eData.msg);
 			roomObj.transform.SetParent(_mmc.room2d.transform, false);

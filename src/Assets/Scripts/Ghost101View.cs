@@ -32,7 +32,7 @@ public class Ghost101View : BaseGhostView {
 		base.InitDisp();
 		cbMethod = EventCollierCallBack; 
 		StartCoroutine("CoroutineDeathCount",1f);
-		_doorObj = _mmc.roomObjList[2].transform.FindChild("kids_room_door_1").gameObject;
+		_doorObj = _mmc.roomObjList[Define.ROOM_KIDS].transform.FindChild("kids_room_door_1").gameObject;
 		_doorObj.GetComponent<Animator>().SetInteger("littleOpenSts",1);
 	}
 

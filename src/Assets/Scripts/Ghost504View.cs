@@ -19,7 +19,7 @@ public class Ghost504View : BaseGhostView {
 	{
 		base.InitDisp();
 		cbMethod = EventCollierCallBack;
-		_doorObj = _mmc.roomObjList[6].transform.FindChild("barn_room_door").gameObject;
+		_doorObj = _mmc.roomObjList[Define.ROOM_WAREHOUSE].transform.FindChild("barn_room_door").gameObject;
 		_doorObj.GetComponent<Animator>().SetBool("opened",true);
 		_doorObj.GetComponent<Animator>().speed = 5.0f;
 		Invoke("InvokeNextEvent",1.5f);

@@ -38,7 +38,7 @@ public class MobileController : MonoBehaviour
 	// バイブレーション――始動
 	public void StartVibration()
 	{
-		if( PlayerDataController.GetInstance().GetConfigData(3) ){
+		if( PlayerDataController.GetInstance().GetConfigData(Define.CONFIG_KEY_VIB) ){
 			Handheld.Vibrate();
 		}
 	}

@@ -97,10 +97,10 @@ public class PlayerDataController : MonoBehaviour
 		_resultList = new List<int> ();
 		_configData = new Dictionary<int, bool> (){
 			{0,true},
-			{1,true},
-			{2,true},
-			{3,true},
-			{4,false}
+			{Define.CONFIG_KEY_BGM,true},
+			{Define.CONFIG_KEY_SE,true},
+			{Define.CONFIG_KEY_VIB,true},
+			{Define.CONFIG_KEY_CONTROL,false}
 		};
 		_tutorialData = new List<int> ();
 		_unlockHintList = new List<int> ();
@@ -625,8 +625,8 @@ public class PlayerDataController : MonoBehaviour
 	// input value to player power. 
 	public void PlusPower( float val ){
 		_power += val;
-		if(_power > 100 ){
-			_power = 100;
+		if(_power > Define.MAX_POWER ){
+			_power = Define.MAX_POWER;
 		}
 	}
 	
@@ -662,14 +662,14 @@ public class PlayerDataController : MonoBehaviour
 		// 動画視聴による付与フラグ
 		_movieFlg = false;
 		
-		_power = 100;
+		_power = Define.MAX_POWER;
 		_daysData = 1;
 		_freeMag = 0;
 		
 		_wakeUp = false;
 		
-		_storyProgress = 1;
-		_sceneSt = 5;
+		_storyProgress = Define.PROGRESS_FIRST_START;
+		_sceneSt = Define.TYPE_SCENE_CAUTION;
 		
 		_recvNotice = false;
 		

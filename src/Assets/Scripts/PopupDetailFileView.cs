@@ -94,7 +94,7 @@ public class PopupDetailFileView : PopupFadeBaseView
         _title.GetComponent<Text>().text = _fileInfo.name;
         _archiveText.GetComponent<Text>().text = "\n\n" + _detailInfo.description + "\n\n";
 
-        if (_fileInfo.fileId == 7) {
+        if (_fileInfo.fileId == Define.FILE_FAMILY_PHOTO) {
             DispPhotoBg();
         }
     }

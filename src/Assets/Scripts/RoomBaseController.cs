@@ -50,27 +50,27 @@ public class RoomBaseController : MonoBehaviour {
 				}
 
 				//スペシャル処理を用いて多タイプの用意
-				if (iInfo.itemId == 6) {
-					if (PlayerDataController.GetInstance ().CheckHasItem (7)) {
+				if (iInfo.itemId == Define.ITEM_BAG) {
+					if (PlayerDataController.GetInstance ().CheckHasItem (Define.ITEM_CUTTER)) {
 						continue;
 					}
 				}
 
 				//スペシャル処理を用いて多タイプの用意
-				if (iInfo.itemId == 18) {
-					if (PlayerDataController.GetInstance ().CheckHasItem (19)) {
+				if (iInfo.itemId == Define.ITEM_MIRROR) {
+					if (PlayerDataController.GetInstance ().CheckHasItem (Define.ITEM_MIRROR_NUMBER)) {
 						continue;
 					}
 				}
 				//ドアの解除したら置かない
-				if (iInfo.itemId == 1) {
+				if (iInfo.itemId == Define.ITEM_CHILD_KEY) {
 					if (PlayerDataController.GetInstance ().GetUnlockDoorData (11)) {
 						continue;
 					}
 				}
 
-				if (iInfo.itemId == 12) {
-					if (PlayerDataController.GetInstance ().CheckHasFile (17)) {
+				if (iInfo.itemId == Define.ITEM_WOODEN_DOLL) {
+					if (PlayerDataController.GetInstance ().CheckHasFile (Define.FILE_SOUL_BOOK)) {
 						continue;
 					}
 				}
@@ -84,19 +84,19 @@ public class RoomBaseController : MonoBehaviour {
 				item.transform.localPosition = iInfo.pos;
 				item.GetComponent<ItemObjectView> ().itemInfo = iInfo;
 
-				if (iInfo.itemId == 2) {
+				if (iInfo.itemId == Define.ITEM_BEARS_DOLL) {
 					item.transform.SetParent( this.gameObject.transform.FindChild("chest_drawer").gameObject.transform, false);
 					item.transform.localPosition = new Vector3 (-0.33f, 0f, 0f);
-				}else if (iInfo.itemId == 8) {
+				}else if (iInfo.itemId == Define.ITEM_LIGHTER) {
 					item.transform.SetParent( this.gameObject.transform.FindChild("cupboard_drawer").gameObject.transform, false);
 					item.transform.localPosition = new Vector3 (0.024f, 0f, -0.47f);
 					item.transform.localRotation = Quaternion.Euler( new Vector3(90f,0f,0f) );
-				}else if (iInfo.itemId == 12) {
+				}else if (iInfo.itemId == Define.ITEM_WOODEN_DOLL) {
 					item.transform.SetParent( this.gameObject.transform.FindChild("drawer3_1").gameObject.transform, false);
 					item.transform.localPosition = new Vector3 (0.34f, -0.05f, -0.04f);
 					item.transform.localRotation = Quaternion.Euler( new Vector3(90f,180f,0f) );
 					item.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
-				}else if (iInfo.itemId == 20) {
+				}else if (iInfo.itemId == Define.ITEM_DESK_KEY) {
 					item.transform.SetParent( this.gameObject.transform.FindChild("drawer_1").gameObject.transform, false);
 					item.transform.localPosition = new Vector3 (-0.167f, 0f, -0.037f);
 					item.transform.localRotation = Quaternion.Euler( new Vector3(0f,0f,0f) );
@@ -131,27 +131,27 @@ public class RoomBaseController : MonoBehaviour {
 				file.GetComponent<FileObjectView> ().fileInfo = fInfo;
 
 				//ファイルID別の特殊な置き方
-				if (fInfo.fileId == 1) {
+				if (fInfo.fileId == Define.FILE_DIARY_1) {
 					file.transform.SetParent( this.gameObject.transform.FindChild("writing desk_drawer").gameObject.transform, false);
 					file.transform.localPosition = new Vector3 (-0.33f, -0.032f, 0.153f);
 				}
 				
-				if (fInfo.fileId == 16) {
+				if (fInfo.fileId == Define.FILE_BLOOD_KNIFE) {
 					file.transform.SetParent( this.gameObject.transform.FindChild("konro_drawer").gameObject.transform, false);
 					file.transform.localPosition = new Vector3 (0f, 0.022f, -0.027f);
 					file.transform.localRotation = Quaternion.Euler( new Vector3(90f,90f,-90f) );
 					file.transform.localScale = new Vector3 (0.8f, 0.8f, 0.8f);
 				}
 
-				if (fInfo.fileId == 23) {
+				if (fInfo.fileId == Define.FILE_COUPLE_PHOTO) {
 					file.transform.SetParent( this.gameObject.transform.FindChild("console_table1_drawer").gameObject.transform, false);
 					file.transform.localPosition = new Vector3 (0f, -0.09f, -0.095f);
 					file.transform.localRotation = Quaternion.Euler( new Vector3(0f,90f,0f) );
 				}
 
-				if (fInfo.fileId == 6) {
+				if (fInfo.fileId == Define.FILE_DIARY_6) {
 					//条件分岐
-					if(PlayerDataController.GetInstance ().CheckHasFile (22) && PlayerDataController.GetInstance().CalChoiceScore() >= 60){
+					if(PlayerDataController.GetInstance ().CheckHasFile (Define.FILE_DOLLS_NOTE) && PlayerDataController.GetInstance().CalChoiceScore() >= 60){
 						file.transform.SetParent( this.gameObject.transform.FindChild("drawer_1").gameObject.transform, false);
 						file.transform.localScale = new Vector3 (0.6f, 0.6f, 0.6f);
 						file.transform.localPosition = new Vector3 (0.3f, -0.09f, -0.1f);
@@ -180,7 +180,7 @@ public class RoomBaseController : MonoBehaviour {
 				//処理が例外の場合
 				if (oInfo.objectId == 503) {
 					//テレビリモコン（ゲット済み or 処理済み）なら処理しない
-					if (PlayerDataController.GetInstance ().CheckHasItem (11)) {
+					if (PlayerDataController.GetInstance ().CheckHasItem (Define.ITEM_BATH_KEY)) {
 						continue;
 					}
 

@@ -49,7 +49,7 @@ public class Scene2DMode704View : Scene2DModeView {
 		_openGrp.SetActive (false);
 		_closeGrp.SetActive (true);
 
-		if (PlayerDataController.GetInstance().CheckHasItem(14) || PlayerDataController.GetInstance ().GetUnlockDoorData (21)) {
+		if (PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_LIVING_KEY) || PlayerDataController.GetInstance ().GetUnlockDoorData (21)) {
 			_livingKey.SetActive (false);
 			_rope.SetActive (false);
 		} else {
@@ -73,7 +73,7 @@ public class Scene2DMode704View : Scene2DModeView {
 
 			//Doorタップ
 		case 706:
-			if (_equipItem == 7) {
+			if (_equipItem == Define.ITEM_CUTTER) {
 				eType = 2;
 			} else {
 				eType = 1;
@@ -96,7 +96,7 @@ public class Scene2DMode704View : Scene2DModeView {
 		popupGetItemObject.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 		popupGetItemObject.transform.localPosition = new Vector3 (0, 0, 0);
 
-		ExcelGameData.ItemInfo getItemInfo = ExcelDataController.GetInstance ().GetItemByItemId (14);
+		ExcelGameData.ItemInfo getItemInfo = ExcelDataController.GetInstance ().GetItemByItemId (Define.ITEM_LIVING_KEY);
 		popupGetItemObject.GetComponent<PopupGetItemView> ().InitDisp (getItemInfo, null);
 	}
 
@@ -129,11 +129,11 @@ public class Scene2DMode704View : Scene2DModeView {
 		Debug.Log ("tap info  :" + objId + " event_type " + tapInfo.eventType);
 		switch (tapInfo.eventType) {
 		//メッセージ
-		case 0:
+		case Define.TYPE_TAP_EVENT_2D_MSG:
 			_mmc.umView.DispMsgDialog(tapInfo.msg, "2D");
 			break;
 			//Eventスタート
-		case 3:
+		case Define.TYPE_TAP_EVENT_2D_GIMMICK:
 			_eId = tapInfo.eventId;
 			StartEvent ();
 			break;

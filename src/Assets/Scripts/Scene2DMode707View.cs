@@ -50,8 +50,8 @@ public class Scene2DMode707View : Scene2DModeView {
 	private int CheckEventType(){
 		int eType = 0;
 
-		if (_equipItem == 13) {
-			if (null != PlayerDataController.GetInstance().GetHasItem(21)) {
+		if (_equipItem == Define.ITEM_CAMERA) {
+			if (null != PlayerDataController.GetInstance().GetHasItem(Define.ITEM_TOILET_PHOTO)) {
 				eType = 1;
 			} else {
 				eType = 2;
@@ -112,7 +112,7 @@ public class Scene2DMode707View : Scene2DModeView {
 		Debug.Log ("tap info  :" + objId + " event_type " + tapInfo.eventType);
 		switch (tapInfo.eventType) {
 		//メッセージ
-		case 0:
+		case Define.TYPE_TAP_EVENT_2D_MSG:
 			_mmc.umView.DispMsgDialog(tapInfo.msg, "2D");
 			break;
 		default:

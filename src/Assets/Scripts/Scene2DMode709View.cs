@@ -119,11 +119,11 @@ public class Scene2DMode709View : Scene2DModeView {
 		Debug.Log ("tap info  :" + objId + " event_type " + tapInfo.eventType);
 		switch (tapInfo.eventType) {
 		//メッセージ
-		case 0:
+		case Define.TYPE_TAP_EVENT_2D_MSG:
 			_mmc.umView.DispMsgDialog(tapInfo.msg, "2D");
 			break;
 			//Eventスタート
-		case 3:
+		case Define.TYPE_TAP_EVENT_2D_GIMMICK:
 			_eId = tapInfo.eventId;
 			StartEvent ();
 			break;

@@ -81,8 +81,8 @@ public class Scene2DToiletView : Scene2DModeView {
 	}
 
 	public void InvokeScrollTutorial(){
-		if (!PlayerDataController.GetInstance().GetTutorialData(5)) {
-			_mmc.umView.DispTutorialPopup (5);
+		if (!PlayerDataController.GetInstance().GetTutorialData(Define.TYPE_TUTORIAL_SCROLL)) {
+			_mmc.umView.DispTutorialPopup (Define.TYPE_TUTORIAL_SCROLL);
 		}
 	}
 
@@ -102,7 +102,7 @@ public class Scene2DToiletView : Scene2DModeView {
 			backGround2D.GetComponent<Image>().sprite = Array.Find
 				(toiletSprites, sprite => sprite.name.Equals("toilet_07"));
 
-			if (PlayerDataController.GetInstance().GetHasFile(21) != null) {
+			if (PlayerDataController.GetInstance().GetHasFile(Define.FILE_ENVELOPE) != null) {
 				_todayObj.transform.FindChild ("TouchFile").gameObject.SetActive (false);
 			}
 		}
@@ -127,11 +127,11 @@ public class Scene2DToiletView : Scene2DModeView {
 		Debug.Log ("tap info  :" + objId + " event_type " + tapInfo.eventType);
 		switch (tapInfo.eventType) {
 		//メッセージ
-		case 0:
+		case Define.TYPE_TAP_EVENT_2D_MSG:
 			_mmc.umView.DispMsgDialog(tapInfo.msg, "2D");
 			break;
 			//ファイル入手
-		case 2:
+		case Define.TYPE_TAP_EVENT_2D_ARCHIVE:
 			GameObject popupFile =	_mmc.GetPopupFactory ().CreatePopupGetFile ();
 			popupFile.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 			popupFile.transform.localPosition = new Vector3 (0, 0, 0);
@@ -140,11 +140,11 @@ public class Scene2DToiletView : Scene2DModeView {
 			popupFile.GetComponent<PopupGetFileView> ().InitDisp(fileInfo, null);
 			break;
 			//Eventスタート
-		case 3:
+		case Define.TYPE_TAP_EVENT_2D_GIMMICK:
 			_eventId = tapInfo.eventId;
 			StartEvent ();
 			break;
-		case 4:
+		case Define.TYPE_TAP_EVENT_2D_MAGATAMA:
 			int magatamaId = tapInfo.eventId;
 			if (PlayerDataController.GetInstance().GetFreeMagatamaGetData(magatamaId)) {
 				return;
@@ -220,7 +220,7 @@ public class Scene2DToiletView : Scene2DModeView {
 
 			if (_eventId == 601) { 
 				touchObject.GetComponent<CanvasGroup>().alpha = 1f;
-				_mmc.UpdateStoryProgress (36);
+				_mmc.UpdateStoryProgress (Define.PROGRESS_FOURTH_USE_BAR);
 			}
 
 		} else if (eveData.action.Equals ("del_object")) {
@@ -260,12 +260,12 @@ public class Scene2DToiletView : Scene2DModeView {
 
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("common_3", 0.0f);
 
-		if (PlayerDataController.GetInstance ().CheckHasItem (21)) {
+		if (PlayerDataController.GetInstance ().CheckHasItem (Define.ITEM_TOILET_PHOTO)) {
 			int terrorId = 703;
 			if (!PlayerDataController.GetInstance().GetTerrorEffectData(terrorId)) {
 				_mmc.emc.StartTerrorEventDelay (terrorId, 500.0f, null);
 			}
-		} else if (PlayerDataController.GetInstance ().CheckHasItem (14)) {
+		} else if (PlayerDataController.GetInstance ().CheckHasItem (Define.ITEM_LIVING_KEY)) {
 			int terrorId = 811;
 			if (!PlayerDataController.GetInstance().GetTerrorEffectData(terrorId)) {
 				_mmc.emc.StartTerrorEventDelay (terrorId, 1500.0f, null);

@@ -28,13 +28,13 @@ public class Scene2DTouchView : MonoBehaviour {
 
 		_tapInfo = ExcelDataController.GetInstance ().GetTapEvent2D(_sceneId, _objectId, PlayerDataController.GetInstance().daysData);
 
-		if (_tapInfo.eventType == 1) {
+		if (_tapInfo.eventType == Define.TYPE_TAP_EVENT_2D_ITEM) {
 			//もし、アイテムを入手していたらオブジェクトを消す
 			if (PlayerDataController.GetInstance ().CheckHasItem (_tapInfo.eventId)) {
 				DestroyThis ();
 			}
 
-		} else if (_tapInfo.eventType == 2) {
+		} else if (_tapInfo.eventType == Define.TYPE_TAP_EVENT_2D_ARCHIVE) {
 			//もし、ファイルを入手していたらオブジェクトを消す
 			if (PlayerDataController.GetInstance().CheckHasFile (_tapInfo.eventId)) {
 				DestroyThis ();
@@ -46,7 +46,7 @@ public class Scene2DTouchView : MonoBehaviour {
 		Debug.Log (name);
 		_mmc.emc.TouchEvent2d(_sceneId, _objectId);
 
-		if (_tapInfo.eventType == 1 || _tapInfo.eventType == 2) {
+		if (_tapInfo.eventType == Define.TYPE_TAP_EVENT_2D_ITEM || _tapInfo.eventType == Define.TYPE_TAP_EVENT_2D_ARCHIVE) {
 			DestroyThis ();
 		}
 	}

@@ -16,7 +16,7 @@ public class SceneCautionView : MonoBehaviour {
 		mmc = GameObject.Find ("MainManageController").gameObject.GetComponent<MainManageController>();
 
 		SingletonMonoBehaviour<AudioManager>.Instance.FadeOutBGM (1.0f);
-		PlayerDataController.GetInstance().sceneSt = 5;
+		PlayerDataController.GetInstance().sceneSt = Define.TYPE_SCENE_CAUTION;
 
 		_analytics = GameObject.Find("GAv4").gameObject.GetComponent<GoogleAnalyticsV4>();
 		_analytics.LogScreen(new AppViewHitBuilder().SetScreenName("Launch"));

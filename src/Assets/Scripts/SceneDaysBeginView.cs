@@ -52,7 +52,7 @@ public class SceneDaysBeginView : PopupFadeBaseView {
 		_screenType = SCREEN_TYPE_TITLE;
 
 		Observable.Return (transform.position)
-			.Delay(TimeSpan.FromMilliseconds(2500))
+			.Delay(TimeSpan.FromMilliseconds(Define.DAYS_BEGIN_SKIP_POSSIBLE_MSEC))
 			.Subscribe(_ => {
 				_frame.GetComponent<Button>().interactable = true;
 			});
@@ -110,13 +110,13 @@ public class SceneDaysBeginView : PopupFadeBaseView {
 	//AnimationのCallBackでObjectを破棄する処理
 	public void DestroyThis() {
 		if (PlayerDataController.GetInstance ().daysData == 1
-			&& !PlayerDataController.GetInstance().GetTutorialData(2)) {
+			&& !PlayerDataController.GetInstance().GetTutorialData(Define.TYPE_TUTORIAL_CTL)) {
 
 			_mmc.StartTutorialRoom ();
 		} else if (PlayerDataController.GetInstance ().daysData == 2
-			&& !PlayerDataController.GetInstance().GetTutorialData(6)) {
+			&& !PlayerDataController.GetInstance().GetTutorialData(Define.TYPE_TUTORIAL_SEARCH)) {
 
-			_mmc.umView.DispTutorialPopup(6);
+			_mmc.umView.DispTutorialPopup(Define.TYPE_TUTORIAL_SEARCH);
 		}
 
 		Destroy (this.gameObject);
