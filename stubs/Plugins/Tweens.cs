@@ -1,5 +1,5 @@
 // Stand-in for iTween (MoveTo with "x"/"y"/"z", "time", "isLocal"; Hash) moving objects on the frame
-// loop, and the DOTween (DG.Tweening) and Stans Assets (StansAssets.Animation) namespaces that the
+// loop, and the DOTween (DG.Tweening) and Stans Assets (SA.Common.Animation) namespaces that the
 // scripts import without calling.
 using System;
 using System.Collections;
@@ -41,6 +41,6 @@ public partial class iTween : MonoBehaviour {
 namespace DG.Tweening {
 	public enum Ease { Linear }
 }
-namespace StansAssets.Animation {
+namespace SA.Common.Animation {
 	public enum EaseType { linear }
 }

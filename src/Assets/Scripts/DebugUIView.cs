@@ -1,5 +1,5 @@
 using UnityEngine;
-using StansAssets.Animation;
+using SA.Common.Animation;
 
 public class DebugUIView : MonoBehaviour
 {
