@@ -79,11 +79,11 @@ public class SceneRealPartView : PopupFadeBaseView
 		//現在のっているページの台詞を取得
 		private	RealPartText	SearchRealPartData()
 		{
-				foreach	(RealPartText _rpData	in	_rpList)
+				foreach	(RealPartText rpData	in	_rpList)
 				{
-						if	(_rpData.page	==	_nowPage)
+						if	(rpData.page	==	_nowPage)
 						{
-								return	_rpData;
+								return	rpData;
 						}
 				}
 				return	null;
@@ -96,31 +96,31 @@ public class SceneRealPartView : PopupFadeBaseView
 				_frame.GetComponent<Button>().interactable = false;
 				if	(null	!=	_contents)      Destroy(_contents);
         		//現在のページが存在しない場合終了する
-        		RealPartText	_rpData = SearchRealPartData();
-        		if	(null	==	_rpData)
+        		RealPartText	rpData = SearchRealPartData();
+        		if	(null	==	rpData)
         		{
 						ClickCloseButton();		//セーブ演出→シーン遷移→サウンド再生等へ
 						return;
 				}
 				//音の取得
-				if	(!_bgmStr.Equals(_rpData.bgm)	&&	!_rpData.bgm.Equals("none"))
+				if	(!_bgmStr.Equals(rpData.bgm)	&&	!rpData.bgm.Equals("none"))
 				{
-						AudioManager.Instance.PlayBGM(_rpData.bgm,0.9f);
-						_bgmStr = _rpData.bgm;
+						AudioManager.Instance.PlayBGM(rpData.bgm,0.9f);
+						_bgmStr = rpData.bgm;
 				}
-				if	(!_seStr.Equals(_rpData.se)	&&	!_rpData.se.Equals("none"))
+				if	(!_seStr.Equals(rpData.se)	&&	!rpData.se.Equals("none"))
 				{
-						AudioManager.Instance.PlaySE(_rpData.se);
-						_seStr = _rpData.se;
+						AudioManager.Instance.PlaySE(rpData.se);
+						_seStr = rpData.se;
 				}
 
       			//画像を取得する
-						if	(!_spriteStr.Equals(_rpData.bgImage))
+						if	(!_spriteStr.Equals(rpData.bgImage))
 						{
-                				realPartSprites = Resources.LoadAll<Sprite>("Atlas/" + _rpData.atlasName);
+                				realPartSprites = Resources.LoadAll<Sprite>("Atlas/" + rpData.atlasName);
 								//背景の設定
-                				_frame.GetComponent<Image>().sprite = Array.Find<Sprite>(realPartSprites, sprite => sprite.name.Equals(_rpData.bgImage));
-								_spriteStr = _rpData.bgImage;
+                				_frame.GetComponent<Image>().sprite = Array.Find<Sprite>(realPartSprites, sprite => sprite.name.Equals(rpData.bgImage));
+								_spriteStr = rpData.bgImage;
 								DispBlackLayer();
 						}
 						
@@ -128,11 +128,11 @@ public class SceneRealPartView : PopupFadeBaseView
 						_contents = _mmc.GetPopupFactory().CreateTextRealPart();
             			_contents.transform.SetParent(_frame.transform, false);
             			_contents.transform.localPosition = new Vector3(0f, 0f, 0f);
-            			_contents.GetComponent<TextRealPartView>().InitDisp(_rpData.contents);
+            			_contents.GetComponent<TextRealPartView>().InitDisp(rpData.contents);
 						_textAnim = _contents.GetComponent<Animator>();
 
 						//人形の表示非表示
-						if	(0!=_rpData.doll)
+						if	(0!=rpData.doll)
 						{
 								_doll.SetActive(true);
 								_contents.GetComponent<Image>().color = new Color(0,0,0,0.47f);

@@ -86,9 +86,9 @@ public class SceneTerrorFaceFadeView : MonoBehaviour
 		public void InitDispPower()
 		{
 				//値
-				float	_pValue = PlayerDataController.GetInstance().power / 100f;
+				float	fillRate = PlayerDataController.GetInstance().power / 100f;
 				//スライダーのテキスト反映
-				_powerSlider.GetComponent<Slider>().value = _pValue;
+				_powerSlider.GetComponent<Slider>().value = fillRate;
 		}
 
 		void OnDestroy()

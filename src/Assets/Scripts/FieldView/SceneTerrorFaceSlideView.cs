@@ -86,10 +86,10 @@ public class SceneTerrorFaceSlideView : MonoBehaviour
 
 		public void InvokeCreateTutorialGhost()
         {
-            GameObject tmpPopup = _mmc.GetPopupFactory().CreatePopupTutorial(1);
-            tmpPopup.transform.SetParent(_mmc.canvasMainPopup.transform, false);
-            tmpPopup.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-            tmpPopup.GetComponent<PopupTutorialGhostView>().InitDisp(1,this.gameObject);
+            GameObject tutorialPopup = _mmc.GetPopupFactory().CreatePopupTutorial(1);
+            tutorialPopup.transform.SetParent(_mmc.canvasMainPopup.transform, false);
+            tutorialPopup.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+            tutorialPopup.GetComponent<PopupTutorialGhostView>().InitDisp(1,this.gameObject);
 		}
 
 		//ゴーストのアニメーション
@@ -128,9 +128,9 @@ public class SceneTerrorFaceSlideView : MonoBehaviour
 		public void InitDispPower()
 		{
 				//値
-				float	_pValue = PlayerDataController.GetInstance().power / 100f;
+				float	fillRate = PlayerDataController.GetInstance().power / 100f;
 				//スライダーのテキスト反映
-				_powerSlider.GetComponent<Slider>().value = _pValue;
+				_powerSlider.GetComponent<Slider>().value = fillRate;
 		}
 		//パラメータを取得し対象のゴーストフェイス画像を実体化
 		public	void	InitTerrorFace()

@@ -49,28 +49,28 @@ public class PopupHintListView : PopupMenuBaseView {
 		int days = PlayerDataController.GetInstance().daysData;
 		var hint_list = ExcelDataController.GetInstance().GetHintListByDays( days );
 		foreach( var hInfo in hint_list ) {
-			var test = _mmc.GetPopupFactory().CreateHintContents( hInfo.hintId );
+			var hintContents = _mmc.GetPopupFactory().CreateHintContents( hInfo.hintId );
 
 			// 登録されていない場合
-			if( null == test ) break;
+			if( null == hintContents ) break;
 
-			test.transform.SetParent( _scrollContents.transform, false );
-			test.transform.localPosition = new Vector3( 0, 0, 0 );
+			hintContents.transform.SetParent( _scrollContents.transform, false );
+			hintContents.transform.localPosition = new Vector3( 0, 0, 0 );
 
-			test.GetComponent<HintContentsView>().InitDisp( hInfo.hintId, gameObject );
+			hintContents.GetComponent<HintContentsView>().InitDisp( hInfo.hintId, gameObject );
 
-			test.transform.FindChild("HintTitle").gameObject.GetComponent<Text>().text = hInfo.title;
+			hintContents.transform.FindChild("HintTitle").gameObject.GetComponent<Text>().text = hInfo.title;
 
 			if( PlayerDataController.GetInstance().GetHintUnlockData( hInfo.hintId ) ) {
 
-				test.transform.FindChild("Status").gameObject.GetComponent<Image>().sprite = Array.Find(_mainUILowSprites, sprite => sprite.name.Equals("magatama_hint_resolution"));
-				test.transform.FindChild("MagCnt").gameObject.GetComponent<Text>().text = " 済";
+				hintContents.transform.FindChild("Status").gameObject.GetComponent<Image>().sprite = Array.Find(_mainUILowSprites, sprite => sprite.name.Equals("magatama_hint_resolution"));
+				hintContents.transform.FindChild("MagCnt").gameObject.GetComponent<Text>().text = " 済";
 
 			}
 			else {
 
-				test.transform.FindChild("Status").gameObject.GetComponent<Image>().sprite = Array.Find(_mainUILowSprites, sprite => sprite.name.Equals("magatama_hint_thinking"));
-				test.transform.FindChild("MagCnt").gameObject.GetComponent<Text>().text = "×" + Common.ConvertToFullWidth(hInfo.mag.ToString());
+				hintContents.transform.FindChild("Status").gameObject.GetComponent<Image>().sprite = Array.Find(_mainUILowSprites, sprite => sprite.name.Equals("magatama_hint_thinking"));
+				hintContents.transform.FindChild("MagCnt").gameObject.GetComponent<Text>().text = "×" + Common.ConvertToFullWidth(hInfo.mag.ToString());
 
 			}
 

@@ -79,12 +79,12 @@ public class PopupMenuArchiveView : PopupMenuBaseView {
 
 		PlayerDataController.GetInstance().SetOpenHasFile( fileId, true );
 
-		GameObject	_bView;
-		_bView = _mmc.GetPopupFactory().CreatePopupDetailArchive();
+		GameObject	detailPopup;
+		detailPopup = _mmc.GetPopupFactory().CreatePopupDetailArchive();
 		
-		_bView.transform.SetParent( _mmc.canvasMainPopup.transform, false );
-		_bView.transform.localPosition	= new Vector3( 0,0,0 );
-		_bView.GetComponent<PopupDetailFileView>().InitDisp( fileId, gameObject );
+		detailPopup.transform.SetParent( _mmc.canvasMainPopup.transform, false );
+		detailPopup.transform.localPosition	= new Vector3( 0,0,0 );
+		detailPopup.GetComponent<PopupDetailFileView>().InitDisp( fileId, gameObject );
 
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_24");
 	}

@@ -52,31 +52,31 @@ public class PopupMenuHistoryView : PopupMenuBaseView {
 		for( int i=days; 0<i; --i ) {
 			ClassChoiceMsg	cls = PlayerDataController.GetInstance().GetChoiceData( i );
 
-			var test = _mmc.GetPopupFactory().CreateRecordDaysContents( i );
-			test.transform.SetParent( _scrollContents.transform, false );
-			test.transform.localPosition = new Vector3( 0, 0, 0 );
+			var recordContents = _mmc.GetPopupFactory().CreateRecordDaysContents( i );
+			recordContents.transform.SetParent( _scrollContents.transform, false );
+			recordContents.transform.localPosition = new Vector3( 0, 0, 0 );
 
-			test.transform.FindChild("Title").gameObject.GetComponent<Image>().sprite = Array.Find(_mmc.umView.mainUISprites2, sprite => sprite.name.Equals("day_"+i.ToString()));
+			recordContents.transform.FindChild("Title").gameObject.GetComponent<Image>().sprite = Array.Find(_mmc.umView.mainUISprites2, sprite => sprite.name.Equals("day_"+i.ToString()));
 
 			if( cls != null ) {
 				ExcelGameData.DaysChoice cd1;
 				cd1 = ExcelDataController.GetInstance().GetDaysChoiceData( i, 1, cls.firstChoice );
 				Debug.Log(" choice text is " + cd1.choiceText);
 
-				test.transform.FindChild("Q1").gameObject.GetComponent<Text>().text = cd1.question;
-				test.transform.FindChild("A1").gameObject.GetComponent<Text>().text = cd1.choiceText;
+				recordContents.transform.FindChild("Q1").gameObject.GetComponent<Text>().text = cd1.question;
+				recordContents.transform.FindChild("A1").gameObject.GetComponent<Text>().text = cd1.choiceText;
 
 				if( cls.secondChoice == 0 ) {
-					test.transform.FindChild("Q2").gameObject.SetActive( false );
-					test.transform.FindChild("A2").gameObject.SetActive( false );
+					recordContents.transform.FindChild("Q2").gameObject.SetActive( false );
+					recordContents.transform.FindChild("A2").gameObject.SetActive( false );
 				}
 				else {
 
 					ExcelGameData.DaysChoice cd2;
 					cd2 = ExcelDataController.GetInstance().GetDaysChoiceData( i, 2, cls.secondChoice );
 					if( cd2 != null ) {
-						test.transform.FindChild("Q2").gameObject.GetComponent<Text>().text = cd2.question;
-						test.transform.FindChild("A2").gameObject.GetComponent<Text>().text = cd2.choiceText;
+						recordContents.transform.FindChild("Q2").gameObject.GetComponent<Text>().text = cd2.question;
+						recordContents.transform.FindChild("A2").gameObject.GetComponent<Text>().text = cd2.choiceText;
 					}
 				}
 

@@ -51,84 +51,84 @@ public class Scene2DMode303View : Scene2DModeView {
 	
 	private void InitAllowData(){
 		List<int> templete0 = new List<int>();
-		int cntTmp = 0;
+		int posIdx = 0;
 		templete0.Add(1);templete0.Add(4);
-		_tileAllow.Add(cntTmp,templete0);
+		_tileAllow.Add(posIdx,templete0);
 		
 		List<int> templete1 = new List<int>();
-		cntTmp = 1;
+		posIdx = 1;
 		templete1.Add(0);templete1.Add(2);templete1.Add(5);
-		_tileAllow.Add(cntTmp,templete1);
+		_tileAllow.Add(posIdx,templete1);
 		
 		List<int> templete2 = new List<int>();
-		cntTmp = 2;
+		posIdx = 2;
 		templete2.Add(1);templete2.Add(3);templete2.Add(6);
-		_tileAllow.Add(cntTmp,templete2);
+		_tileAllow.Add(posIdx,templete2);
 		
 		List<int> templete3 = new List<int>();
-		cntTmp = 3;
+		posIdx = 3;
 		templete3.Add(2);templete3.Add(7);
-		_tileAllow.Add(cntTmp,templete3);
+		_tileAllow.Add(posIdx,templete3);
 		
 		List<int> templete4 = new List<int>();
-		cntTmp = 4;
+		posIdx = 4;
 		templete4.Add(0);templete4.Add(5);templete4.Add(8);
-		_tileAllow.Add(cntTmp,templete4);
+		_tileAllow.Add(posIdx,templete4);
 		
 		List<int> templete5 = new List<int>();
-		cntTmp = 5;
+		posIdx = 5;
 		templete5.Add(1);templete5.Add(4);templete5.Add(6);templete5.Add(9);
-		_tileAllow.Add(cntTmp,templete5);
+		_tileAllow.Add(posIdx,templete5);
 		
 		List<int> templete6 = new List<int>();
-		cntTmp = 6;
+		posIdx = 6;
 		templete6.Add(2);templete6.Add(5);templete6.Add(7);templete6.Add(10);
-		_tileAllow.Add(cntTmp,templete6);
+		_tileAllow.Add(posIdx,templete6);
 		
 		List<int> templete7 = new List<int>();
-		cntTmp = 7;
+		posIdx = 7;
 		templete7.Add(3);templete7.Add(6);templete7.Add(11);
-		_tileAllow.Add(cntTmp,templete7);
+		_tileAllow.Add(posIdx,templete7);
 		
 		List<int> templete8 = new List<int>();
-		cntTmp = 8;
+		posIdx = 8;
 		templete8.Add(4);templete8.Add(9);templete8.Add(12);
-		_tileAllow.Add(cntTmp,templete8);
+		_tileAllow.Add(posIdx,templete8);
 		
 		List<int> templete9 = new List<int>();
-		cntTmp = 9;
+		posIdx = 9;
 		templete9.Add(5);templete9.Add(8);templete9.Add(10);templete9.Add(13);
-		_tileAllow.Add(cntTmp,templete9);
+		_tileAllow.Add(posIdx,templete9);
 		
 		List<int> templete10 = new List<int>();
-		cntTmp = 10;
+		posIdx = 10;
 		templete10.Add(6);templete10.Add(9);templete10.Add(11);templete10.Add(14);
-		_tileAllow.Add(cntTmp,templete10);
+		_tileAllow.Add(posIdx,templete10);
 		
 		List<int> templete11 = new List<int>();
-		cntTmp = 11;
+		posIdx = 11;
 		templete11.Add(7);templete11.Add(10);templete11.Add(15);
-		_tileAllow.Add(cntTmp,templete11);
+		_tileAllow.Add(posIdx,templete11);
 		
 		List<int> templete12 = new List<int>();
-		cntTmp = 12;
+		posIdx = 12;
 		templete12.Add(8);templete12.Add(13);
-		_tileAllow.Add(cntTmp,templete12);
+		_tileAllow.Add(posIdx,templete12);
 		
 		List<int> templete13 = new List<int>();
-		cntTmp = 13;
+		posIdx = 13;
 		templete13.Add(9);templete13.Add(12);templete13.Add(14);
-		_tileAllow.Add(cntTmp,templete13);
+		_tileAllow.Add(posIdx,templete13);
 		
 		List<int> templete14 = new List<int>();
-		cntTmp = 14;
+		posIdx = 14;
 		templete14.Add(10);templete14.Add(13);templete14.Add(15);
-		_tileAllow.Add(cntTmp,templete14);
+		_tileAllow.Add(posIdx,templete14);
 		
 		List<int> templete15 = new List<int>();
-		cntTmp = 15;
+		posIdx = 15;
 		templete15.Add(11);templete15.Add(14);
-		_tileAllow.Add(cntTmp,templete15);
+		_tileAllow.Add(posIdx,templete15);
 	}
 	
 	/** シーンで使用する２Dオブジェクト作成 **/
@@ -137,10 +137,10 @@ public class Scene2DMode303View : Scene2DModeView {
     }
 	
 	/** タイルの移動条件がクリアしているかチェック **/
-	private bool JudgeCanTileMove(int pId){
+	private bool JudgeCanTileMove(int posIdx){
 		bool result = false;
 		
-		List<int> arrAllow = _tileAllow[pId];
+		List<int> arrAllow = _tileAllow[posIdx];
 		
 		foreach(int pos in arrAllow){
 			if(holeIdx == pos){
@@ -149,7 +149,7 @@ public class Scene2DMode303View : Scene2DModeView {
 			}
 		}
 		
-		Debug.Log("tap pos idx:" + pId + " result :" + result);
+		Debug.Log("tap pos idx:" + posIdx + " result :" + result);
 		return result;
 	}
 	
@@ -272,15 +272,15 @@ public class Scene2DMode303View : Scene2DModeView {
 		{
 		} else if (eveData.action.Equals("chg_object"))
 		{
-			GameObject cuidObj = _mmc.GetRoomObjFactory().CreateRoomObject(eveData.msg);
+			GameObject chgObj = _mmc.GetRoomObjFactory().CreateRoomObject(eveData.msg);
 			RoomObjectInfo roomObj = ExcelDataController.GetInstance().GetRoomObjectById(320, PlayerDataController.GetInstance().daysData);
-			cuidObj.transform.SetParent(_mmc.roomObjList[eveData.roomId].transform, true);
-			cuidObj.transform.localPosition = roomObj.pos;
-			GameObject ads = _mmc.GetItemFactory().CreateItemObject(16);
-			ads.transform.SetParent(cuidObj.transform, true);
-			ads.transform.localPosition = new Vector3(-0.029f, -0.066f, 0.407f);
-			ItemInfo iifo = ExcelDataController.GetInstance().GetItemByItemId(16);
-			ads.GetComponent<ItemObjectView>().itemInfo = iifo;
+			chgObj.transform.SetParent(_mmc.roomObjList[eveData.roomId].transform, true);
+			chgObj.transform.localPosition = roomObj.pos;
+			GameObject itemObj = _mmc.GetItemFactory().CreateItemObject(16);
+			itemObj.transform.SetParent(chgObj.transform, true);
+			itemObj.transform.localPosition = new Vector3(-0.029f, -0.066f, 0.407f);
+			ItemInfo iInfo = ExcelDataController.GetInstance().GetItemByItemId(16);
+			itemObj.GetComponent<ItemObjectView>().itemInfo = iInfo;
 			NextEvent();
 		} else if (eveData.action.Equals("del_object"))
 		{

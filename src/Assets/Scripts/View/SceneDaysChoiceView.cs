@@ -48,29 +48,29 @@ public class SceneDaysChoiceView : MonoBehaviour
     this._mmc = GameObject.Find("MainManageController").gameObject.GetComponent<MainManageController>();
     this._titleDays.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites2, (Predicate<Sprite>) (sprite => sprite.name.Equals("day_" + PlayerDataController.GetInstance().daysData.ToString())));
     this._question.GetComponent<Text>().text = "謎" + (object) this._nowOrder + "." + (object) this._choiceList[0].question;
-    foreach (Transform transform in this._answerGroup.transform)
+    foreach (Transform child in this._answerGroup.transform)
     {
-      int answerNo = int.Parse(transform.gameObject.name.Substring(6));
+      int answerNo = int.Parse(child.gameObject.name.Substring(6));
       if (answerNo <= this._choiceList.Count)
       {
         if (this._choiceList[answerNo - 1].nessArchive == 0)
         {
-          transform.gameObject.SetActive(true);
-          transform.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().text = this._choiceList[answerNo - 1].choiceText;
+          child.gameObject.SetActive(true);
+          child.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().text = this._choiceList[answerNo - 1].choiceText;
         }
         else if (PlayerDataController.GetInstance().CheckHasFile(this._choiceList[answerNo - 1].nessArchive))
         {
-          transform.gameObject.SetActive(true);
-          transform.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().text = this._choiceList[answerNo - 1].choiceText;
+          child.gameObject.SetActive(true);
+          child.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().text = this._choiceList[answerNo - 1].choiceText;
         }
         else
         {
-          transform.gameObject.SetActive(false);
+          child.gameObject.SetActive(false);
         }
       }
       else
       {
-        transform.gameObject.SetActive(false);
+        child.gameObject.SetActive(false);
       }
     }
     UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(1500.0)).Subscribe<Vector3>((Action<Vector3>) (_ => this.EnableAnswerTextBtn()));
@@ -86,10 +86,10 @@ public class SceneDaysChoiceView : MonoBehaviour
 
   public void EnableAnswerTextBtn()
   {
-    foreach (Transform transform in this._answerGroup.transform)
+    foreach (Transform child in this._answerGroup.transform)
     {
-      if (transform.gameObject.activeSelf)
-        transform.gameObject.GetComponent<Button>().enabled = true;
+      if (child.gameObject.activeSelf)
+        child.gameObject.GetComponent<Button>().enabled = true;
     }
   }
   public void ClickText(int answerId)
@@ -97,18 +97,18 @@ public class SceneDaysChoiceView : MonoBehaviour
     this._selectAns = answerId;
     this._commitBtn.SetActive(true);
     SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_27", 0.0f);
-    foreach (Transform transform in this._answerGroup.transform)
+    foreach (Transform child in this._answerGroup.transform)
     {
-      int answerNo = int.Parse(transform.gameObject.name.Substring(6));
+      int answerNo = int.Parse(child.gameObject.name.Substring(6));
       if (this._selectAns == answerNo)
       {
-        transform.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().color = new Color(0.96f, 0.94f, 0.78f);
-        transform.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("question_choices_bg_ok")));
+        child.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().color = new Color(0.96f, 0.94f, 0.78f);
+        child.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("question_choices_bg_ok")));
       }
       else
       {
-        transform.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().color = new Color(0.89f, 0.16f, 0.27f);
-        transform.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("question_choices_bg")));
+        child.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().color = new Color(0.89f, 0.16f, 0.27f);
+        child.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("question_choices_bg")));
       }
     }
   }

@@ -110,8 +110,8 @@ public class PopupTutorialMoveAndCameraView : PopupMenuBaseView {
 		this._commitBtn.SetActive (true);
 		AudioManager.Instance.PlaySE ("common_27");
 		foreach (Transform child in this._ctlGroup.transform) {
-			int c = int.Parse (child.gameObject.name.Substring (6));
-			if(this._selCtl == c){
+			int ctlNo = int.Parse (child.gameObject.name.Substring (6));
+			if(this._selCtl == ctlNo){
 				child.GetComponent<Image> ().sprite = Array.Find (this._mmc.umView.mainUISprites, sprite => (sprite.name).Equals ("question_choices_bg_ok"));
 			}else{
 				child.GetComponent<Image> ().sprite = Array.Find (this._mmc.umView.mainUISprites, sprite => (sprite.name).Equals ("question_choices_bg"));

@@ -58,10 +58,10 @@ public class Scene2DMode102View : Scene2DModeView {
 	
 	public void ChangedToggleValue(GameObject obj){
 		if (obj.GetComponent<Toggle> ().isOn) {
-			int num = int.Parse(obj.name.Substring(6));
+			int choiceNo = int.Parse(obj.name.Substring(6));
 			int line = int.Parse(obj.transform.parent.gameObject.name.Substring(5));
-			Debug.Log("line no: " + line + " choice no :" + num);
-			SetChoiceNo(line, num);
+			Debug.Log("line no: " + line + " choice no :" + choiceNo);
+			SetChoiceNo(line, choiceNo);
 			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("day1_3", 0);
 			if (JudgeChoiceAnswer ()) {
 				_mmc.umView.DispBlockLayer();

@@ -85,8 +85,8 @@ public class Scene2DMode104View : Scene2DModeView {
 		}else{
 			nowNo++;
 		}
-		GameObject objtmp = _dispGroup.transform.FindChild (idxNo.ToString ()).gameObject;
-		objtmp.GetComponent<Image> ().sprite = Array.Find<Sprite>(_thisSceneSprites, sprite => sprite.name.Equals("kids_room_hira_" + idxNo.ToString() +"_" + nowNo.ToString()));
+		GameObject dispObj = _dispGroup.transform.FindChild (idxNo.ToString ()).gameObject;
+		dispObj.GetComponent<Image> ().sprite = Array.Find<Sprite>(_thisSceneSprites, sprite => sprite.name.Equals("kids_room_hira_" + idxNo.ToString() +"_" + nowNo.ToString()));
 		_choiceValue[idxNo-1] = nowNo;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("day1_3", 0);
 		if (JudgeChoiceAchieve()) {

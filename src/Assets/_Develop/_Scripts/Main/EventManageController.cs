@@ -550,9 +550,9 @@ public class EventManageController : MonoBehaviour
             break;
         case "chg_object": //置換イベント
 
-            var co     = mmc.GetRoomObjFactory().CreateRoomObject(_terrorEvent.parameter);
-            co.transform.SetParent(mmc.roomObjList[_terrorEvent.roomId].transform,false);
-            co.transform.localPosition  = _terrorEvent.pos;
+            var chgObj     = mmc.GetRoomObjFactory().CreateRoomObject(_terrorEvent.parameter);
+            chgObj.transform.SetParent(mmc.roomObjList[_terrorEvent.roomId].transform,false);
+            chgObj.transform.localPosition  = _terrorEvent.pos;
             NextTerrorEvent();
             break;
         case "del_object": //対象オブジェクト削除
