@@ -82,9 +82,7 @@ public class PopupGetItemView : PopupMenuBaseView {
 		// コールバックメソッドを実行
 		if( null != eventFinishedMethod ) eventFinishedMethod();
 
-		var wake_up_event = StartWakeUpEvent();
-
-		if( wake_up_event ) return;
+		if( StartWakeUpEvent() ) return;
 
 		// チュートリアルチャック
 		if( PlayerDataController.GetInstance().GetTutorialData( 9 ) == false ) {

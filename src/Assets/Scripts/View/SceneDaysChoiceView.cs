@@ -46,8 +46,8 @@ public class SceneDaysChoiceView : MonoBehaviour
   private void DispContents()
   {
     this._mmc = GameObject.Find("MainManageController").gameObject.GetComponent<MainManageController>();
-    this._titleDays.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites2, (Predicate<Sprite>) (sprite => sprite.name.Equals("day_" + PlayerDataController.GetInstance().daysData.ToString())));
-    this._question.GetComponent<Text>().text = "謎" + (object) this._nowOrder + "." + (object) this._choiceList[0].question;
+    this._titleDays.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites2, sprite => sprite.name.Equals("day_" + PlayerDataController.GetInstance().daysData.ToString()));
+    this._question.GetComponent<Text>().text = "謎" + this._nowOrder + "." + this._choiceList[0].question;
     foreach (Transform child in this._answerGroup.transform)
     {
       int answerNo = int.Parse(child.gameObject.name.Substring(6));
@@ -73,7 +73,7 @@ public class SceneDaysChoiceView : MonoBehaviour
         child.gameObject.SetActive(false);
       }
     }
-    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(1500.0)).Subscribe<Vector3>((Action<Vector3>) (_ => this.EnableAnswerTextBtn()));
+    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(1500.0)).Subscribe<Vector3>(_ => this.EnableAnswerTextBtn());
   }
 
   public void InitDisp(int days, int ques)
@@ -103,12 +103,12 @@ public class SceneDaysChoiceView : MonoBehaviour
       if (this._selectAns == answerNo)
       {
         child.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().color = new Color(0.96f, 0.94f, 0.78f);
-        child.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("question_choices_bg_ok")));
+        child.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites, sprite => sprite.name.Equals("question_choices_bg_ok"));
       }
       else
       {
         child.gameObject.transform.FindChild("Text").gameObject.GetComponent<Text>().color = new Color(0.89f, 0.16f, 0.27f);
-        child.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("question_choices_bg")));
+        child.GetComponent<Image>().sprite = Array.Find<Sprite>(this._mmc.umView.mainUISprites, sprite => sprite.name.Equals("question_choices_bg"));
       }
     }
   }
@@ -120,6 +120,6 @@ public class SceneDaysChoiceView : MonoBehaviour
   {
     this._eodObj.GetComponent<SceneEndOfDayView>().CommitYourAnswer(this._selectAns);
     SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_9", 0.0f);
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 }

@@ -41,8 +41,7 @@ public class SceneEndingResultView : PopupFadeBaseView
     list.Add("穏やかな日々");
     list.Add("呪いの連鎖");
     list.Add("目覚めぬ悪夢");
-    List<string> strList = list;
-    this._titleText.GetComponent<Text>().text = "ED." + this._edType.ToString() + " " + strList[this._edType - 1] + "    (" + this._edType.ToString() + "/3)";
+    this._titleText.GetComponent<Text>().text = "ED." + this._edType.ToString() + " " + list[this._edType - 1] + "    (" + this._edType.ToString() + "/3)";
   }
   private void DispBackGround()
   {
@@ -50,15 +49,15 @@ public class SceneEndingResultView : PopupFadeBaseView
     {
       case 1:
         this.resultSprites = Resources.LoadAll<Sprite>("Atlas/EndingAtlas");
-        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("ending_03")));
+        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, sprite => sprite.name.Equals("ending_03"));
         break;
       case 2:
         this.resultSprites = Resources.LoadAll<Sprite>("Atlas/RealPartAtlas_1");
-        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("present_day_bed")));
+        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, sprite => sprite.name.Equals("present_day_bed"));
         break;
       case 3:
         this.resultSprites = Resources.LoadAll<Sprite>("Atlas/EndingAtlas");
-        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals("ending_04")));
+        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, sprite => sprite.name.Equals("ending_04"));
         break;
     }
     AchieveManageController.GetInstance().SubmitAchievement(this._edType);
@@ -82,8 +81,7 @@ public class SceneEndingResultView : PopupFadeBaseView
     {
       while (enumerator.MoveNext())
       {
-        ExcelGameData.ResultList resultDataByResultId = ExcelDataController.GetInstance().GetResultDataByResultId(enumerator.Current);
-        this._score += resultDataByResultId.percent;
+        this._score += ExcelDataController.GetInstance().GetResultDataByResultId(enumerator.Current).percent;
       }
     }
     this._percentText.GetComponent<Text>().text = this._score.ToString() + "%";
@@ -113,7 +111,7 @@ public class SceneEndingResultView : PopupFadeBaseView
           list.Add(index);
       }
       int resultId = list[UnityEngine.Random.Range(0, list.Count)];
-      Debug.Log((object) ("targetId:" + resultId));
+      Debug.Log("targetId:" + resultId);
       ExcelGameData.ResultList resultDataByResultId = ExcelDataController.GetInstance().GetResultDataByResultId(resultId);
       if (resultDataByResultId == null)
         return;
@@ -134,7 +132,7 @@ public class SceneEndingResultView : PopupFadeBaseView
     this.DispResultPercent();
     this.DispWayOfComplete();
     this._animScript.speed = 0.1f;
-    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(2500.0)).Subscribe<Vector3>((Action<Vector3>) (_ => this.EnableButton()));
+    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(2500.0)).Subscribe<Vector3>(_ => this.EnableButton());
     PlayerDataController.GetInstance().InitPlayerData();
     SaveLoadController.GetInstance().RemoveAutoData();
   }
@@ -144,7 +142,7 @@ public class SceneEndingResultView : PopupFadeBaseView
   public override void FinishedClosePopupAnimation()
   {
     base.FinishedClosePopupAnimation();
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
   public void FinishAnimCallBack(GameObject obj)
   {

@@ -18,7 +18,7 @@ public class SceneGameOverView : PopupFadeBaseView
   {
     base.Start();
     SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_29", 0.0f);
-    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(4000.0)).Subscribe<Vector3>((Action<Vector3>) (_ => SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_30", 0.0f)));
+    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(4000.0)).Subscribe<Vector3>(_ => SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_30", 0.0f));
   }
   public void InitDisp()
   {

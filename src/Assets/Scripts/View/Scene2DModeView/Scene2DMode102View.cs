@@ -12,12 +12,11 @@ public class Scene2DMode102View : Scene2DModeView {
 
 	public Scene2DMode102View(){
 		_choiceValue = new List<int>();
-		List<int> toArray = new List<int> ();
-		toArray.Add (1);
-		toArray.Add (3);
-		toArray.Add (2);
-		toArray.Add (1);
-		_currectValue = toArray;
+		_currectValue = new List<int> ();
+		_currectValue.Add (1);
+		_currectValue.Add (3);
+		_currectValue.Add (2);
+		_currectValue.Add (1);
     }
     
 	protected override void Awake() {
@@ -41,19 +40,16 @@ public class Scene2DMode102View : Scene2DModeView {
 	}
 
 	private bool JudgeChoiceAnswer(){
-		bool ret = false;
 		int idxCnt = 0;
 		foreach (int a in _choiceValue){
 			Debug.Log("->" + a);
 			if(a != _currectValue[idxCnt]){
-				ret = false;
-				return ret;
+				return false;
 			}
 			idxCnt++;
 		}
 		
-		ret = true;
-		return ret;
+		return true;
 	}
 	
 	public void ChangedToggleValue(GameObject obj){

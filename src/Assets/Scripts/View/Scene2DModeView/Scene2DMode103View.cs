@@ -123,9 +123,7 @@ public class Scene2DMode103View : Scene2DModeView {
 			GameObject getItemObj = _mmc.GetPopupFactory().CreatePopupGetItem();
 			getItemObj.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 			getItemObj.transform.localPosition = new Vector3(0, 0, 0);
-			int itemInt = 4;
-
-			ExcelGameData.ItemInfo itemInfo = ExcelDataController.GetInstance ().GetItemByItemId (itemInt);
+			ExcelGameData.ItemInfo itemInfo = ExcelDataController.GetInstance ().GetItemByItemId (Define.ITEM_BAR);
 			getItemObj.GetComponent<PopupGetItemView> ().InitDisp (itemInfo, NextEvent);
 			_mmc.UpdateStoryProgress(13);
 		}

@@ -374,7 +374,7 @@ public class EventManageController : MonoBehaviour
             GameObject mainCamera = mmc.player.transform.FindChild("FirstPersonCharacter").gameObject;
             mainCamera.transform.localRotation = Quaternion.Euler(_terrorEvent.pos.y,0,0);  //縦の向き補正
             //対象のゲームオブジェクトの取得は、自分の親オブジェクトを取ってそこからの子の探索を行っている。自分自身にパラメータを持たせていない場合があるの
-            GameObject tarObj = ((Transform)obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter)).gameObject;
+            GameObject tarObj = obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter).gameObject;
             _fpsScript.InitLookAtTarget(tarObj,5f,NextTerrorEvent); //カメラを対象の方向へ向ける
             break;
         case "wait":
@@ -465,24 +465,24 @@ public class EventManageController : MonoBehaviour
             NextTerrorEvent();
             break;
         case "del_ghost":
-            GameObject delGhost = ((Transform)obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter)).gameObject;
+            GameObject delGhost = obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter).gameObject;
             Destroy(delGhost);
             NextTerrorEvent();
             break;
         case "animation":
 
-            GameObject mAnimaObj = ((Transform)obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter)).gameObject;
+            GameObject mAnimaObj = obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter).gameObject;
             mAnimaObj.GetComponent<AnimObjectView>().StartAnimation();
             break;
         case "rotation": //対象オブジェクトの親から探索したオブジェクトを回転させる
 
-            GameObject mRotObj = ((Transform)obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter)).gameObject;
+            GameObject mRotObj = obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter).gameObject;
             mRotObj.transform.localRotation = Quaternion.Euler(_terrorEvent.pos);
             NextTerrorEvent();
             break;
         case "rigidbody":
 
-            GameObject mRigiObj = ((Transform)obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter)).gameObject;
+            GameObject mRigiObj = obj.transform.parent.gameObject.transform.FindChild(_terrorEvent.parameter).gameObject;
             mRigiObj.GetComponent< Rigidbody >().isKinematic = false;
             Invoke("NextTerrorEvent",1.0f);
             break;
@@ -528,7 +528,7 @@ public class EventManageController : MonoBehaviour
             break;
         case "disp_object":
 
-            GameObject mDispObj = ((Transform)mmc.roomObjList[_terrorEvent.roomId].transform.FindChild(_terrorEvent.parameter)).gameObject;
+            GameObject mDispObj = mmc.roomObjList[_terrorEvent.roomId].transform.FindChild(_terrorEvent.parameter).gameObject;
             mDispObj.SetActive(true);
             NextTerrorEvent();
 
@@ -538,7 +538,7 @@ public class EventManageController : MonoBehaviour
             var fileObj = mmc.GetFileFactory().CreateFileObject(int.Parse(_terrorEvent.parameter)); //生成するファイルはパラメータで渡す事にする
             if(int.Parse(_terrorEvent.parameter) == 6){//当選ファイルの作成場所
 
-                fileObj.transform.SetParent(((Transform)mmc.roomObjList[3].transform.FindChild("drawer_1")).gameObject.transform,false);
+                fileObj.transform.SetParent(mmc.roomObjList[3].transform.FindChild("drawer_1").gameObject.transform,false);
                 fileObj.transform.localPosition  = _terrorEvent.pos;
                 fileObj.transform.localScale     = new Vector3(0.6f,0.6f,0.6f);  //サイズを少し変更
                 fileObj.transform.localRotation  = Quaternion.Euler(new Vector3(0,0,0));  //向きを初期化
@@ -557,7 +557,7 @@ public class EventManageController : MonoBehaviour
             break;
         case "del_object": //対象オブジェクト削除
 
-            var deleteObj = ((Transform)mmc.roomObjList[_terrorEvent.roomId].gameObject.transform.FindChild(_terrorEvent.parameter)).gameObject;
+            var deleteObj = mmc.roomObjList[_terrorEvent.roomId].gameObject.transform.FindChild(_terrorEvent.parameter).gameObject;
             Destroy(deleteObj);
             NextTerrorEvent();
             break;
