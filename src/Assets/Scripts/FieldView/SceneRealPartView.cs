@@ -154,7 +154,7 @@ public class SceneRealPartView : PopupFadeBaseView
 		public	void	InitDisp(int days)
 		{
 				_nowPage = 1;
-				PlayerDataController.GetInstance().sceneSt = 1;
+				PlayerDataController.GetInstance().sceneSt = Define.TYPE_SCENE_REAL;
 				_rpList = ExcelDataController.GetInstance().GetRealPartListByDays(days);
 				_skipBtn.SetActive(false);
 				if	(1==days)	AudioManager.Instance.PlayBGM("op_1",0.9f);
@@ -190,7 +190,7 @@ public class SceneRealPartView : PopupFadeBaseView
 				base.FinishedClosePopupAnimation ();
 				Destroy(this.gameObject);
 
-				PlayerDataController.GetInstance().sceneSt = 2;
+				PlayerDataController.GetInstance().sceneSt = Define.TYPE_SCENE_DREAM;
 				PlayerDataController.GetInstance().pauseSts = false;
 				_mmc.umView.DispSceneDaysBegin();
 				_mmc.InitMainScene();

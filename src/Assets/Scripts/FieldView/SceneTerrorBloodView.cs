@@ -65,7 +65,7 @@ public class SceneTerrorBloodView : MonoBehaviour
 		public void InitDispPower()
 		{
 				//値
-				float	fillRate = PlayerDataController.GetInstance().power / 100f;
+				float	fillRate = PlayerDataController.GetInstance().power / Define.MAX_POWER;
 				//スライダーのテキスト反映
 				_powerSlider.GetComponent<Slider>().value = fillRate;
 		}

@@ -11,7 +11,7 @@ public class SceneTerrorFaceSlideView : MonoBehaviour
 {
 		public Sprite[] ghostSprites;
 		[SerializeField]
-		private	 int	_tapCount = 15;
+		private	 int	_tapCount = Define.GHOST_TAP_COUNT;
 		[SerializeField]
 		private	float	_aliveCount = 3;
 
@@ -86,10 +86,10 @@ public class SceneTerrorFaceSlideView : MonoBehaviour
 
 		public void InvokeCreateTutorialGhost()
         {
-            GameObject tutorialPopup = _mmc.GetPopupFactory().CreatePopupTutorial(1);
+            GameObject tutorialPopup = _mmc.GetPopupFactory().CreatePopupTutorial(Define.TYPE_TUTORIAL_GHOST);
             tutorialPopup.transform.SetParent(_mmc.canvasMainPopup.transform, false);
             tutorialPopup.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-            tutorialPopup.GetComponent<PopupTutorialGhostView>().InitDisp(1,this.gameObject);
+            tutorialPopup.GetComponent<PopupTutorialGhostView>().InitDisp(Define.TYPE_TUTORIAL_GHOST,this.gameObject);
 		}
 
 		//ゴーストのアニメーション
@@ -128,7 +128,7 @@ public class SceneTerrorFaceSlideView : MonoBehaviour
 		public void InitDispPower()
 		{
 				//値
-				float	fillRate = PlayerDataController.GetInstance().power / 100f;
+				float	fillRate = PlayerDataController.GetInstance().power / Define.MAX_POWER;
 				//スライダーのテキスト反映
 				_powerSlider.GetComponent<Slider>().value = fillRate;
 		}

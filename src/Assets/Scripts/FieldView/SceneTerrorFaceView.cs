@@ -42,7 +42,7 @@ public class SceneTerrorFaceView : MonoBehaviour
     private bool _isStart = false;
 
     [SerializeField]
-    private int _tapCount = 15;
+    private int _tapCount = Define.GHOST_TAP_COUNT;
 
     [SerializeField]
     private float _aliveCount = 5.0f;
@@ -81,7 +81,7 @@ public class SceneTerrorFaceView : MonoBehaviour
                 _isStart = true;
                 ChgAttackStatus(_isStart);
             }else{
-                if (PlayerDataController.GetInstance().GetTutorialData(1))
+                if (PlayerDataController.GetInstance().GetTutorialData(Define.TYPE_TUTORIAL_GHOST))
                 {
                     _isStart = true;
                     ChgAttackStatus(_isStart);
@@ -114,11 +114,11 @@ public class SceneTerrorFaceView : MonoBehaviour
 
     public void InvokeCreateTutorialGhost()
     {
-        GameObject obj = _mmc.GetPopupFactory().CreatePopupTutorial(1);
+        GameObject obj = _mmc.GetPopupFactory().CreatePopupTutorial(Define.TYPE_TUTORIAL_GHOST);
         obj.transform.SetParent(_mmc.canvasMainPopup.transform,false);
         obj.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
-        PlayerDataController.GetInstance().SetTutorialData(1);
-        obj.GetComponent<PopupTutorialGhostView>().InitDisp(1,this.gameObject);
+        PlayerDataController.GetInstance().SetTutorialData(Define.TYPE_TUTORIAL_GHOST);
+        obj.GetComponent<PopupTutorialGhostView>().InitDisp(Define.TYPE_TUTORIAL_GHOST,this.gameObject);
 
     }
 
@@ -154,7 +154,7 @@ public class SceneTerrorFaceView : MonoBehaviour
 
     public void InitDispPower()
     {
-        float fillRate = PlayerDataController.GetInstance().power / 100.0f;
+        float fillRate = PlayerDataController.GetInstance().power / Define.MAX_POWER;
 
         _powerSlider.GetComponent<Slider>().value = fillRate;
     }

@@ -58,7 +58,7 @@ public class SceneTerrorHairView : MonoBehaviour
 
     public void InitDispPower()
     {
-        float fillRate = PlayerDataController.GetInstance().power / 100.0f;
+        float fillRate = PlayerDataController.GetInstance().power / Define.MAX_POWER;
 
         _powerSlider.GetComponent<Slider>().value = fillRate;
     }

@@ -69,7 +69,7 @@ public class SceneTerrorHandView : MonoBehaviour
 
     public void InitDispPower()
     {
-        float fillRate = PlayerDataController.GetInstance().power / 100.0f;
+        float fillRate = PlayerDataController.GetInstance().power / Define.MAX_POWER;
 
         _powerSlider.GetComponent<Slider>().value = fillRate;
     }

@@ -67,7 +67,7 @@ public class SceneTerrorKnifeView : MonoBehaviour
 
     public void InitDispPower()
     {
-        float fillRate = PlayerDataController.GetInstance().power / 100.0f;
+        float fillRate = PlayerDataController.GetInstance().power / Define.MAX_POWER;
 
         _powerSlider.GetComponent<Slider>().value = fillRate;
     }

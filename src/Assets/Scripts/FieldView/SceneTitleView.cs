@@ -57,7 +57,7 @@ public class SceneTitleView : PopupFadeBaseView {
     public void InitDisp()
     {
 
-        PlayerDataController.GetInstance().sceneSt = 4;
+        PlayerDataController.GetInstance().sceneSt = Define.TYPE_SCENE_TITLE;
         foreach(Transform child in this._mmc.canvasMainPopup.transform)
         {
             if(child.gameObject.name.Equals("SceneTitle"))
@@ -98,7 +98,7 @@ public class SceneTitleView : PopupFadeBaseView {
 
   public void InitTitleBgm()
   {
-      if(PlayerDataController.GetInstance().sceneSt == 4)
+      if(PlayerDataController.GetInstance().sceneSt == Define.TYPE_SCENE_TITLE)
       {
          AudioManager.Instance.PlayBGM("bgm_1");
      }
@@ -142,7 +142,7 @@ public void ClickContinue()
         _mmc.umView.ClickRealPart();
         _mmc.InitRoomObject();
     }else{
-        PlayerDataController.GetInstance().sceneSt = 2;
+        PlayerDataController.GetInstance().sceneSt = Define.TYPE_SCENE_DREAM;
         _mmc.InitDreamBgm();
        _mmc.umView.InitDispPower();
    }

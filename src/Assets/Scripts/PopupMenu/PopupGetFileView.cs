@@ -86,39 +86,39 @@ public class PopupGetFileView : PopupMenuBaseView {
 		StartWakeUpEvent();
 
 		// チュートリアルチャック
-		if( PlayerDataController.GetInstance().GetTutorialData( 7 ) == false ) {
-			_mmc.umView.DispTutorialPopup( 7 );
+		if( PlayerDataController.GetInstance().GetTutorialData( Define.TYPE_TUTORIAL_ARCHIVE ) == false ) {
+			_mmc.umView.DispTutorialPopup( Define.TYPE_TUTORIAL_ARCHIVE );
 		}
 
-		if (_fInfo.fileId == 20) {
+		if (_fInfo.fileId == Define.FILE_EVENING_NEWS) {
 			_mmc.emc.StartTerrorEventDelay( 201, 2000.0f,GameObject.Find("tv").gameObject );
 		}
 		// DAY6[警部補]でファイルを入手したとき
-		else if( _fInfo.fileId == 12 ) {
+		else if( _fInfo.fileId == Define.FILE_REC_VOICE ) {
 			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("day6_8",0);
 		}
-        else if (_fInfo.fileId == 11)
+        else if (_fInfo.fileId == Define.FILE_NEWSPAPER)
         {
             PlayerDataController.GetInstance().SetResultReachData(4);
         }
-        else if (_fInfo.fileId == 13)
+        else if (_fInfo.fileId == Define.FILE_DRAWING_PAD)
         {
             PlayerDataController.GetInstance().SetResultReachData(8);
         }
-        else if (_fInfo.fileId == 15)
+        else if (_fInfo.fileId == Define.FILE_LETTER_TO_WIFE)
         {
             PlayerDataController.GetInstance().SetResultReachData(10);
         }
-        else if (_fInfo.fileId == 4)
+        else if (_fInfo.fileId == Define.FILE_DIARY_4)
         {
             PlayerDataController.GetInstance().SetResultReachData(13);
         }
-        else if (_fInfo.fileId == 19)
+        else if (_fInfo.fileId == Define.FILE_WALL_GRAFITTI)
         {
             PlayerDataController.GetInstance().SetResultReachData(15);
         }
         // ファイル22を入手したとき　かつ　選択スコアが60以上
-        else if (_fInfo.fileId == 22 && (60 <= PlayerDataController.GetInstance().CalChoiceScore()))
+        else if (_fInfo.fileId == Define.FILE_DOLLS_NOTE && (60 <= PlayerDataController.GetInstance().CalChoiceScore()))
         {
             _mmc.emc.StartTerrorEvent(506, GameObject.Find("Rakugaki").gameObject);
         }

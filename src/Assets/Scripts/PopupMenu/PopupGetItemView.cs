@@ -85,11 +85,11 @@ public class PopupGetItemView : PopupMenuBaseView {
 		if( StartWakeUpEvent() ) return;
 
 		// チュートリアルチャック
-		if( PlayerDataController.GetInstance().GetTutorialData( 9 ) == false ) {
-			_mmc.umView.DispTutorialPopup( 9 );
+		if( PlayerDataController.GetInstance().GetTutorialData( Define.TYPE_TUTORIAL_ITEM ) == false ) {
+			_mmc.umView.DispTutorialPopup( Define.TYPE_TUTORIAL_ITEM );
 		}
 
-		if (_iInfo.itemId == 18) {
+		if (_iInfo.itemId == Define.ITEM_MIRROR) {
 			_mmc.emc.StartTerrorEventDelay( 303, 1000.0f,GameObject.Find("RoomObject_302").gameObject );
 		}
 

@@ -53,13 +53,13 @@ public class PopupMenuConfigView : PopupMenuBaseView {
 	public void DispConfig() {
 		
 		// BGM
-		if(PlayerDataController.GetInstance().GetConfigData( 1 )){
+		if(PlayerDataController.GetInstance().GetConfigData( Define.CONFIG_KEY_BGM )){
 			_bgmBtn.GetComponent<Toggle>().isOn = true;
 		}else{
 		}
 		
 		// SE
-		if(PlayerDataController.GetInstance().GetConfigData( 2 )){
+		if(PlayerDataController.GetInstance().GetConfigData( Define.CONFIG_KEY_SE )){
 			_seBtn.GetComponent<Toggle>().isOn = true;
 			
 		}else{
@@ -67,7 +67,7 @@ public class PopupMenuConfigView : PopupMenuBaseView {
 		}
 
 		// VIB
-		if(PlayerDataController.GetInstance().GetConfigData( 3 )){
+		if(PlayerDataController.GetInstance().GetConfigData( Define.CONFIG_KEY_VIB )){
 			_vibBtn.GetComponent<Toggle>().isOn = true;
 			
 		}else{
@@ -75,7 +75,7 @@ public class PopupMenuConfigView : PopupMenuBaseView {
 		}
 
 		// CON　タイプ
-		if(PlayerDataController.GetInstance().GetConfigData( 4 )){
+		if(PlayerDataController.GetInstance().GetConfigData( Define.CONFIG_KEY_CONTROL )){
 			_typeBtnA.GetComponent<Toggle>().isOn = true;
 			
 		}else{
@@ -109,41 +109,41 @@ public class PopupMenuConfigView : PopupMenuBaseView {
 		switch(type){
 		
 		// BGM
-		case	1:
-			if( PlayerDataController.GetInstance().GetConfigData( 1 ) && !_bgmBtn.GetComponent<Toggle>().isOn ){
-				PlayerDataController.GetInstance().SetConfigData( 1, false );
+		case	Define.CONFIG_KEY_BGM:
+			if( PlayerDataController.GetInstance().GetConfigData( Define.CONFIG_KEY_BGM ) && !_bgmBtn.GetComponent<Toggle>().isOn ){
+				PlayerDataController.GetInstance().SetConfigData( Define.CONFIG_KEY_BGM, false );
 				SingletonMonoBehaviour<AudioManager>.Instance.ChangeBgmVolume(0f);
 			}else{
-				PlayerDataController.GetInstance().SetConfigData( 1, true );
+				PlayerDataController.GetInstance().SetConfigData( Define.CONFIG_KEY_BGM, true );
 				SingletonMonoBehaviour<AudioManager>.Instance.ChangeBgmVolume(1f);
 			}
 			break;
 			
 			// SE
-		case	2:
-			if( PlayerDataController.GetInstance().GetConfigData( 2 ) && !_seBtn.GetComponent<Toggle>().isOn ){
-				PlayerDataController.GetInstance().SetConfigData( 2, false );
+		case	Define.CONFIG_KEY_SE:
+			if( PlayerDataController.GetInstance().GetConfigData( Define.CONFIG_KEY_SE ) && !_seBtn.GetComponent<Toggle>().isOn ){
+				PlayerDataController.GetInstance().SetConfigData( Define.CONFIG_KEY_SE, false );
 				SingletonMonoBehaviour<AudioManager>.Instance.ChangeSeVolume(0f);
 				
 			}else{
-				PlayerDataController.GetInstance().SetConfigData( 2, true );
+				PlayerDataController.GetInstance().SetConfigData( Define.CONFIG_KEY_SE, true );
 				SingletonMonoBehaviour<AudioManager>.Instance.ChangeSeVolume(1f);
 				
 			}
 			break;
 		
 //VIB
-		case	3:
-			if( PlayerDataController.GetInstance().GetConfigData( 3 ) && !_vibBtn.GetComponent<Toggle>().isOn ){
-				PlayerDataController.GetInstance().SetConfigData( 3, false );
+		case	Define.CONFIG_KEY_VIB:
+			if( PlayerDataController.GetInstance().GetConfigData( Define.CONFIG_KEY_VIB ) && !_vibBtn.GetComponent<Toggle>().isOn ){
+				PlayerDataController.GetInstance().SetConfigData( Define.CONFIG_KEY_VIB, false );
 			}else{
-				PlayerDataController.GetInstance().SetConfigData( 3, true );
+				PlayerDataController.GetInstance().SetConfigData( Define.CONFIG_KEY_VIB, true );
 			}
 			break;
 
 
 // タイプ
-		case	4:
+		case	Define.CONFIG_KEY_CONTROL:
 			bool type4;
 			if( _typeBtnA.GetComponent<Toggle>().isOn ){
 				type4 = true;
@@ -151,8 +151,8 @@ public class PopupMenuConfigView : PopupMenuBaseView {
 				type4 = false;
 			}
 			
-			PlayerDataController.GetInstance().SetConfigData( 4, type4 );
-			Debug.Log("con type:"+PlayerDataController.GetInstance().GetConfigData( 4 ));
+			PlayerDataController.GetInstance().SetConfigData( Define.CONFIG_KEY_CONTROL, type4 );
+			Debug.Log("con type:"+PlayerDataController.GetInstance().GetConfigData( Define.CONFIG_KEY_CONTROL ));
 
 			
 			_mmc.umView.InitJoyStick();

@@ -133,7 +133,7 @@ public class Scene2DMode203View : Scene2DModeView {
         {
             _mmc.umView.DispBlockLayer();
             _mmc.umView.DispMsgDialog(eveData.msg,"2D",NextEvent);
-            _mmc.UpdateStoryProgress(63);
+            _mmc.UpdateStoryProgress(Define.PROGRESS_SEVENTH_CLEAR_LIVING_PUZZLE);
         }
         // 会話続く
         else if (eveData.action.Equals("text"))

@@ -50,7 +50,7 @@ public class Scene2DMode301View : Scene2DModeView {
     public void InitDisp(int sceneId)
     {
         Debug.Log ("scene 301  init ");
-        if (23 > PlayerDataController.GetInstance().storyProgress)
+        if (Define.PROGRESS_THIRD_USE_LIGHTER > PlayerDataController.GetInstance().storyProgress)
         {
             _fireBtn.SetActive(true);
             backGround2D.GetComponent<Image>().sprite = Array.Find(_thisSceneSprites, (Sprite sprite) =>
@@ -69,11 +69,11 @@ public class Scene2DMode301View : Scene2DModeView {
     /** 火起こしボタンタップ **/
     public void PressFireBtn()
     {
-        if (23 > PlayerDataController.GetInstance().storyProgress) {
+        if (Define.PROGRESS_THIRD_USE_LIGHTER > PlayerDataController.GetInstance().storyProgress) {
             if (_isFired) {
                 _eList = ExcelDataController.GetInstance().GetEventListByEventId(301, 4);
             } else {
-                if (_equipItem == 8) {
+                if (_equipItem == Define.ITEM_LIGHTER) {
                     _eList = ExcelDataController.GetInstance().GetEventListByEventId(301, 3);
                     StartFireAction ();
                 }else {
@@ -167,8 +167,8 @@ public class Scene2DMode301View : Scene2DModeView {
             sprite.name.Equals("candle_2"));
         _isFired = false;
         _fireAnim.enabled = false;
-        if (null != _mmc.roomObjList[4].transform.FindChild("RoomObject_301")) {
-            GameObject.Destroy (_mmc.roomObjList [4].transform.FindChild ("RoomObject_301").gameObject);
+        if (null != _mmc.roomObjList[Define.ROOM_HALL].transform.FindChild("RoomObject_301")) {
+            GameObject.Destroy (_mmc.roomObjList [Define.ROOM_HALL].transform.FindChild ("RoomObject_301").gameObject);
         }
         StopCoroutine ("CoroutineCandleResize");
 
@@ -222,7 +222,7 @@ public class Scene2DMode301View : Scene2DModeView {
             }
             if(0 >= _turnOffCnt) {
                 StopCoroutine ("CoroutineFireCountDown");
-                _mmc.UpdateStoryProgress (23);
+                _mmc.UpdateStoryProgress (Define.PROGRESS_THIRD_USE_LIGHTER);
                 StopFireAction ();
             }
         }

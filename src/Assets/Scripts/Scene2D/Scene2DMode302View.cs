@@ -36,7 +36,7 @@ public class Scene2DMode302View : Scene2DModeView {
    
     /** シーンで使われる２Ｄ画像の作成 **/
     public void InitDisp (int sceneId) {
-        if (23 > PlayerDataController.GetInstance().storyProgress)
+        if (Define.PROGRESS_THIRD_USE_LIGHTER > PlayerDataController.GetInstance().storyProgress)
         {
 
             foreach (Transform child in _btnGroup.transform)
@@ -134,10 +134,10 @@ public class Scene2DMode302View : Scene2DModeView {
             GameObject gobj = _mmc.GetPopupFactory().CreatePopupGetFile();
             gobj.transform.SetParent (_mmc.canvasMainPopup.transform, false);
             gobj.transform.localPosition = new Vector3 (0, 0, 0);
-			FileInfo aInfo = ExcelDataController.GetInstance().GetFileByFileId(14);
+			FileInfo aInfo = ExcelDataController.GetInstance().GetFileByFileId(Define.FILE_DEAD_BODY);
             gobj.GetComponent<PopupGetFileView>().InitDisp(aInfo, NextEvent);
 
-            _mmc.UpdateStoryProgress(24);
+            _mmc.UpdateStoryProgress(Define.PROGRESS_THIRD_OPEN_SAFE_BOX);
         }
         // アイテムの取得
         else if (eveData.action.Equals("get_item"))

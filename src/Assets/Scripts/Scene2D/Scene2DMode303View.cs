@@ -181,7 +181,7 @@ public class Scene2DMode303View : Scene2DModeView {
 		}
 		//次へ音：しーん
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("day1_4");
-		_mmc.UpdateStoryProgress (53);
+		_mmc.UpdateStoryProgress (Define.PROGRESS_SIXTH_CLEAR_PUZZLE);
 		this.SuccessPuzzle ();
 	}
 	
@@ -276,10 +276,10 @@ public class Scene2DMode303View : Scene2DModeView {
 			RoomObjectInfo roomObj = ExcelDataController.GetInstance().GetRoomObjectById(320, PlayerDataController.GetInstance().daysData);
 			chgObj.transform.SetParent(_mmc.roomObjList[eveData.roomId].transform, true);
 			chgObj.transform.localPosition = roomObj.pos;
-			GameObject itemObj = _mmc.GetItemFactory().CreateItemObject(16);
+			GameObject itemObj = _mmc.GetItemFactory().CreateItemObject(Define.ITEM_REMOTE_CTL);
 			itemObj.transform.SetParent(chgObj.transform, true);
 			itemObj.transform.localPosition = new Vector3(-0.029f, -0.066f, 0.407f);
-			ItemInfo iInfo = ExcelDataController.GetInstance().GetItemByItemId(16);
+			ItemInfo iInfo = ExcelDataController.GetInstance().GetItemByItemId(Define.ITEM_REMOTE_CTL);
 			itemObj.GetComponent<ItemObjectView>().itemInfo = iInfo;
 			NextEvent();
 		} else if (eveData.action.Equals("del_object"))

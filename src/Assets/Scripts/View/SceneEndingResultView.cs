@@ -47,15 +47,15 @@ public class SceneEndingResultView : PopupFadeBaseView
   {
     switch (this._edType)
     {
-      case 1:
+      case Define.TYPE_ENDING_BEST:
         this.resultSprites = Resources.LoadAll<Sprite>("Atlas/EndingAtlas");
         this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, sprite => sprite.name.Equals("ending_03"));
         break;
-      case 2:
+      case Define.TYPE_ENDING_NORMAL:
         this.resultSprites = Resources.LoadAll<Sprite>("Atlas/RealPartAtlas_1");
         this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, sprite => sprite.name.Equals("present_day_bed"));
         break;
-      case 3:
+      case Define.TYPE_ENDING_BAD:
         this.resultSprites = Resources.LoadAll<Sprite>("Atlas/EndingAtlas");
         this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.resultSprites, sprite => sprite.name.Equals("ending_04"));
         break;
@@ -67,13 +67,13 @@ public class SceneEndingResultView : PopupFadeBaseView
     this._score = 50;
     switch (this._edType)
     {
-      case 1:
+      case Define.TYPE_ENDING_BEST:
         this._score = 70;
         break;
-      case 2:
+      case Define.TYPE_ENDING_NORMAL:
         this._score = 60;
         break;
-      case 3:
+      case Define.TYPE_ENDING_BAD:
         this._score = 55;
         break;
     }
@@ -91,7 +91,7 @@ public class SceneEndingResultView : PopupFadeBaseView
   }
   private void DispWayOfComplete()
   {
-    if (PlayerDataController.GetInstance().GetResultReachDataList().Count == 17)
+    if (PlayerDataController.GetInstance().GetResultReachDataList().Count == Define.MAX_RECULT_REACH_CNT)
     {
       if (this._score == 100)
       {
@@ -105,7 +105,7 @@ public class SceneEndingResultView : PopupFadeBaseView
     else
     {
       List<int> list = new List<int>();
-      for (int index = 1; index <= 17; ++index)
+      for (int index = 1; index <= Define.MAX_RECULT_REACH_CNT; ++index)
       {
         if (!PlayerDataController.GetInstance().GetResultReachData(index))
           list.Add(index);
@@ -126,7 +126,7 @@ public class SceneEndingResultView : PopupFadeBaseView
   public void InitDisp(int eType)
   {
     this._edType = eType;
-    PlayerDataController.GetInstance().sceneSt = 3;
+    PlayerDataController.GetInstance().sceneSt = Define.TYPE_SCENE_ENDING;
     this.DispEndingTitle();
     this.DispBackGround();
     this.DispResultPercent();

@@ -27,7 +27,7 @@ public class SceneGameOverView : PopupFadeBaseView
   {
     if (!this._mmc.canvasUI.activeSelf)
       this._mmc.canvasUI.SetActive(true);
-    this._escapeType = 1;
+    this._escapeType = TYPE_CLOSE_CONTINUE;
     SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_27", 0.0f);
     this._uiView.ClickContinueMagatama(this.gameObject);
   }
@@ -37,14 +37,14 @@ public class SceneGameOverView : PopupFadeBaseView
 		{
 			_mmc.canvasUI.SetActive(value: true);
 		}
-		_escapeType = 2;
+		_escapeType = TYPE_CLOSE_TITLE;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_27", 0f);
 		_uiView.ClickBackTitle(base.gameObject);
 	}
   public override void FinishedClosePopupAnimation()
   {
     base.FinishedClosePopupAnimation();
-    if (this._escapeType == 1)
+    if (this._escapeType == TYPE_CLOSE_CONTINUE)
       this._mmc.ExecContinue();
   }
 }

@@ -60,7 +60,7 @@ public class PopupTutorialMoveAndCameraView : PopupMenuBaseView {
 		this._remainSec = 30;
 		if (this._nowPage == 1) {
 			// カメラ注視へ操作据え置きに
-			PlayerDataController.GetInstance().SetConfigData(4, true);
+			PlayerDataController.GetInstance().SetConfigData(Define.CONFIG_KEY_CONTROL, true);
 			this._mmc.umView.InitJoyStick();
 			this._bLayer.SetActive(true);
 			this._skipBtn.SetActive(false);
@@ -71,7 +71,7 @@ public class PopupTutorialMoveAndCameraView : PopupMenuBaseView {
 			this._analytics.LogEvent (new EventHitBuilder().SetEventCategory ("EVENT").SetEventAction ("PROGRESS").SetEventLabel ("TUTORIAL_CTL_1").SetEventValue (1));
 		} else if (this._nowPage == 3){
 			// 説明開始
-			PlayerDataController.GetInstance().SetConfigData(4, false);  // 操作を戻す
+			PlayerDataController.GetInstance().SetConfigData(Define.CONFIG_KEY_CONTROL, false);  // 操作を戻す
 			this._mmc.umView.InitJoyStick();
 			this._bLayer.SetActive(true);
 			this._skipBtn.SetActive(false);
@@ -127,7 +127,7 @@ public class PopupTutorialMoveAndCameraView : PopupMenuBaseView {
 		} else {				// カメラ正面
 			cFlg = false;
 		}
-		PlayerDataController.GetInstance().SetConfigData(4, cFlg);
+		PlayerDataController.GetInstance().SetConfigData(Define.CONFIG_KEY_CONTROL, cFlg);
 		Invoke ("InvokeInitJoyStick",1.0f);
 		this.ClickCloseButton ();
 	}

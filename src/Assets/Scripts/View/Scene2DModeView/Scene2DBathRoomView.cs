@@ -48,9 +48,9 @@ public class Scene2DBathRoomView : Scene2DModeView {
         int rt = 0;
         switch (_eventId) {
             case 601:
-                if (PlayerDataController.GetInstance().storyProgress < 36)
+                if (PlayerDataController.GetInstance().storyProgress < Define.PROGRESS_FOURTH_USE_BAR)
                 {
-                    if (_equipItem == 4)
+                    if (_equipItem == Define.ITEM_BAR)
                     {
                         rt = 2;
                     }
@@ -107,13 +107,13 @@ public class Scene2DBathRoomView : Scene2DModeView {
         if (null != _todayObj.transform.FindChild("Break"))
         {
             _hole = _todayObj.transform.FindChild("Break").gameObject;
-            if (PlayerDataController.GetInstance().storyProgress < 36)
+            if (PlayerDataController.GetInstance().storyProgress < Define.PROGRESS_FOURTH_USE_BAR)
             {
                 _hole.GetComponent<CanvasGroup>().alpha = 0;
             }
             else {
                 _hole.GetComponent<CanvasGroup>().alpha = 1;
-                if (!PlayerDataController.GetInstance().CheckHasFile(3))
+                if (!PlayerDataController.GetInstance().CheckHasFile(Define.FILE_DIARY_3))
                 {
                     _hole.transform.FindChild("Diary").gameObject.SetActive(true);
                 }
@@ -130,7 +130,7 @@ public class Scene2DBathRoomView : Scene2DModeView {
             _mirrorLid = _todayObj.transform.FindChild("MirrorLid").gameObject;
             _mirrorBlood = _todayObj.transform.FindChild("MirrorBlood").gameObject;
             _blood = _todayObj.transform.FindChild("Blood").gameObject;
-            if (!PlayerDataController.GetInstance().CheckHasFile(4))
+            if (!PlayerDataController.GetInstance().CheckHasFile(Define.FILE_DIARY_4))
             {
                 _lid.SetActive(false);
                 _lid2.SetActive(true);
@@ -167,14 +167,14 @@ public class Scene2DBathRoomView : Scene2DModeView {
         }
         Debug.Log("tap info  :" + objId + " event_type " + texinfo.eventType);
         switch (texinfo.eventType) {
-            case 0:
+            case Define.TYPE_TAP_EVENT_2D_MSG:
                 _mmc.umView.DispMsgDialog(texinfo.msg, "2D");
                 break;
-            case 3:
+            case Define.TYPE_TAP_EVENT_2D_GIMMICK:
                 _eventId = texinfo.eventId;
                 StartEvent();
                 break;
-            case 4:
+            case Define.TYPE_TAP_EVENT_2D_MAGATAMA:
                 int eveId = texinfo.eventId;
                 if (PlayerDataController.GetInstance().GetFreeMagatamaGetData(eveId))
                 {
@@ -243,7 +243,7 @@ public class Scene2DBathRoomView : Scene2DModeView {
             GameObject chgObj = _todayObj.transform.FindChild(eveData.msg).gameObject;
             if (_eventId == 601) {
                 chgObj.GetComponent<CanvasGroup>().alpha = 1;
-                _mmc.UpdateStoryProgress(36);
+                _mmc.UpdateStoryProgress(Define.PROGRESS_FOURTH_USE_BAR);
             }
         }
         else if (eveData.action.Equals("del_object"))

@@ -28,7 +28,7 @@ public class Scene2DMode101View : Scene2DModeView {
         _mmc.umView.DestroyBlockLayer();
         _mmc.umView.dispFinishMethod = null;
         _animScript.SetBool ("isClosed", true);
-		if (PlayerDataController.GetInstance().CheckHasItem(13) && !PlayerDataController.GetInstance().GetTerrorEffectData(107)) {
+		if (PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_CAMERA) && !PlayerDataController.GetInstance().GetTerrorEffectData(107)) {
             _mmc.emc.StartTerrorEvent(107, GameObject.Find("goto_2d_kids_room_oshiire").gameObject);
 		}
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("day1_2", 0);

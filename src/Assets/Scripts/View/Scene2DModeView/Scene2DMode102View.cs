@@ -71,7 +71,7 @@ public class Scene2DMode102View : Scene2DModeView {
         _mmc.umView.DestroyBlockLayer();
         _mmc.umView.dispFinishMethod = null;
 		_animScript.SetBool ("isClosed", true);
-		_mmc.UpdateStoryProgress (4);
+		_mmc.UpdateStoryProgress (Define.PROGRESS_FIRST_OPENED_DRAWER);
 		_mmc.emc.StartTerrorEvent(101);
 	}
 

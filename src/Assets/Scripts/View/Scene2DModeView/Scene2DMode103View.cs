@@ -125,7 +125,7 @@ public class Scene2DMode103View : Scene2DModeView {
 			getItemObj.transform.localPosition = new Vector3(0, 0, 0);
 			ExcelGameData.ItemInfo itemInfo = ExcelDataController.GetInstance ().GetItemByItemId (Define.ITEM_BAR);
 			getItemObj.GetComponent<PopupGetItemView> ().InitDisp (itemInfo, NextEvent);
-			_mmc.UpdateStoryProgress(13);
+			_mmc.UpdateStoryProgress(Define.PROGRESS_SECOND_GET_BAR);
 		}
     }
 

@@ -44,7 +44,7 @@ public class Scene2DMode104View : Scene2DModeView {
 		InitDisp ();
 	}
 	public void InitDisp(){
-		if (!PlayerDataController.GetInstance ().CheckHasItem (21)) {
+		if (!PlayerDataController.GetInstance ().CheckHasItem (Define.ITEM_TOILET_PHOTO)) {
 			foreach (Transform child in _btnGroup.transform) {
 				child.gameObject.GetComponent<Button> ().enabled = false;
 			}
@@ -137,7 +137,7 @@ public class Scene2DMode104View : Scene2DModeView {
 			GameObject getFileObj = _mmc.GetPopupFactory().CreatePopupGetFile();
 			getFileObj.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 			getFileObj.transform.localPosition = new Vector3(0, 0, 0);
-			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId(18);
+			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId(Define.FILE_OLD_BOOKS);
 			getFileObj.GetComponent<PopupGetFileView>().InitDisp(fileInfo, NextEvent);
 		}
 		else if (eveData.action.Equals("get_item"))

@@ -98,10 +98,10 @@ public class EventManageController : MonoBehaviour
     // 起床選択メッセージコールバック
     public void WakeUpMsgCallBack(){
 
-        if(PlayerDataController.GetInstance().GetTutorialData(4) == true){
+        if(PlayerDataController.GetInstance().GetTutorialData(Define.TYPE_TUTORIAL_WAKEUP) == true){
             return;
         }
-        mmc.umView.DispTutorialPopup(4);
+        mmc.umView.DispTutorialPopup(Define.TYPE_TUTORIAL_WAKEUP);
     }
 
     /// <summary>
@@ -149,18 +149,18 @@ public class EventManageController : MonoBehaviour
         }
             
         switch (tapEvent.eventType){
-        case 0: //ダイアログ
+        case Define.TYPE_TAP_EVENT_MSG: //ダイアログ
             Debug.Log("hoge hoge :" + tapEvent.place);
             mmc.umView.DispMsgDialog(tapEvent.msg,"3D");
 
             break;
-        case 9://チュートリアルのスワイプに関係あるオブジェクト特別対応
+        case Define.TYPE_TAP_EVENT_MSG_TUTO://チュートリアルのスワイプに関係あるオブジェクト特別対応
             
             var tuto = GameObject.Find("PopupTutorialMoveAndCamera").gameObject.GetComponent<PopupTutorialMoveAndCameraView>();
             tuto.ClickCloseButton();
             
             break;
-        case 1: //画面遷移
+        case Define.TYPE_TAP_EVENT_GOTO_2D: //画面遷移
             int sceneId    = tapEvent.eventId;
             Debug.Log("sceneId :" + sceneId);
             // 情報を取得する
@@ -175,7 +175,7 @@ public class EventManageController : MonoBehaviour
             scene2d.GetComponent<Scene2DModeView>().InitDisp(scene.sceneId);
             break;
             
-        case 2: //他フレームイベント
+        case Define.TYPE_TAP_EVENT_EVENT_LIST: //他フレームイベント
             int originalPrefabId  = tapEvent.eventId;
             Debug.Log("eventId :" + originalPrefabId);
             if(obj == null){
@@ -186,7 +186,7 @@ public class EventManageController : MonoBehaviour
             }
             obj.AddComponent(System.Type.GetType("Event"+originalPrefabId.ToString()+ "View"));
             break;
-        case 4: //恐怖イベント発動エリア
+        case Define.TYPE_TAP_EVENT_TERROR: //恐怖イベント発動エリア
             int e_id = tapEvent.eventId;
             if(obj == null){
                 return;
@@ -210,13 +210,13 @@ public class EventManageController : MonoBehaviour
                 }
             }
             break;
-        case 3:
+        case Define.TYPE_TAP_EVENT_JAPAN_DOLL:
             obj.GetComponent<Animator>().SetBool("isHide",true);
             PlayerDataController.GetInstance().SetTerrorEffectData(999); 
             PlayerDataController.GetInstance().SetResultReachData(17);
             AchieveManageController.GetInstance().SubmitAchievement(14);
             break;
-        case 5: //勾玉GET
+        case Define.TYPE_TAP_EVENT_MAGATAMA: //勾玉GET
                 
             var magId    = tapEvent.eventId;
             if(PlayerDataController.GetInstance().GetFreeMagatamaGetData(magId) == true){
@@ -236,10 +236,10 @@ public class EventManageController : MonoBehaviour
             SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_6");
 
             break;
-        case 6:
+        case Define.TYPE_TAP_EVENT_ACHIEVE:
             AchieveManageController.GetInstance().SubmitAchievement(tapEvent.eventId);
             break;
-        case 7:
+        case Define.TYPE_TAP_EVENT_LINK_MUEITOU:
             var popupLinkConfirmObj   = mmc.GetPopupFactory().CreatePopupLinkConfirm();
             popupLinkConfirmObj.transform.SetParent(mmc.canvasMainPopup.transform, false);
             popupLinkConfirmObj.transform.localPosition   = new Vector3(0, 0, 0);
@@ -247,10 +247,10 @@ public class EventManageController : MonoBehaviour
 
             popupLinkConfirmObj.GetComponent<PopupConfirmLinkView>().InitDisp(title,tapEvent.msg);
             break;
-        case 8:
+        case Define.TYPE_TAP_EVENT_AD_INTER:
             AdfurikunManageController.GetInstance().ShowAdfurikunInterAd(tapEvent.eventId);
             break;
-        case 99:
+        case Define.TYPE_TAP_EVENT_WAKEUP_CLOCK:
             if(PlayerDataController.GetInstance().wakeUp == false){
                 mmc.umView.DispMsgDialog(tapEvent.msg,"3D");
 
@@ -278,12 +278,12 @@ public class EventManageController : MonoBehaviour
         }
         Debug.Log("tap info  :" + objId + " event_type " + tapEvent.eventType);
         switch (tapEvent.eventType){
-        case 0: //ダイアログ
+        case Define.TYPE_TAP_EVENT_2D_MSG: //ダイアログ
             Debug.Log("hoge hoge :" + tapEvent.place);
             mmc.umView.DispMsgDialog(tapEvent.msg,"2D");
 
             break;
-        case 1: //アイテム取得
+        case Define.TYPE_TAP_EVENT_2D_ITEM: //アイテム取得
             var popupGetItemObj       = mmc.GetPopupFactory().CreatePopupGetItem();
             popupGetItemObj.transform.SetParent(mmc.canvasMainPopup.transform, false);
             popupGetItemObj.transform.localPosition = new Vector3(0, 0, 0);
@@ -292,7 +292,7 @@ public class EventManageController : MonoBehaviour
             popupGetItemObj.GetComponent<PopupGetItemView>().InitDisp(itemInfoObj, null);
                   
             break;
-        case 2: //ファイル取得
+        case Define.TYPE_TAP_EVENT_2D_ARCHIVE: //ファイル取得
             var popupGetFileObj       = mmc.GetPopupFactory().CreatePopupGetFile();
             popupGetFileObj.transform.SetParent(mmc.canvasMainPopup.transform, false);
             popupGetFileObj.transform.localPosition = new Vector3(0, 0, 0);
@@ -301,7 +301,7 @@ public class EventManageController : MonoBehaviour
             popupGetFileObj.GetComponent<PopupGetFileView>().InitDisp(fileInfo, null);
 
             break;
-        case 4: //勾玉GET
+        case Define.TYPE_TAP_EVENT_2D_MAGATAMA: //勾玉GET
             
             var magId    = tapEvent.eventId;
             if(PlayerDataController.GetInstance().GetFreeMagatamaGetData(magId) == true){
@@ -536,14 +536,14 @@ public class EventManageController : MonoBehaviour
         case "cre_file":
 
             var fileObj = mmc.GetFileFactory().CreateFileObject(int.Parse(_terrorEvent.parameter)); //生成するファイルはパラメータで渡す事にする
-            if(int.Parse(_terrorEvent.parameter) == 6){//当選ファイルの作成場所
+            if(int.Parse(_terrorEvent.parameter) == Define.FILE_DIARY_6){//当選ファイルの作成場所
 
-                fileObj.transform.SetParent(mmc.roomObjList[3].transform.FindChild("drawer_1").gameObject.transform,false);
+                fileObj.transform.SetParent(mmc.roomObjList[Define.ROOM_LIVING].transform.FindChild("drawer_1").gameObject.transform,false);
                 fileObj.transform.localPosition  = _terrorEvent.pos;
                 fileObj.transform.localScale     = new Vector3(0.6f,0.6f,0.6f);  //サイズを少し変更
                 fileObj.transform.localRotation  = Quaternion.Euler(new Vector3(0,0,0));  //向きを初期化
     
-                var fileInfo = ExcelDataController.GetInstance().GetFileByFileId(6);
+                var fileInfo = ExcelDataController.GetInstance().GetFileByFileId(Define.FILE_DIARY_6);
                 fileObj.GetComponent<FileObjectView>().fileInfo = fileInfo ; 
             }
             NextTerrorEvent();

@@ -84,7 +84,7 @@ public class MainManageController : MonoBehaviour
 		}
 		//恐怖演出中・メニュー表示中・夢以外・2D画面表示中は受け付けない
 		PlayerDataController pdc = PlayerDataController.GetInstance();
-		if (pdc.pauseSts || 2 != pdc.sceneSt || 0 != canvasScene2d.transform.childCount) {
+		if (pdc.pauseSts || Define.TYPE_SCENE_DREAM != pdc.sceneSt || 0 != canvasScene2d.transform.childCount) {
 			return;
 		}
 		RaycastHit hit;
@@ -207,7 +207,7 @@ public class MainManageController : MonoBehaviour
 		GameObject room = CreateRoom2d("tutorial_entrance");
 		player.transform.position = room.transform.position;
 		player.transform.rotation = Quaternion.identity;
-		umView.DispTutorialPopup(2);
+		umView.DispTutorialPopup(Define.TYPE_TUTORIAL_CTL);
 	}
 
 	public void FinishTutorialRoom()
