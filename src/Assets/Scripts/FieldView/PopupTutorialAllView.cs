@@ -11,14 +11,14 @@ public class PopupTutorialAllView : PopupMenuBaseView {
     GameObject _page3;
     [SerializeField]
     GameObject _page4;
-    [SerializeField
-    ]GameObject _page5;
+    [SerializeField]
+    GameObject _page5;
     [SerializeField]
     GameObject _page6;
     [SerializeField]
     GameObject _page7;
-    [SerializeField
-    ]GameObject _page8;
+    [SerializeField]
+    GameObject _page8;
     [SerializeField]
     GameObject _page9;
 
