@@ -8,10 +8,10 @@ public class Scene2dFactory : MonoBehaviour {
      * ２Ｄシーンの生成
      */
     public GameObject CreateScene2d(string prefabName, int days) {
-        string v_name = prefabName + "_" + days;
-        GameObject obj = (GameObject)Instantiate(Resources.Load(prePath + v_name),
+        string dayPrefabName = prefabName + "_" + days;
+        GameObject obj = (GameObject)Instantiate(Resources.Load(prePath + dayPrefabName),
                                                  new Vector3(1, 1, 1), Quaternion.identity);
-        obj.name = v_name;
+        obj.name = dayPrefabName;
         return obj;
     }
 }

@@ -40,10 +40,10 @@ public class Ghost810View : BaseGhostView {
 
 	public void EventCollierCallBack(){
 		gameObject.transform.FindChild ("Sprite").gameObject.SetActive (false);
-		GameObject inputDialog = _mmc.GetPopupFactory().CreateSceneTerrorFace () as GameObject;
-		inputDialog.transform.SetParent (_mmc.canvasMainPopup.transform, false);
-		inputDialog.transform.localPosition = new Vector3 (0f, 0f, 0f);
-		inputDialog.GetComponent<SceneTerrorFaceView> ().InitDisp (tEvent.parameter,tEvent);
+		GameObject popup = _mmc.GetPopupFactory().CreateSceneTerrorFace () as GameObject;
+		popup.transform.SetParent (_mmc.canvasMainPopup.transform, false);
+		popup.transform.localPosition = new Vector3 (0f, 0f, 0f);
+		popup.GetComponent<SceneTerrorFaceView> ().InitDisp (tEvent.parameter,tEvent);
 	}
 
 	public void InvokeStartMove(){

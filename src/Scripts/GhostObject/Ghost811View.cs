@@ -57,10 +57,10 @@ public class Ghost811View : BaseGhostView {
 		_mmc.emc.StartTerrorEvent (_tId,null);
 		int eId=2;
 		tEvent = ExcelDataController.GetInstance().GetTerrorEventByEventId(_tId,eId);
-		GameObject inputDialog = _mmc.GetPopupFactory().CreateSceneTerrorFace () as GameObject;
-		inputDialog.transform.SetParent (_mmc.canvasMainPopup.transform, false);
-		inputDialog.transform.localPosition = new Vector3 (0f, 0f, 0f);
-		inputDialog.GetComponent<SceneTerrorFaceView> ().InitDisp (tEvent.parameter,tEvent);
+		GameObject popup = _mmc.GetPopupFactory().CreateSceneTerrorFace () as GameObject;
+		popup.transform.SetParent (_mmc.canvasMainPopup.transform, false);
+		popup.transform.localPosition = new Vector3 (0f, 0f, 0f);
+		popup.GetComponent<SceneTerrorFaceView> ().InitDisp (tEvent.parameter,tEvent);
 		DestroyThis ();
 	}
 

@@ -83,21 +83,21 @@ public class Scene2DMode401View : Scene2DModeView
 	{
 		int idx = int.Parse(obj.name);
 		Debug.Log("touch dial index:" + idx);
-		Animator _animScript = obj.GetComponent<Animator>();
+		Animator dialAnim = obj.GetComponent<Animator>();
         //オーディオ再生
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("day4_1", 0f);
 
 		int dir = 0;
-		if (_animScript.GetInteger("direction") == 0)
+		if (dialAnim.GetInteger("direction") == 0)
 			dir = 3;
-		else if (_animScript.GetInteger("direction") == 3)
+		else if (dialAnim.GetInteger("direction") == 3)
 			dir = 6;
-		else if (_animScript.GetInteger("direction") == 6)
+		else if (dialAnim.GetInteger("direction") == 6)
 			dir = 9;
-		else if (_animScript.GetInteger("direction") == 9)
+		else if (dialAnim.GetInteger("direction") == 9)
 			dir = 0;
 
-		_animScript.SetInteger("direction", dir);
+		dialAnim.SetInteger("direction", dir);
 
 		obj.GetComponent<UnityEngine.UI.Button>().enabled = false;
 
@@ -110,12 +110,12 @@ public class Scene2DMode401View : Scene2DModeView
     public void FinishAnimCallBack(GameObject obj)
 	{
 		int idx = int.Parse(obj.name);
-		Animator _animScript = obj.GetComponent<Animator>();
+		Animator dialAnim = obj.GetComponent<Animator>();
 		obj.GetComponent<UnityEngine.UI.Button>().enabled = true;
 
-		int num = _animScript.GetInteger("direction");
+		int direction = dialAnim.GetInteger("direction");
 
-		SetChoiceNo(idx, num);
+		SetChoiceNo(idx, direction);
 
 		if (JudgeChoiceAnswer()){
 			ClearThisEvent();
@@ -125,8 +125,8 @@ public class Scene2DMode401View : Scene2DModeView
     public void ClearThisEvent()
 	{
 		_mmc.umView.DispBlockLayer();
-		var eList = ExcelDataController.GetInstance().GetEventDataByEtc(401, 3, 1);
-		_mmc.umView.DispMsgDialog(eList.msg, "2D", FinishThisEvent);
+		var eveData = ExcelDataController.GetInstance().GetEventDataByEtc(401, 3, 1);
+		_mmc.umView.DispMsgDialog(eveData.msg, "2D", FinishThisEvent);
 
 		_drawerObj.GetComponent<TapTargetObjectView>()._isTmp = true;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("day1_4", 0f);

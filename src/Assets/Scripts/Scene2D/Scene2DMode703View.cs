@@ -76,20 +76,20 @@ public class Scene2DMode703View : Scene2DModeView
 	{
 		int days = PlayerDataController.GetInstance().daysData;
 		base.Awake();
-		ExcelGameData.TapEvent2d tapTabletEvent = ExcelDataController.GetInstance().GetTapEvent2D(_sId, objId , days);
+		ExcelGameData.TapEvent2d tapInfo = ExcelDataController.GetInstance().GetTapEvent2D(_sId, objId , days);
 
-		if (tapTabletEvent == null){
+		if (tapInfo == null){
 			return ;
 		}
-		Debug.Log("tap info  :" + objId + " event_type " + tapTabletEvent.eventType);
-		switch(tapTabletEvent.eventType){
+		Debug.Log("tap info  :" + objId + " event_type " + tapInfo.eventType);
+		switch(tapInfo.eventType){
 
 		case 0:
-			_mmc.umView.DispMsgDialog(tapTabletEvent.msg, EXT_2D);
+			_mmc.umView.DispMsgDialog(tapInfo.msg, EXT_2D);
 			break;
 
 		case 3:
-			_eId = tapTabletEvent.eventId;
+			_eId = tapInfo.eventId;
 			StartEvent();
 			break;
 

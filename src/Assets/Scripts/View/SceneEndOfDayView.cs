@@ -59,10 +59,10 @@ public class SceneEndOfDayView : PopupFadeBaseView
     ExcelGameData.EndOfDayText endOfDayText = this.SearchEodData();
     if (endOfDayText == null)
     {
-      GameObject gameObject = this._mmc.GetPopupFactory().CreateSceneDaysChoice();
-      gameObject.transform.SetParent(this._mmc.canvasMainPopup.transform, false);
-      gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-      gameObject.GetComponent<SceneDaysChoiceView>().InitDisp(PlayerDataController.GetInstance().daysData, this._nowOrder);
+      GameObject daysChoice = this._mmc.GetPopupFactory().CreateSceneDaysChoice();
+      daysChoice.transform.SetParent(this._mmc.canvasMainPopup.transform, false);
+      daysChoice.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+      daysChoice.GetComponent<SceneDaysChoiceView>().InitDisp(PlayerDataController.GetInstance().daysData, this._nowOrder);
     }
     else
     {
@@ -75,11 +75,11 @@ public class SceneEndOfDayView : PopupFadeBaseView
     }
   }
 
-  private bool CheckFinishedDaysChoice(int getStore)
+  private bool CheckFinishedDaysChoice(int score)
   {
     if (2 <= this._nowOrder)
       return true;
-    return getStore == 0;
+    return score == 0;
   }
 
   public void InitDisp(int days)

@@ -77,51 +77,51 @@ public class SceneEndingView : PopupFadeBaseView
     this._frame.GetComponent<Button>().interactable = false;
     if ((UnityEngine.Object) null != (UnityEngine.Object) this._contents)
       UnityEngine.Object.Destroy((UnityEngine.Object) this._contents);
-    ExcelGameData.EndingText _edData = this.SearchEndingData();
-    if (_edData == null)
+    ExcelGameData.EndingText edData = this.SearchEndingData();
+    if (edData == null)
     {
       this.ClickCloseButton();
     }
     else
     {
-      if (!this._bgmStr.Equals(_edData.bgm) && !_edData.bgm.Equals("none"))
+      if (!this._bgmStr.Equals(edData.bgm) && !edData.bgm.Equals("none"))
       {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM(_edData.bgm, 1f);
-        this._bgmStr = _edData.bgm;
+        SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM(edData.bgm, 1f);
+        this._bgmStr = edData.bgm;
       }
-      if (!this._seStr.Equals(_edData.se) && !_edData.se.Equals("none"))
+      if (!this._seStr.Equals(edData.se) && !edData.se.Equals("none"))
       {
-        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(_edData.se, 0.0f);
-        this._seStr = _edData.se;
+        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE(edData.se, 0.0f);
+        this._seStr = edData.se;
       }
-      if (!this._spriteStr.Equals(_edData.bgImage))
+      if (!this._spriteStr.Equals(edData.bgImage))
       {
-        this.endingSprites = Resources.LoadAll<Sprite>("Atlas/" + _edData.atlasName);
-        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.endingSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals(_edData.bgImage)));
-        this._spriteStr = _edData.bgImage;
+        this.endingSprites = Resources.LoadAll<Sprite>("Atlas/" + edData.atlasName);
+        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.endingSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals(edData.bgImage)));
+        this._spriteStr = edData.bgImage;
         this.DispBlackLayer();
       }
-      foreach (Transform transform in this._frame.transform)
+      foreach (Transform child in this._frame.transform)
       {
-        if (transform.gameObject.name.Contains("EndingImage_"))
+        if (child.gameObject.name.Contains("EndingImage_"))
         {
-          UnityEngine.Object.Destroy((UnityEngine.Object) transform.gameObject);
+          UnityEngine.Object.Destroy((UnityEngine.Object) child.gameObject);
           break;
         }
       }
-      if (!_edData.prefabName.Equals("none"))
+      if (!edData.prefabName.Equals("none"))
       {
-        GameObject gameObject = this._mmc.GetPopupFactory().CreateSceneEndingImage(_edData.prefabName);
-        gameObject.transform.SetParent(this._frame.transform, false);
-        gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-        this._optionStr = _edData.prefabName;
+        GameObject endingImage = this._mmc.GetPopupFactory().CreateSceneEndingImage(edData.prefabName);
+        endingImage.transform.SetParent(this._frame.transform, false);
+        endingImage.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+        this._optionStr = edData.prefabName;
       }
-      if (!_edData.contents.Equals("none"))
+      if (!edData.contents.Equals("none"))
       {
         this._contents = this._mmc.GetPopupFactory().CreateTextEnding();
         this._contents.transform.SetParent(this._frame.transform, false);
         this._contents.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-        this._contents.GetComponent<TextRealPartView>().InitDisp(_edData.contents);
+        this._contents.GetComponent<TextRealPartView>().InitDisp(edData.contents);
         this._textAnim = this._contents.GetComponent<Animator>();
       }
       else
@@ -129,7 +129,7 @@ public class SceneEndingView : PopupFadeBaseView
         this._contents = this._mmc.GetPopupFactory().CreateTextEnding();
         this._contents.transform.SetParent(this._frame.transform, false);
         this._contents.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-        this._contents.GetComponent<TextRealPartView>().InitDisp(_edData.contents);
+        this._contents.GetComponent<TextRealPartView>().InitDisp(edData.contents);
         this._contents.GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.0f);
         this._contents.transform.FindChild("Text").gameObject.SetActive(false);
         this._textAnim = this._contents.GetComponent<Animator>();
