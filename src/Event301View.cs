@@ -26,10 +26,7 @@ public class Event301View : BaseEventView
 	
 	int CheckEventType()
 	{
-		int eventType = 0;
-
-		eventType = 1;
-		return eventType;
+		return 1;
 	}
 	public override void InitDisp()
 	{

@@ -459,7 +459,7 @@ public class PopupMainFactory : MonoBehaviour {
         string prefabName = "GetMag";
         GameObject prefab = Resources.Load<GameObject>(prePath + prefabName);
 
-        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation) as GameObject;
+        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
         obj.name = prefabName;
         return obj;
     }
@@ -468,7 +468,7 @@ public class PopupMainFactory : MonoBehaviour {
         string prefabName = "TapScreenEffect";
         GameObject prefab = Resources.Load<GameObject>(prePath + prefabName);
 
-        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation) as GameObject;
+        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
         obj.name = prefabName;
         return obj;
     }
@@ -477,7 +477,7 @@ public class PopupMainFactory : MonoBehaviour {
         string prefabName = "TapEffect2D";
         GameObject prefab = Resources.Load<GameObject>(prePath + prefabName);
 
-        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation) as GameObject;
+        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
         obj.name = prefabName;
         return obj;
     }
@@ -486,7 +486,7 @@ public class PopupMainFactory : MonoBehaviour {
         string prefabName = "MapPlayerSymbol";
         GameObject prefab = Resources.Load<GameObject>(prePath + prefabName);
 
-        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation) as GameObject;
+        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
         obj.name = prefabName;
         return obj;
     }

@@ -11,7 +11,7 @@ public class RoomObjectFactory : MonoBehaviour {
         string prefabName = "RoomObject_" + oId;
         GameObject prefab = Resources.Load<GameObject>(prePath + prefabName);
 
-        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation) as GameObject;
+        GameObject obj = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
         obj.name = prefabName;
         return obj;
     }

@@ -40,7 +40,7 @@ public class Ghost808View : BaseGhostView {
 
 	public void EventCollierCallBack(){
 		gameObject.transform.FindChild ("Sprite").gameObject.SetActive (false);
-		GameObject popup = _mmc.GetPopupFactory().CreateSceneTerrorFace () as GameObject;
+		GameObject popup = _mmc.GetPopupFactory().CreateSceneTerrorFace ();
 		popup.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 		popup.transform.localPosition = new Vector3 (0f, 0f, 0f);
 		popup.GetComponent<SceneTerrorFaceView> ().InitDisp (tEvent.parameter,tEvent);

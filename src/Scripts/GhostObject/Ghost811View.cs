@@ -57,7 +57,7 @@ public class Ghost811View : BaseGhostView {
 		_mmc.emc.StartTerrorEvent (_tId,null);
 		int eId=2;
 		tEvent = ExcelDataController.GetInstance().GetTerrorEventByEventId(_tId,eId);
-		GameObject popup = _mmc.GetPopupFactory().CreateSceneTerrorFace () as GameObject;
+		GameObject popup = _mmc.GetPopupFactory().CreateSceneTerrorFace ();
 		popup.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 		popup.transform.localPosition = new Vector3 (0f, 0f, 0f);
 		popup.GetComponent<SceneTerrorFaceView> ().InitDisp (tEvent.parameter,tEvent);

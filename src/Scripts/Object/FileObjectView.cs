@@ -41,7 +41,7 @@ public class FileObjectView : BaseObjectView
 				if(23==fileInfo.fileId && false==PlayerDataController.GetInstance().GetUnlockDoorData(81)){
 						return;	
 				}
-				GameObject popup = _mmc.GetPopupFactory().CreatePopupGetFile () as GameObject;
+				GameObject popup = _mmc.GetPopupFactory().CreatePopupGetFile ();
 				popup.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 				popup.transform.localPosition = new Vector3 (0f, 0f, 0f);
 				ExcelGameData.FileInfo info=ExcelDataController.GetInstance().GetFileByFileId(fileInfo.fileId);

@@ -38,7 +38,7 @@ public class ItemObjectView : BaseObjectView
 		{
 				Debug.Log (name);
 
-				GameObject popup = _mmc.GetPopupFactory().CreatePopupGetItem () as GameObject;
+				GameObject popup = _mmc.GetPopupFactory().CreatePopupGetItem ();
 				popup.transform.SetParent (_mmc.canvasMainPopup.transform, false);
 				popup.transform.localPosition = new Vector3 (0f, 0f, 0f);
 				ExcelGameData.ItemInfo info=ExcelDataController.GetInstance().GetItemByItemId(itemInfo.itemId);

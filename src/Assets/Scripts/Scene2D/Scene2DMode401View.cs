@@ -64,17 +64,14 @@ public class Scene2DMode401View : Scene2DModeView
 
 	bool JudgeChoiceAnswer()
 	{
-		bool ret = false;
 		int idx = 0;
 		foreach(var val in _choiceValue){
 			if (val != _currectValue[idx]){
-				ret = false;
-				return ret;
+				return false;
 			}
 			idx++;
 		}
-		ret = true;
-		return ret;
+		return true;
 	}
 
 

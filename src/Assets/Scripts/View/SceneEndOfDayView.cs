@@ -49,13 +49,13 @@ public class SceneEndOfDayView : PopupFadeBaseView
       if (endOfDayText.order == this._nowOrder && endOfDayText.page == this._nowPage)
         return endOfDayText;
     }
-    return (ExcelGameData.EndOfDayText) null;
+    return null;
   }
   private void DispContents()
   {
     this._frame.GetComponent<Button>().interactable = false;
-    if ((UnityEngine.Object) null != (UnityEngine.Object) this._contents)
-      UnityEngine.Object.Destroy((UnityEngine.Object) this._contents);
+    if (null != this._contents)
+      UnityEngine.Object.Destroy(this._contents);
     ExcelGameData.EndOfDayText endOfDayText = this.SearchEodData();
     if (endOfDayText == null)
     {
@@ -71,7 +71,7 @@ public class SceneEndOfDayView : PopupFadeBaseView
       this._contents.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
       this._contents.GetComponent<TextEndOfDayView>().InitDisp(endOfDayText.contents);
       this._textAnim = this._contents.GetComponent<Animator>();
-      UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(1500.0)).Subscribe<Vector3>((Action<Vector3>) (_ => this._frame.GetComponent<Button>().interactable = true));
+      UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(1500.0)).Subscribe<Vector3>(_ => this._frame.GetComponent<Button>().interactable = true);
     }
   }
 
@@ -103,12 +103,12 @@ public class SceneEndOfDayView : PopupFadeBaseView
   {
     if (this._textAnim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.AnimEODDispTextStart"))
     {
-      Debug.Log((object) "Finish ok");
+      Debug.Log("Finish ok");
       ++this._nowPage;
       this.DispContents();
     }
     else
-      Debug.Log((object) "Finish ng");
+      Debug.Log("Finish ng");
   }
   public void CommitYourAnswer(int ansId)
   {
@@ -146,7 +146,7 @@ public class SceneEndOfDayView : PopupFadeBaseView
     PlayerDataController.GetInstance().SetChoiceData(PlayerDataController.GetInstance().daysData, this._chMsg);
     this._analytics.LogEvent(new EventHitBuilder().SetEventCategory("EVENT").SetEventAction("CLEAR").SetEventLabel("CLEAR_DAYS_" + PlayerDataController.GetInstance().daysData.ToString()).SetEventValue(1L));
     this._mmc.ExecEndOfDays();
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
   public void FinishedDispTextAnimation()
   {

@@ -48,7 +48,7 @@ public class SceneEndingView : PopupFadeBaseView
       if (endingText.page == this._nowPage)
         return endingText;
     }
-    return (ExcelGameData.EndingText) null;
+    return null;
   }
   private void JudgeEndingType()
   {
@@ -59,7 +59,7 @@ public class SceneEndingView : PopupFadeBaseView
       totalScore += keyValuePair.Value.firstScore;
       totalScore += keyValuePair.Value.secondScore;
     }
-    Debug.Log((object) ("total score:" + totalScore));
+    Debug.Log("total score:" + totalScore);
     if (70 <= totalScore)
     {
       if (PlayerDataController.GetInstance().CheckHasFile(22))
@@ -75,8 +75,8 @@ public class SceneEndingView : PopupFadeBaseView
   private void DispContents()
   {
     this._frame.GetComponent<Button>().interactable = false;
-    if ((UnityEngine.Object) null != (UnityEngine.Object) this._contents)
-      UnityEngine.Object.Destroy((UnityEngine.Object) this._contents);
+    if (null != this._contents)
+      UnityEngine.Object.Destroy(this._contents);
     ExcelGameData.EndingText edData = this.SearchEndingData();
     if (edData == null)
     {
@@ -97,7 +97,7 @@ public class SceneEndingView : PopupFadeBaseView
       if (!this._spriteStr.Equals(edData.bgImage))
       {
         this.endingSprites = Resources.LoadAll<Sprite>("Atlas/" + edData.atlasName);
-        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.endingSprites, (Predicate<Sprite>) (sprite => sprite.name.Equals(edData.bgImage)));
+        this._frame.GetComponent<Image>().sprite = Array.Find<Sprite>(this.endingSprites, sprite => sprite.name.Equals(edData.bgImage));
         this._spriteStr = edData.bgImage;
         this.DispBlackLayer();
       }
@@ -105,7 +105,7 @@ public class SceneEndingView : PopupFadeBaseView
       {
         if (child.gameObject.name.Contains("EndingImage_"))
         {
-          UnityEngine.Object.Destroy((UnityEngine.Object) child.gameObject);
+          UnityEngine.Object.Destroy(child.gameObject);
           break;
         }
       }
@@ -135,7 +135,7 @@ public class SceneEndingView : PopupFadeBaseView
         this._textAnim = this._contents.GetComponent<Animator>();
         this.DispBlackLayer();
       }
-      UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(2500.0)).Subscribe<Vector3>((Action<Vector3>) (_ => this._frame.GetComponent<Button>().interactable = true));
+      UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(2500.0)).Subscribe<Vector3>(_ => this._frame.GetComponent<Button>().interactable = true);
     }
   }
 
@@ -152,19 +152,19 @@ public class SceneEndingView : PopupFadeBaseView
   {
     if (this._textAnim.GetCurrentAnimatorStateInfo(0).IsName("Base Layer.AnimRealPartDispTextStart"))
     {
-      Debug.Log((object) "Finish ok");
+      Debug.Log("Finish ok");
       ++this._nowPage;
       SingletonMonoBehaviour<AudioManager>.Instance.StopSE();
       this.DispContents();
     }
     else
-      Debug.Log((object) "Finish ng");
+      Debug.Log("Finish ng");
   }
   public override void FinishedClosePopupAnimation()
   {
     base.FinishedClosePopupAnimation();
     this._mmc.CreateSceneEndingResult(this._edType);
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
   public void FinishedDispTextAnimation()
   {
@@ -183,7 +183,7 @@ public class SceneEndingView : PopupFadeBaseView
       MobileController.GetInstance().StartVibration();
       this.ClickCloseButton();
     }
-    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(500.0)).Subscribe<Vector3>((Action<Vector3>) (_p => this.DelayLast(obj)));
+    UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(500.0)).Subscribe<Vector3>(_p => this.DelayLast(obj));
   }
   public void DelayLast(GameObject obj)
   {
@@ -192,11 +192,11 @@ public class SceneEndingView : PopupFadeBaseView
   }
   public override void ClickCloseButton()
   {
-    if ((UnityEngine.Object) null != (UnityEngine.Object) this._contents)
+    if (null != this._contents)
       this._contents.SetActive(false);
     this._frame.GetComponent<Button>().interactable = false;
     this._animScript.speed = 0.1f;
     this._animScript.SetBool("isClosed", true);
-    Debug.Log((object) "is closed anim");
+    Debug.Log("is closed anim");
   }
 }
