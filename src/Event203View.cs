@@ -31,7 +31,7 @@ public class Event203View : BaseEventView
 		int eventType = 0;
 
 		// storyProgressID：63
-		if( 63 <= PlayerDataController.GetInstance().storyProgress )
+		if( Define.PROGRESS_SEVENTH_CLEAR_LIVING_PUZZLE <= PlayerDataController.GetInstance().storyProgress )
 		{
 			eventType = 2;
 		}

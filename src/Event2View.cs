@@ -30,7 +30,7 @@ public class Event2View : BaseEventView
 	{
 		int eventType = 0;
 
-		if( !PlayerDataController.GetInstance().CheckHasItem( 4 ) )
+		if( !PlayerDataController.GetInstance().CheckHasItem( Define.ITEM_BAR ) )
 		{
 			eventType = 1;
 		}

@@ -72,12 +72,12 @@ public class Event301View : BaseEventView
 			GameObject popupObj = _mmc.GetPopupFactory().CreatePopupGetFile();
 			popupObj.transform.SetParent( _mmc.canvasMainPopup.transform, false );
 			popupObj.transform.localPosition = new Vector3( 0f, 0f, 0f );
-			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId( 12 );
+			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId( Define.FILE_REC_VOICE );
 			popupObj.GetComponent<PopupGetFileView>().InitDisp( fileInfo, null );
 
-			_mmc.UpdateStoryProgress(15);
+			_mmc.UpdateStoryProgress(Define.PROGRESS_SECOND_USE_CASSETTE);
 
-			_mmc.DeleteItem( 5 );
+			_mmc.DeleteItem( Define.ITEM_CASSETTE );
 
 		}
 

@@ -28,11 +28,11 @@ public class Event302View : BaseEventView
 	{
 		int eventType = 0;
 
-		if( 24 > PlayerDataController.GetInstance().storyProgress )
+		if( Define.PROGRESS_THIRD_OPEN_SAFE_BOX > PlayerDataController.GetInstance().storyProgress )
 		{
 			eventType = 1;
 		}
-		else if( PlayerDataController.GetInstance().GetHasFile( 14 ) != null )
+		else if( PlayerDataController.GetInstance().GetHasFile( Define.FILE_DEAD_BODY ) != null )
 		{
 			eventType = 2;
 		}
@@ -86,12 +86,12 @@ public class Event302View : BaseEventView
 			GameObject popupObj = _mmc.GetPopupFactory().CreatePopupGetFile();
 			popupObj.transform.SetParent( _mmc.canvasMainPopup.transform, false );
 			popupObj.transform.localPosition = new Vector3( 0f, 0f, 0f );
-			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId( 12 );
+			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId( Define.FILE_REC_VOICE );
 			popupObj.GetComponent<PopupGetFileView>().InitDisp( fileInfo, null );
 
-			_mmc.UpdateStoryProgress(15);
+			_mmc.UpdateStoryProgress(Define.PROGRESS_SECOND_USE_CASSETTE);
 
-			_mmc.DeleteItem( 5 );
+			_mmc.DeleteItem( Define.ITEM_CASSETTE );
 		}
 		
 		

@@ -24,9 +24,9 @@ public class Event501View : BaseEventView
 	{
 		int eventType = 0;
 
-		if( PlayerDataController.GetInstance().GetHasFile( 10 ) == null )
+		if( PlayerDataController.GetInstance().GetHasFile( Define.FILE_PIECE_NOTE ) == null )
 		{
-			if( 3 == _equipItemId )
+			if( Define.ITEM_EXTENSION_CODE == _equipItemId )
 			{
 				eventType = 2;
 			}
@@ -84,10 +84,10 @@ public class Event501View : BaseEventView
 			GameObject popupObj = _mmc.GetPopupFactory().CreatePopupGetFile();
 			popupObj.transform.SetParent( _mmc.canvasMainPopup.transform, false );
 			popupObj.transform.localPosition = new Vector3( 0f, 0f, 0f );
-			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId( 10 );
+			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId( Define.FILE_PIECE_NOTE );
 			popupObj.GetComponent<PopupGetFileView>().InitDisp( fileInfo, null );
 			_mmc.DeleteItem( _equipItemId );
-			_mmc.UpdateStoryProgress(6);
+			_mmc.UpdateStoryProgress(Define.PROGRESS_FIRST_USE_EXTENSON_CODE);
 			PlayerDataController.GetInstance().SetResultReachData(2);
 			DestroyThisScript();
 		}

@@ -29,13 +29,13 @@ public class Event502View : BaseEventView
 		int eventType = 0;
 
 
-		if( 15 > PlayerDataController.GetInstance().storyProgress )
+		if( Define.PROGRESS_SECOND_USE_CASSETTE > PlayerDataController.GetInstance().storyProgress )
 		{
 			if( PlayerDataController.GetInstance().GetEquipHasItem() == null )
 			{
 				eventType = 1;
 			}
-			else if( PlayerDataController.GetInstance().GetEquipHasItem().itemId == 5 )
+			else if( PlayerDataController.GetInstance().GetEquipHasItem().itemId == Define.ITEM_CASSETTE )
 			{
 				eventType = 2;
 			}
@@ -76,12 +76,12 @@ public class Event502View : BaseEventView
 			GameObject popupObj = _mmc.GetPopupFactory().CreatePopupGetFile();
 			popupObj.transform.SetParent( _mmc.canvasMainPopup.transform, false );
 			popupObj.transform.localPosition = new Vector3( 0f, 0f, 0f );
-			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId( 12 );
+			ExcelGameData.FileInfo fileInfo = ExcelDataController.GetInstance().GetFileByFileId( Define.FILE_REC_VOICE );
 			popupObj.GetComponent<PopupGetFileView>().InitDisp( fileInfo, null );
 
-			_mmc.UpdateStoryProgress(15);
+			_mmc.UpdateStoryProgress(Define.PROGRESS_SECOND_USE_CASSETTE);
 
-			_mmc.DeleteItem( 5 );
+			_mmc.DeleteItem( Define.ITEM_CASSETTE );
 		}
 		else if( eveData.action.Equals( "disp_object" ) )
 		{

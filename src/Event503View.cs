@@ -29,7 +29,7 @@ public class Event503View : BaseEventView
 		int eventType = 0;
 
 		if( PlayerDataController.GetInstance().GetEquipHasItem() != null && 
-	    	PlayerDataController.GetInstance().GetEquipHasItem().itemId == 10 ) 
+	    	PlayerDataController.GetInstance().GetEquipHasItem().itemId == Define.ITEM_IRON_NAIL ) 
 		{
 			eventType = 2;
 		}
@@ -64,15 +64,15 @@ public class Event503View : BaseEventView
 			GameObject popupObj = _mmc.GetPopupFactory().CreatePopupGetItem();
 			popupObj.transform.SetParent( _mmc.canvasMainPopup.transform, false );
 			popupObj.transform.localPosition = new Vector3( 0f, 0f, 0f );
-			ExcelGameData.ItemInfo itemInfo = ExcelDataController.GetInstance().GetItemByItemId( 11 );
+			ExcelGameData.ItemInfo itemInfo = ExcelDataController.GetInstance().GetItemByItemId( Define.ITEM_BATH_KEY );
 			popupObj.GetComponent<PopupGetItemView>().InitDisp( itemInfo, null );
 
-			_mmc.UpdateStoryProgress(34);
+			_mmc.UpdateStoryProgress(Define.PROGRESS_FOURTH_GET_BATH_KEY);
 			
-			_mmc.DeleteItem( 10 );
+			_mmc.DeleteItem( Define.ITEM_IRON_NAIL );
 			
 			// オブジェクトを消す
-			Destroy( _mmc.roomObjList[6].transform.FindChild( "RoomObject_" + _eveId.ToString() ).gameObject );
+			Destroy( _mmc.roomObjList[Define.ROOM_WAREHOUSE].transform.FindChild( "RoomObject_" + _eveId.ToString() ).gameObject );
 		}
 
 		else if( eveData.action.Equals( "text" ) )

@@ -28,7 +28,7 @@ public class Event504View : BaseEventView
 	{
 		int eventType = 0;
 
-		if( !PlayerDataController.GetInstance().CheckHasFile( 5 ) )
+		if( !PlayerDataController.GetInstance().CheckHasFile( Define.FILE_DIARY_5 ) )
 		{
 			eventType = 1;
 		}

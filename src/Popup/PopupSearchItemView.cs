@@ -105,12 +105,12 @@ public class PopupSearchItemView : PopupFadeBaseView {
 		}
 
 		// 特定条件下の施設はテロップからアイテムを拾う
-		if (6 == zIInfo.itemId) {
+		if (Define.ITEM_BAG == zIInfo.itemId) {
 			// カギ
 			if(!PlayerDataController.GetInstance().GetTerrorEffectData(106)) {
 				_mmc.emc.StartTerrorEventDelay(106, 1500, null);
 			}
-		} else if (12 == zIInfo.itemId) {
+		} else if (Define.ITEM_WOODEN_DOLL == zIInfo.itemId) {
 			// ミカン
 			if(!PlayerDataController.GetInstance().GetTerrorEffectData(302)) {
 				_mmc.emc.StartTerrorEventDelay(302, 1000, null);

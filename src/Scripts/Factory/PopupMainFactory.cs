@@ -423,25 +423,25 @@ public class PopupMainFactory : MonoBehaviour {
      */
     public GameObject CreatePopupTutorial(int ty) {
         string prefabName = string.Empty;
-        if (ty == 1) {
+        if (ty == Define.TYPE_TUTORIAL_GHOST) {
             prefabName = "PopupTutorialGhost";
-        } else if (ty == 2) {
+        } else if (ty == Define.TYPE_TUTORIAL_CTL) {
             prefabName = "PopupTutorialMoveAndCamera";
-        } else if (ty == 3) {
+        } else if (ty == Define.TYPE_TUTORIAL_DAMAGE) {
             prefabName = "PopupTutorialDamage";
-        } else if (ty == 4) {
+        } else if (ty == Define.TYPE_TUTORIAL_WAKEUP) {
             prefabName = "PopupTutorialWakeUp";
-        } else if (ty == 5) {
+        } else if (ty == Define.TYPE_TUTORIAL_SCROLL) {
             prefabName = "PopupTutorialScroll";
-        } else if (ty == 6) {
+        } else if (ty == Define.TYPE_TUTORIAL_SEARCH) {
             prefabName = "PopupTutorialSearch";
-        } else if (ty == 7) {
+        } else if (ty == Define.TYPE_TUTORIAL_ARCHIVE) {
             prefabName = "PopupTutorialArchive";
-        } else if (ty == 8) {
+        } else if (ty == Define.TYPE_TUTORIAL_HINT) {
             prefabName = "PopupTutorialHint";
-        } else if (ty == 9) {
+        } else if (ty == Define.TYPE_TUTORIAL_ITEM) {
             prefabName = "PopupTutorialItem";
-        } else if (ty == 10) {
+        } else if (ty == Define.TYPE_TUTORIAL_MENU) {
             prefabName = "PopupTutorialMenu";
         } else {
             prefabName = "PopupTutorialAll";

@@ -87,35 +87,35 @@ public class DoorObjectView : BaseObjectView
 						case 32:
 						case 11:
 						case 21:
-						doorSound=1;
+						doorSound=Define.DOOR_TYPE_SHOUJI;
 						break;
 				case 51:
-						doorSound=2;
+						doorSound=Define.DOOR_TYPE_NORMAL;
 						break;
 						case 33:
 						case 12:
 						case 41:
 						case 81:
-						doorSound=3;
+						doorSound=Define.DOOR_TYPE_DRAWER;
 						break;
 						default:
-						doorSound=2;
+						doorSound=Define.DOOR_TYPE_NORMAL;
 						break;
 				}
 				if(open){
-						if(doorSound==1){
+						if(doorSound==Define.DOOR_TYPE_SHOUJI){
 
 						SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("day1_2");
-				}else if(doorSound==2){
+				}else if(doorSound==Define.DOOR_TYPE_NORMAL){
 						SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_3");
 				}else{
 						SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_4");
 				}
 				}else{
-						if(doorSound==1){
+						if(doorSound==Define.DOOR_TYPE_SHOUJI){
 
 							SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_2");
-					}else if(doorSound==2){
+					}else if(doorSound==Define.DOOR_TYPE_NORMAL){
 							SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_3");
 					}else{
 							SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_4");
@@ -127,7 +127,7 @@ public class DoorObjectView : BaseObjectView
 
 		private void ActionDoor(){
 				Debug.Log ("touch door");
-				if(2!=PlayerDataController.GetInstance().sceneSt){
+				if(Define.TYPE_SCENE_DREAM!=PlayerDataController.GetInstance().sceneSt){
 						return;
 				}
 				if(null!=_anim){
@@ -175,7 +175,7 @@ public class DoorObjectView : BaseObjectView
 						PlayerDataController.GetInstance().SetUnlockDoorData(_doorId);
 						_mmc.umView.DispMsgDialog ("鍵があいた", "3D");
 						SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("common_5");
-						if(20!=_equipItem){
+						if(Define.ITEM_DESK_KEY!=_equipItem){
 								_mmc.DeleteItem(_equipItem);
 						}
 				}else{

@@ -38,7 +38,7 @@ public class FileObjectView : BaseObjectView
 		{
 				Debug.Log (name);
 
-				if(23==fileInfo.fileId && false==PlayerDataController.GetInstance().GetUnlockDoorData(81)){
+				if(Define.FILE_COUPLE_PHOTO==fileInfo.fileId && false==PlayerDataController.GetInstance().GetUnlockDoorData(81)){
 						return;	
 				}
 				GameObject popup = _mmc.GetPopupFactory().CreatePopupGetFile ();
@@ -53,8 +53,8 @@ public class FileObjectView : BaseObjectView
 		}
 
 		public void EventFinishCallBack () {
-				if(7==fileInfo.fileId){
-				}else if(1==fileInfo.fileId){
+				if(Define.FILE_FAMILY_PHOTO==fileInfo.fileId){
+				}else if(Define.FILE_DIARY_1==fileInfo.fileId){
 						_mmc.emc.StartTerrorEvent (104);
 				}
 				DestroyThis();

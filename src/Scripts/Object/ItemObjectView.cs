@@ -51,7 +51,7 @@ public class ItemObjectView : BaseObjectView
 		}
 
 		public void EventFinishCallBack () {
-				if (6 == itemInfo.itemId) {
+				if (Define.ITEM_BAG == itemInfo.itemId) {
 						_mmc.emc.StartTerrorEvent (105, this.gameObject);
 				}
 				DestroyThis();

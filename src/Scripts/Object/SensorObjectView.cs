@@ -26,31 +26,31 @@ public class SensorObjectView : BaseObjectView
 		private bool CheckEnableTerrorEvent(){
 				bool result = true;
 				if (terrorId == 501 || terrorId == 502) {
-						if (14 > PlayerDataController.GetInstance ().storyProgress) {
+						if (Define.PROGRESS_SECOND_GET_CASSETTE > PlayerDataController.GetInstance ().storyProgress) {
 								result = false;
 						}
 				}else if(802==terrorId){
-						if (3 > PlayerDataController.GetInstance ().storyProgress) {
+						if (Define.PROGRESS_FIRST_GET_CHILD_KEY > PlayerDataController.GetInstance ().storyProgress) {
 								result = false;
 						}
 				}else if(803==terrorId){
-						if (4 > PlayerDataController.GetInstance ().storyProgress) {
+						if (Define.PROGRESS_FIRST_OPENED_DRAWER > PlayerDataController.GetInstance ().storyProgress) {
 								result = false;
 						}
 				}else if(805==terrorId){
-						if (4 > PlayerDataController.GetInstance ().storyProgress) {
+						if (Define.PROGRESS_FIRST_OPENED_DRAWER > PlayerDataController.GetInstance ().storyProgress) {
 								result = false;
 						}
 				}else if (808==terrorId) {
-						if (36 > PlayerDataController.GetInstance ().storyProgress) {
+						if (Define.PROGRESS_FOURTH_USE_BAR > PlayerDataController.GetInstance ().storyProgress) {
 								result = false;
 						}
 				} else if (809 == terrorId) {
-						if (false == PlayerDataController.GetInstance ().CheckHasFile (11)) {
+						if (false == PlayerDataController.GetInstance ().CheckHasFile (Define.FILE_NEWSPAPER)) {
 								result = false;
 						}
 				} else if (810 == terrorId) {
-						if (false == PlayerDataController.GetInstance ().CheckHasFile (22)) {
+						if (false == PlayerDataController.GetInstance ().CheckHasFile (Define.FILE_DOLLS_NOTE)) {
 								result = false;
 						}
 				}
@@ -60,8 +60,8 @@ public class SensorObjectView : BaseObjectView
 		protected override void OnTriggerEnter(Collider col) {
 				base.OnTriggerEnter (col);
 				if (gameObject.tag.Equals ("TutorialSensor")) {
-						if(false==PlayerDataController.GetInstance().GetTutorialData(10)){
-								_mmc.umView.DispTutorialPopup(10);
+						if(false==PlayerDataController.GetInstance().GetTutorialData(Define.TYPE_TUTORIAL_MENU)){
+								_mmc.umView.DispTutorialPopup(Define.TYPE_TUTORIAL_MENU);
 						}
 						return;
 				}

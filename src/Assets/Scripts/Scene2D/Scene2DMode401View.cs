@@ -46,9 +46,9 @@ public class Scene2DMode401View : Scene2DModeView
 			_choiceValue.Add(0);
 		}
 
-		_drawerObj = _mmc.roomObjList[5].transform.FindChild("konro_drawer").gameObject;
+		_drawerObj = _mmc.roomObjList[Define.ROOM_KITCHEN].transform.FindChild("konro_drawer").gameObject;
 
-		if (PlayerDataController.GetInstance().CheckHasFile(16)){
+		if (PlayerDataController.GetInstance().CheckHasFile(Define.FILE_BLOOD_KNIFE)){
 			_drawerObj.GetComponent<TapTargetObjectView>()._isTmp = true;
 			ClearThisEvent();
 		}

@@ -43,7 +43,7 @@ public class Scene2DMode502View : Scene2DModeView
     protected override void Start()
 	{
 		base.Start();
-		if (PlayerDataController.GetInstance().CheckHasFile(5)){
+		if (PlayerDataController.GetInstance().CheckHasFile(Define.FILE_DIARY_5)){
 			_bookObj.SetActive(false);
 		}
 
@@ -56,7 +56,7 @@ public class Scene2DMode502View : Scene2DModeView
 	public void PressBookBtn()
 	{
 		var hasItem = PlayerDataController.GetInstance().GetEquipHasItem();
-		if (hasItem == null || hasItem.itemId != 15){
+		if (hasItem == null || hasItem.itemId != Define.ITEM_BASEBALL_BAT){
 			_eList = ExcelDataController.GetInstance ().GetEventListByEventId (_eId, 2);
 		}else{
 			_eList = ExcelDataController.GetInstance ().GetEventListByEventId (_eId, 3);
@@ -126,7 +126,7 @@ public class Scene2DMode502View : Scene2DModeView
 			popupFile.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 			popupFile.transform.localPosition = new Vector3(0f, 0f, 0f);
 			//ファイル情報を作る
-			var thisFileInfo = ExcelDataController.GetInstance().GetFileByFileId(5);
+			var thisFileInfo = ExcelDataController.GetInstance().GetFileByFileId(Define.FILE_DIARY_5);
 			//初期化処理
 			popupFile.GetComponent<PopupGetFileView>().InitDisp(thisFileInfo, NextEvent);
 

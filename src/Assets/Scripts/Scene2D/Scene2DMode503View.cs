@@ -54,7 +54,7 @@ public class Scene2DMode503View : Scene2DModeView
 	{
 		base.Start();
 		ResetPressBtn();
-		if (63 > PlayerDataController.GetInstance().storyProgress){
+		if (Define.PROGRESS_SEVENTH_CLEAR_LIVING_PUZZLE > PlayerDataController.GetInstance().storyProgress){
 			//入れない
 			foreach(Transform pairBtn in _btnGroup.transform){
 				pairBtn.gameObject.GetComponent<UnityEngine.UI.Button>().enabled = false;
@@ -193,11 +193,11 @@ public class Scene2DMode503View : Scene2DModeView
 			effect.transform.SetParent(_mmc.roomObjList[eveData.roomId].transform, true);
 			effect.transform.localPosition = roomObjInfoItem.pos;
 			//エフェクトオブジェクトの生成
-			var fileObj = _mmc.GetFileFactory().CreateFileObject(22);
+			var fileObj = _mmc.GetFileFactory().CreateFileObject(Define.FILE_DOLLS_NOTE);
 			//親オブジェクトの設定
 			fileObj.transform.SetParent(effect.transform, true);
 			fileObj.transform.localPosition = new Vector3(-0.13f, -0.04f, -0.38f);
-			var fileInfoItem = ExcelDataController.GetInstance().GetFileByFileId(22);
+			var fileInfoItem = ExcelDataController.GetInstance().GetFileByFileId(Define.FILE_DOLLS_NOTE);
 			fileObj.GetComponent<FileObjectView>().fileInfo = fileInfoItem;
 
 			NextEvent();

@@ -66,7 +66,7 @@ public class Scene2DMode601View : Scene2DModeView
 	{
 		base.Start();
 		//ファイル4をもっていると2D背景を表示を変える
-		if (PlayerDataController.GetInstance().CheckHasFile(4)){
+		if (PlayerDataController.GetInstance().CheckHasFile(Define.FILE_DIARY_4)){
 			//蓋が開いている
 			_closeLid.SetActive(false);
 			_openLid.SetActive(true);
@@ -94,7 +94,7 @@ public class Scene2DMode601View : Scene2DModeView
 		if (ty == 1){
 			_closeLid.SetActive(false);
 			_openLid.SetActive(true);
-			if (PlayerDataController.GetInstance().CheckHasFile(4)){
+			if (PlayerDataController.GetInstance().CheckHasFile(Define.FILE_DIARY_4)){
 				_diary.SetActive(false);
 			}else{
 				_diary.SetActive(true);
@@ -141,7 +141,7 @@ public class Scene2DMode601View : Scene2DModeView
 		popupFile.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 		popupFile.transform.localPosition = new Vector3(0f, 0f, 0f);
 		//ファイル情報を作る
-		var thisFileInfo = ExcelDataController.GetInstance().GetFileByFileId(4);
+		var thisFileInfo = ExcelDataController.GetInstance().GetFileByFileId(Define.FILE_DIARY_4);
 		//初期化処理
 		popupFile.GetComponent<PopupGetFileView>().InitDisp(thisFileInfo, null);
 
@@ -196,7 +196,7 @@ public class Scene2DMode601View : Scene2DModeView
 			popupFile.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 			popupFile.transform.localPosition = new Vector3(0f, 0f, 0f);
 			//ファイル情報を作る
-			var thisFileInfo = ExcelDataController.GetInstance().GetFileByFileId(5);
+			var thisFileInfo = ExcelDataController.GetInstance().GetFileByFileId(Define.FILE_DIARY_5);
 			//初期化処理
 			popupFile.GetComponent<PopupGetFileView>().InitDisp(thisFileInfo, NextEvent);
 

@@ -52,7 +52,7 @@ public class Scene2DMode603View : Scene2DModeView
     protected override void Start()
     {
         base.Start();
-        if (PlayerDataController.GetInstance().GetEquipHasItem() != null && PlayerDataController.GetInstance().GetEquipHasItem().itemId == 17)
+        if (PlayerDataController.GetInstance().GetEquipHasItem() != null && PlayerDataController.GetInstance().GetEquipHasItem().itemId == Define.ITEM_HAND_LIGHT)
         {
             //明るくする
             _shade.GetComponent<UnityEngine.UI.Image>().color = new Color(0f, 0f, 0f, 0f);

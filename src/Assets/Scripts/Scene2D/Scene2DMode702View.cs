@@ -46,9 +46,9 @@ public class Scene2DMode702View : Scene2DModeView
     protected override void Start()
 	{
 		base.Start();
-		if (33 < PlayerDataController.GetInstance().storyProgress){
+		if (Define.PROGRESS_FOURTH_GET_ICON_NAIL < PlayerDataController.GetInstance().storyProgress){
 			_doll.SetActive(false);
-		}else if(PlayerDataController.GetInstance().CheckHasItem(9) || PlayerDataController.GetInstance().CheckHasItem(10)){
+		}else if(PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_STRAW_MAN) || PlayerDataController.GetInstance().CheckHasItem(Define.ITEM_IRON_NAIL)){
 			_doll.SetActive(false);
 		}else{
 			_doll.SetActive(true);
@@ -69,7 +69,7 @@ public class Scene2DMode702View : Scene2DModeView
 		popupItem.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 		popupItem.transform.localPosition = new Vector3(0f, 0f, 0f);
 		//アイテム情報を作る
-		var thisItemInfo = ExcelDataController.GetInstance().GetItemByItemId(9);
+		var thisItemInfo = ExcelDataController.GetInstance().GetItemByItemId(Define.ITEM_STRAW_MAN);
 		//初期化処理
 		popupItem.GetComponent<PopupGetItemView>().InitDisp(thisItemInfo, null);
 	}
@@ -123,7 +123,7 @@ public class Scene2DMode702View : Scene2DModeView
 			popupFile.transform.SetParent(_mmc.canvasMainPopup.transform, false);
 			popupFile.transform.localPosition = new Vector3(0f, 0f, 0f);
 			//ファイル情報を作る
-			var thisFileInfo = ExcelDataController.GetInstance().GetFileByFileId(5);
+			var thisFileInfo = ExcelDataController.GetInstance().GetFileByFileId(Define.FILE_DIARY_5);
 			//初期化処理
 			popupFile.GetComponent<PopupGetFileView>().InitDisp(thisFileInfo, NextEvent);
 

@@ -57,8 +57,8 @@ public class Scene2DMode703View : Scene2DModeView
 	{
 		int ret = 0;
 
-		if (_equipItem == 13){
-			if (PlayerDataController.GetInstance().GetHasItem(21) != null){
+		if (_equipItem == Define.ITEM_CAMERA){
+			if (PlayerDataController.GetInstance().GetHasItem(Define.ITEM_TOILET_PHOTO) != null){
 				ret = 1;
 			}else{
 				ret = 2;
@@ -84,11 +84,11 @@ public class Scene2DMode703View : Scene2DModeView
 		Debug.Log("tap info  :" + objId + " event_type " + tapInfo.eventType);
 		switch(tapInfo.eventType){
 
-		case 0:
+		case Define.TYPE_TAP_EVENT_2D_MSG:
 			_mmc.umView.DispMsgDialog(tapInfo.msg, EXT_2D);
 			break;
 
-		case 3:
+		case Define.TYPE_TAP_EVENT_2D_GIMMICK:
 			_eId = tapInfo.eventId;
 			StartEvent();
 			break;

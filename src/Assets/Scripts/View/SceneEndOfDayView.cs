@@ -71,7 +71,7 @@ public class SceneEndOfDayView : PopupFadeBaseView
       this._contents.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
       this._contents.GetComponent<TextEndOfDayView>().InitDisp(endOfDayText.contents);
       this._textAnim = this._contents.GetComponent<Animator>();
-      UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(1500.0)).Subscribe<Vector3>(_ => this._frame.GetComponent<Button>().interactable = true);
+      UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(Define.EOD_SKIP_POSSIBLE_MSEC)).Subscribe<Vector3>(_ => this._frame.GetComponent<Button>().interactable = true);
     }
   }
 
@@ -92,7 +92,7 @@ public class SceneEndOfDayView : PopupFadeBaseView
     this._chMsg.secondScore = 0;
     this._eodList = ExcelDataController.GetInstance().GetEndOfDayListByDays(days, 0);
     this.DispContents();
-    if (days == 7 && PlayerDataController.GetInstance().power == 100.0)
+    if (days == 7 && PlayerDataController.GetInstance().power == Define.MAX_POWER)
       AchieveManageController.GetInstance().SubmitAchievement(20);
   }
   public void ClickArchive()

@@ -62,15 +62,15 @@ public class SceneEndingView : PopupFadeBaseView
     Debug.Log("total score:" + totalScore);
     if (70 <= totalScore)
     {
-      if (PlayerDataController.GetInstance().CheckHasFile(22))
-        this._edType = 1;
+      if (PlayerDataController.GetInstance().CheckHasFile(Define.FILE_DOLLS_NOTE))
+        this._edType = Define.TYPE_ENDING_BEST;
       else
-        this._edType = 2;
+        this._edType = Define.TYPE_ENDING_NORMAL;
     }
     else if (50 < totalScore)
-      this._edType = 2;
+      this._edType = Define.TYPE_ENDING_NORMAL;
     else
-      this._edType = 3;
+      this._edType = Define.TYPE_ENDING_BAD;
   }
   private void DispContents()
   {
@@ -135,7 +135,7 @@ public class SceneEndingView : PopupFadeBaseView
         this._textAnim = this._contents.GetComponent<Animator>();
         this.DispBlackLayer();
       }
-      UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(2500.0)).Subscribe<Vector3>(_ => this._frame.GetComponent<Button>().interactable = true);
+      UniRx.Observable.Delay<Vector3>(UniRx.Observable.Return<Vector3>(this.transform.position), TimeSpan.FromMilliseconds(Define.END_SKIP_POSSIBLE_MSEC)).Subscribe<Vector3>(_ => this._frame.GetComponent<Button>().interactable = true);
     }
   }
 
@@ -144,7 +144,7 @@ public class SceneEndingView : PopupFadeBaseView
     this._nowPage = 1;
     this.JudgeEndingType();
     this._analytics.LogEvent(new EventHitBuilder().SetEventCategory("EVENT").SetEventAction("CLEAR").SetEventLabel("CLEAR_GAME_ED_" + this._edType.ToString()).SetEventValue(1L));
-    PlayerDataController.GetInstance().sceneSt = 3;
+    PlayerDataController.GetInstance().sceneSt = Define.TYPE_SCENE_ENDING;
     this._edList = ExcelDataController.GetInstance().GetEndingListByType(this._edType);
     this.DispContents();
   }
